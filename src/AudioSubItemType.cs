@@ -1,0 +1,4 @@
+using UnityEngine;
+
+//Used in Inspector
+public enum AudioSubItemType { Clip, Item }

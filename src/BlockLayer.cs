@@ -1,0 +1,2 @@
+//Used in Inspector
+public enum BlockLayer { First, Second, Third, Nothing }

@@ -1,0 +1,38 @@
+/// <summary>
+/// Unity stores fields of this type as integers, so add new members only at the end. Inserting or
+/// reordering changes what saved and inspector values mean.
+/// </summary>
+[System.Serializable]
+public enum CharacterDisabled
+{
+	nothing,
+	/// <summary>
+	/// Members from here to unq_android are in the same order as CharacterSelected, so equal values
+	/// name the same class in both. Keep the two lists in step.
+	/// </summary>
+	ui_classadv_char_upgradestates_disabled_normal_t2_a_hunter,
+	ui_classadv_char_upgradestates_disabled_normal_t2_a_ranger,
+	ui_classadv_char_upgradestates_disabled_normal_t2_k_templar,
+	ui_classadv_char_upgradestates_disabled_normal_t2_m_cleric,
+	ui_classadv_char_upgradestates_disabled_normal_t2_m_wiz,
+	ui_classadv_char_upgradestates_disabled_normal_t2_w_lancer,
+	ui_classadv_char_upgradestates_disabled_normal_t2_w_spearman,
+	ui_classadv_char_upgradestates_disabled_normal_t3_a_sentinel,
+	ui_classadv_char_upgradestates_disabled_normal_t3_a_sniper,
+	ui_classadv_char_upgradestates_disabled_normal_t3_k_kknight,
+	ui_classadv_char_upgradestates_disabled_normal_t3_m_bishop,
+	ui_classadv_char_upgradestates_disabled_normal_t3_m_kmaiden,
+	ui_classadv_char_upgradestates_disabled_normal_t3_t_assassin,
+	ui_classadv_char_upgradestates_disabled_normal_t3_w_berserker,
+	ui_classadv_char_upgradestates_disabled_normal_t3_w_gladiator,
+	ui_classadv_char_upgradestates_disabled_unique_t3_a_sentinel,
+	ui_classadv_char_upgradestates_disabled_unique_t3_a_sniper,
+	ui_classadv_char_upgradestates_disabled_unique_t3_k_kknight,
+	ui_classadv_char_upgradestates_disabled_unique_t3_m_bishop,
+	ui_classadv_char_upgradestates_disabled_unique_t3_m_kmaiden,
+	ui_classadv_char_upgradestates_disabled_unique_t3_t_assassin,
+	ui_classadv_char_upgradestates_disabled_unique_t3_w_berserker,
+	ui_classadv_char_upgradestates_disabled_unique_t3_w_gladiator,
+	ui_classadv_char_upgradestates_disabled_unique_t2_k_crus,
+	ui_classadv_char_upgradestates_disabled_unq_android
+}

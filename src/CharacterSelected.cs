@@ -1,0 +1,37 @@
+/// <summary>
+/// Serialized as integers, so new members go at the end. Keep this list parallel to
+/// CharacterDisabled, because equal values name the same class in both.
+/// </summary>
+[System.Serializable]
+public enum CharacterSelected
+{
+	/// <summary>
+	/// nothing is 0, the default for unset fields and arrays.
+	/// </summary>
+	nothing,
+	ui_classadv_char_upgradestates_selected_normal_t2_a_hunter,
+	ui_classadv_char_upgradestates_selected_normal_t2_a_ranger,
+	ui_classadv_char_upgradestates_selected_normal_t2_k_templar,
+	ui_classadv_char_upgradestates_selected_normal_t2_m_cleric,
+	ui_classadv_char_upgradestates_selected_normal_t2_m_wiz,
+	ui_classadv_char_upgradestates_selected_normal_t2_w_lancer,
+	ui_classadv_char_upgradestates_selected_normal_t2_w_spearman,
+	ui_classadv_char_upgradestates_selected_normal_t3_a_sentinel,
+	ui_classadv_char_upgradestates_selected_normal_t3_a_sniper,
+	ui_classadv_char_upgradestates_selected_normal_t3_k_kknight,
+	ui_classadv_char_upgradestates_selected_normal_t3_m_bishop,
+	ui_classadv_char_upgradestates_selected_normal_t3_m_kmaiden,
+	ui_classadv_char_upgradestates_selected_normal_t3_t_assassin,
+	ui_classadv_char_upgradestates_selected_normal_t3_w_berserker,
+	ui_classadv_char_upgradestates_selected_normal_t3_w_gladiator,
+	ui_classadv_char_upgradestates_selected_unique_t3_a_sentinel,
+	ui_classadv_char_upgradestates_selected_unique_t3_a_sniper,
+	ui_classadv_char_upgradestates_selected_unique_t3_k_kknight,
+	ui_classadv_char_upgradestates_selected_unique_t3_m_bishop,
+	ui_classadv_char_upgradestates_selected_unique_t3_m_kmaiden,
+	ui_classadv_char_upgradestates_selected_unique_t3_t_assassin,
+	ui_classadv_char_upgradestates_selected_unique_t3_w_berserker,
+	ui_classadv_char_upgradestates_selected_unique_t3_w_gladiator,
+	ui_classadv_char_upgradestates_selected_unique_t2_k_crus,
+	ui_classadv_char_upgradestates_selected_unq_android
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour of its own; it can only be attached as a component.
+/// </summary>
+public class ClassDatabasePanel : MonoBehaviour {
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DeactiveBlockInput : MonoBehaviour 
+{
+	void OnClick () 
+	{
+		BaseManager <BlockInputControllerV2>.Instance.BackToNormal();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InitGooglePlayManager : InitSingleton<GooglePlayManager>{
+	protected override void Awake(){
+		base.Awake();
+		// base.Awake must run first, because it is what creates go.
+		go.name = "GooglePlayManager";
+	}
+}

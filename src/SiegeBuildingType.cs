@@ -1,0 +1,9 @@
+/// <summary>
+/// Village is 0, the value of any unset field.
+/// </summary>
+public enum SiegeBuildingType
+{
+	Village,
+	Town,
+	City
+}
