@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace Tests
+{
+	// Runs the built host program as a player would: commands on standard input, the screen read from standard output.
+	static class HostRun
+	{
+		public static string NewSave()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "host-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		public static string Run(string save, params string[] commands)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("dotnet");
+			psi.ArgumentList.Add(typeof(Host.Program).Assembly.Location);
+			psi.ArgumentList.Add("--save");
+			psi.ArgumentList.Add(save);
+			psi.ArgumentList.Add("--seed");
+			psi.ArgumentList.Add("1");
+			psi.RedirectStandardInput = true;
+			psi.RedirectStandardOutput = true;
+			psi.RedirectStandardError = true;
+			using (Process p = Process.Start(psi))
+			{
+				var err = p.StandardError.ReadToEndAsync();
+				p.StandardInput.Write(string.Join("\n", commands) + "\n");
+				p.StandardInput.Close();
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return output + err.Result;
+			}
+		}
+
+		// The lines of each `show`, in order.
+		public static string[] Shows(string output)
+		{
+			string[] parts = output.Split("scene: ");
+			string[] shows = new string[parts.Length - 1];
+			for (int i = 1; i < parts.Length; i++)
+				shows[i - 1] = "scene: " + parts[i];
+			return shows;
+		}
+	}
+}
