@@ -25,11 +25,25 @@ namespace Host
 				if (!w.enabled || Alpha(w) < 0.01f) continue;
 				UILabel label = w as UILabel;
 				UISprite sprite = w as UISprite;
-				if (label != null) o.WriteLine(EngineHost.PathOf(go) + ": \"" + label.text + "\"");
-				else if (sprite != null) o.WriteLine(EngineHost.PathOf(go) + " [sprite] " + sprite.spriteName);
+				if (label != null) o.WriteLine(EngineHost.PathOf(go) + ": \"" + label.text + "\"" + Scroll(w));
+				else if (sprite != null) o.WriteLine(EngineHost.PathOf(go) + " [sprite] " + sprite.spriteName + Scroll(w));
 			}
 			foreach (Transform child in t)
 				Walk(child, o);
+		}
+
+		// A widget in a clipped (scrolling) panel: where it sits in the panel's view, " y=N".
+		static string Scroll(UIWidget w)
+		{
+			float y = 0f;
+			for (Transform p = w.transform; p != null; p = p.parent)
+			{
+				UIPanel panel = p.GetComponent<UIPanel>();
+				if (panel != null && panel.clipRange.z > 0f && panel.clipRange.w > 0f)
+					return " y=" + Mathf.RoundToInt(y);
+				y += p.localPosition.y;
+			}
+			return "";
 		}
 
 		static float Alpha(UIWidget w)

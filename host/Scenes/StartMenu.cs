@@ -62,7 +62,9 @@ namespace Host
 			// The difficulty panel (its contents come with the new game); its Back button returns to the slot list.
 			GameObject difficulty = Host.Build.Make("DifficultyPanel", panel);
 			difficulty.AddComponent<UIPanel>();
-			Host.Build.Button("Back", difficulty).AddComponent<MainMenuChangeState>();
+			GameObject back = Host.Build.Button("Back", difficulty);
+			back.AddComponent<UISprite>();
+			back.AddComponent<MainMenuChangeState>();
 
 			GameObject close = Host.Build.Button("Close", panel);
 			close.AddComponent<UISprite>();
