@@ -1,0 +1,7 @@
+// Stand-in for the OurCityNameSpace namespace, which the game imports and uses nothing from.
+namespace OurCityNameSpace
+{
+	internal static class OurCityNameSpacePlaceholder
+	{
+	}
+}
