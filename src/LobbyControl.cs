@@ -748,12 +748,12 @@ public class LobbyControl : MonoBehaviour
         
         int battleBgId      = 0;
 
-        // Background ids per battle type. MAP follows the league (0 to 3 map to the same id), and
-        // any other league leaves 0. TRAINING_1, TRAINING_2 and FIREFIELD take the id the caller
-        // passes. TRAINING_SIEGE and unknown types keep 0.
+        // Background ids per battle type. League follows the league (0 to 3 map to the same id), and
+        // any other league leaves 0. Quest, Siege and Dungeon take the id the caller
+        // passes. Dragon and unknown types keep 0.
         switch (iBtlType)
         {
-            case (int) BattleType.MAP: 
+            case (int) BattleType.League: 
                 if (_leagueManager.league == 0)
                 {
                     battleBgId      = 0;
@@ -772,30 +772,30 @@ public class LobbyControl : MonoBehaviour
                 }
                 break;
                 
-            case (int) BattleType.TRAINING_1: 
+            case (int) BattleType.Quest: 
                 battleBgId      = iBgId;
                 break;
                 
-            case (int) BattleType.TRAINING_2: 
+            case (int) BattleType.Siege: 
                 battleBgId      = iBgId;
                 break;
                 
-            case (int) BattleType.TRAINING_3: 
+            case (int) BattleType.Lancer: 
                 battleBgId      = 6;
                 break;
                 
-            case (int) BattleType.TRAINING_SIEGE: 
+            case (int) BattleType.Dragon: 
                 break;
                 
-            case (int) BattleType.SIEGE: 
+            case (int) BattleType.King: 
                 battleBgId      = 3;
                 break;
                 
-            case (int) BattleType.FIREFIELD: 
+            case (int) BattleType.Dungeon: 
                 battleBgId      = iBgId;
                 break;
             
-            case (int) BattleType.TRAINING_FIREFIELD: 
+            case (int) BattleType.Battlethon: 
                 battleBgId      = 1;
                 break;
         }
