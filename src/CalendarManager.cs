@@ -351,7 +351,7 @@ public class CalendarManager : BaseManager<CalendarManager>
 	
 	private void InitializePrefsName( bool isTempDataExist )
 	{
-		int gameSlot = _prefsName.GetGameSlot();
+		string gameSlot = _prefsName.GetGameSlot();
 		if( isTempDataExist )
 		{
 			prefsCurrentDate = _prefsName.TempCurrentDate();

@@ -223,7 +223,7 @@ public class LobbyControl : MonoBehaviour
         
         if (isNewGame == false)
         {
-            GameSlot gameSlot = _prefsName.GetGameSlot();
+            string gameSlot = _prefsName.GetGameSlot();
             
             if (isTempDataExist == true)
             {
@@ -741,7 +741,7 @@ public class LobbyControl : MonoBehaviour
     /// </summary>
     private void PrepareToStartBattle(int iBtlType, int iBtlDays, int iBgId)
     {
-        GameSlot gameSlot = _prefsName.GetGameSlot();
+        string gameSlot = _prefsName.GetGameSlot();
         
         PreviewLabs.PlayerPrefs.SetInt(_prefsName.BattleType(), iBtlType);        
         PreviewLabs.PlayerPrefs.SetInt(_prefsName.BattleDays(), iBtlDays);       
@@ -1074,7 +1074,7 @@ public class LobbyControl : MonoBehaviour
         
         data            = string.Concat(mapLocation);
         
-        GameSlot gameSlot = this._prefsName.GetGameSlot();
+        string gameSlot = this._prefsName.GetGameSlot();
         
         PreviewLabs.PlayerPrefs.SetString(this._prefsName.TempMapLocation(), data);
 	}
