@@ -80,7 +80,7 @@ public class LobbyCharControl : MonoBehaviour
 	/// Preferences are read only when isFirstLoad is true. Otherwise the in-memory slotData from
 	/// the last save is reused.
 	/// </summary>
-	public	void	CharacterInitialization (bool isTempDataExist, bool isFirstLoad)
+	public	void	CharacterInitialization (bool isTempDataExist, bool isFirstLoad = false)
 	{
 		// This is the same list PlayerManager holds, so the sorts below reorder PlayerManager's
 		// list as well.
