@@ -6,5 +6,6 @@ public enum DifficultySetting
 {
 	Normal,
 	Hard,
-	Insane
+	Insane,
+	Tutorial
 }

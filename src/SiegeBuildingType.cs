@@ -5,5 +5,6 @@ public enum SiegeBuildingType
 {
 	Village,
 	Town,
-	City
+	City,
+	None
 }

@@ -581,7 +581,7 @@ public class SiegeManager : BaseManager<SiegeManager> {
 			// A settlement can be besieged only while it is IDLE and its name maps to a siege
 			// building type other than None. Settlements already under siege or in another state
 			// are skipped.
-			if(tklEvent1.GetState().Equals(TklEvent.EventState.IDLE)&&SiegeBuildingHelper.GetSiegeBuildingType(tklEvent1.name)!=SiegeBuildingHelper.Type.None)
+			if(tklEvent1.GetState().Equals(TklEvent.EventState.IDLE)&&SiegeBuildingHelper.GetSiegeBuildingType(tklEvent1.name)!=SiegeBuildingType.None)
 			{
 				capturedEvents.Add(tklEvent1);
 			}

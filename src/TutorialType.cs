@@ -22,5 +22,6 @@ public enum TutorialType
 	TPLow,
 	GameSpeed,
 	TrainSwimming,
-	ClassDB
+	ClassDB,
+	None
 }

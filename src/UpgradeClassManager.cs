@@ -56,6 +56,7 @@ public class UpgradeClassManager : MonoBehaviour {
 		ROGUE_SKILL_4_B,
 		ROGUE_SKILL_5_A,
 		ROGUE_SKILL_5_B,
+		NONE = 0, // the value of an unset field, so it shares 0 with ARCHER_SKILL_1_A
 	};
 
 	public bool reset = false;
