@@ -77,7 +77,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 10;
 		repPoints = 50;
 		requirement = 1;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		// Every story and event quest is unique; pkids 14 to 26 set unique to false.
 		unique = true;
 		
@@ -117,7 +117,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 2;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = true;
 		
 		enemyUnits = 5;
@@ -150,7 +150,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 20;
 		requirement = 0;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = true;
 		
 		enemyUnits = 2;
@@ -185,7 +185,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 40;
 		requirement = 0;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = true;
 		
 		enemyUnits = 3;
@@ -218,7 +218,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 40;
 		requirement = 0;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = true;
 		
 		enemyUnits = 3;
@@ -251,7 +251,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 40;
 		requirement = 0;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = true;
 		
 		enemyUnits = 3;
@@ -284,7 +284,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 60;
 		requirement = 0;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = true;
 		
 		enemyUnits = 3;
@@ -317,7 +317,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 60;
 		requirement = 1;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = true;
 		
 		enemyUnits = 4;
@@ -350,7 +350,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 1;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = true;
 		
 		enemyUnits = 4;
@@ -383,7 +383,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 1;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = true;
 		
 		enemyUnits = 5;
@@ -416,7 +416,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 2;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = true;
 		
 		enemyUnits = 5;
@@ -449,7 +449,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 2;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = true;
 		
 		enemyUnits = 5;
@@ -482,7 +482,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 100;
 		requirement = 2;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = true;
 		
 		enemyUnits = 5;
@@ -515,7 +515,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 10;
 		repPoints = 100;
 		requirement = 3;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = true;
 		
 		enemyUnits = 5;
@@ -551,7 +551,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 40;
 		requirement = 0;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = false;
 		
 		enemyUnits = 3;
@@ -584,7 +584,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 40;
 		requirement = 0;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = false;
 		
 		enemyUnits = 3;
@@ -617,7 +617,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 60;
 		requirement = 0;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = false;
 		
 		enemyUnits = 4;
@@ -650,7 +650,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 60;
 		requirement = 0;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = false;
 		
 		enemyUnits = 4;
@@ -687,7 +687,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 60;
 		requirement = 1;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = false;
 		
 		enemyUnits = 4;
@@ -720,7 +720,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 1;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = false;
 		
 		enemyUnits = 5;
@@ -753,7 +753,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 1;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = false;
 		
 		enemyUnits = 5;
@@ -790,7 +790,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 2;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = false;
 		
 		enemyUnits = 5;
@@ -823,7 +823,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 80;
 		requirement = 2;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = false;
 		
 		enemyUnits = 5;
@@ -856,7 +856,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 0;
 		repPoints = 100;
 		requirement = 2;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = false;
 		
 		enemyUnits = 5;
@@ -892,7 +892,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 2;
 		repPoints = 100;
 		requirement = 3;
-		location = (int) Quest.Location.STRAGNOLDTOWN;
+		location = (int) BattleSceneBackground.QuestTown;
 		unique = false;
 		
 		enemyUnits = 5;
@@ -925,7 +925,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 2;
 		repPoints = 100;
 		requirement = 3;
-		location = (int) Quest.Location.VALLEY;
+		location = (int) BattleSceneBackground.QuestCave;
 		unique = false;
 		
 		enemyUnits = 5;
@@ -958,7 +958,7 @@ public class QuestBlades : BaseQuest {
 		kurestal = 1;
 		repPoints = 100;
 		requirement = 3;
-		location = (int) Quest.Location.MOUNTAIN;
+		location = (int) BattleSceneBackground.QuestJungle;
 		unique = false;
 		
 		enemyUnits = 5;
