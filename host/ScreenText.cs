@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Host
 {
-	// `show`: what the screen shows. The scene name, then each active label's text and each active sprite's name
+	// `show`: what the screen shows. The scene name, the music that plays, then each active label's text and each active sprite's name
 	// under its object's path, in hierarchy order. A widget faded out to nothing (its alpha times its panels'
 	// alpha) is not on the screen and is left out.
 	public static class ScreenText
@@ -11,6 +11,8 @@ namespace Host
 		public static void Show(TextWriter o)
 		{
 			o.WriteLine("scene: " + Application.loadedLevelName);
+			if (AudioController.DoesInstanceExist() && AudioController.GetCurrentMusic() != null)
+				o.WriteLine("music: " + AudioController.GetCurrentMusic().audioID);
 			foreach (GameObject root in EngineHost.Roots())
 				Walk(root.transform, o);
 		}
