@@ -10,7 +10,7 @@ public class ClassDatabaseManager : BaseManager<ClassDatabaseManager> {
     #region Members
     public ActiveGameObjectButton classDBInitButton;
     public ActiveGameObjectButton classDBMapInitButton;
-    public TutorialManager classDBMapTutorialInitButton;
+    public ActiveGameObjectButton classDBMapTutorialInitButton;
     public ClosePopup classDBCloseButton;
     public UIGrid grid;
 

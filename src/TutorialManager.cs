@@ -1,0 +1,146 @@
+using UnityEngine;
+
+/// <summary>
+/// The tutorial overlay (CalendarManager.tutorialManager). Setting tutorialType and activating
+/// the object shows that step's text. A GenericButton under it closes the step. Each
+/// EndTutorialFor... ends its own step only: it records the step as shown and ends the
+/// tutorial mode (CalendarManager.isTutorialOn).
+/// </summary>
+public class TutorialManager : MonoBehaviour {
+
+	public TutorialType tutorialType;
+	public UILabel tutorialLabel;
+
+	static TutorialManager instance;
+
+	TutorialType shownType;
+
+	/// <summary>
+	/// The overlay registers itself the first time it is activated; until then, and in scenes
+	/// without one, this is null.
+	/// </summary>
+	public static TutorialManager GetInstance()
+	{
+		if(instance == null) instance = FindObjectOfType(typeof(TutorialManager)) as TutorialManager;
+		return instance;
+	}
+
+	void Awake()
+	{
+		instance = this;
+
+		foreach(GenericButton genericButton in GetComponentsInChildren<GenericButton>(true))
+		{
+			genericButton.OnClickButton += OnClickButton;
+		}
+	}
+
+	void OnDestroy()
+	{
+		instance = null;
+
+		foreach(GenericButton genericButton in GetComponentsInChildren<GenericButton>(true))
+		{
+			genericButton.OnClickButton -= OnClickButton;
+		}
+	}
+
+	void OnEnable()
+	{
+		ShowStep();
+	}
+
+	/// <summary>
+	/// A caller may set a new step while the overlay is still up; SetActive(true) then does not
+	/// call OnEnable again, so the change is shown here.
+	/// </summary>
+	void Update()
+	{
+		if(tutorialType != shownType)
+		{
+			ShowStep();
+		}
+	}
+
+	void ShowStep()
+	{
+		shownType = tutorialType;
+		tutorialLabel.text = TrainingSpriteEnum.GetInstance().TutorialDetails[(int)tutorialType];
+	}
+
+	void OnClickButton(GameObject go)
+	{
+		gameObject.SetActive(false);
+	}
+
+	public void EndTutorialForAchievement()
+	{
+		if(EndTutorialFor(TutorialType.Achievement))
+		{
+			TutorialDataManager.GetInstance().isTutorialAchievementShown = true;
+		}
+	}
+
+	public void EndTutorialForClassAdv()
+	{
+		if(EndTutorialFor(TutorialType.ClassAdvancement))
+		{
+			TutorialDataManager.GetInstance().isTutorialClassAdvShown = true;
+		}
+	}
+
+	public void EndTutorialForClassDB()
+	{
+		if(EndTutorialFor(TutorialType.ClassDB))
+		{
+			TutorialDataManager.GetInstance().isTutorialClassDBShown = true;
+		}
+	}
+
+	/// <summary>
+	/// TutorialDataManager keeps no flag for this step.
+	/// </summary>
+	public void EndTutorialForGameSpeed()
+	{
+		EndTutorialFor(TutorialType.GameSpeed);
+	}
+
+	public void EndTutorialForSiege()
+	{
+		if(EndTutorialFor(TutorialType.Conquer))
+		{
+			TutorialDataManager.GetInstance().isTutorialSiegeShown = true;
+		}
+	}
+
+	public void EndTutorialForUpClass()
+	{
+		if(EndTutorialFor(TutorialType.UnitUpgrades))
+		{
+			TutorialDataManager.GetInstance().isTutorialUpClassShown = true;
+		}
+	}
+
+	public void EndTutorialForUpFacilities()
+	{
+		if(EndTutorialFor(TutorialType.Upgrade))
+		{
+			TutorialDataManager.GetInstance().isTutorialUpFacilitiesShown = true;
+		}
+	}
+
+	/// <summary>
+	/// Ends the step only when it is the current one; returns whether it did.
+	/// </summary>
+	bool EndTutorialFor(TutorialType step)
+	{
+		if(tutorialType != step)
+		{
+			return false;
+		}
+
+		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
+		gameObject.SetActive(false);
+		return true;
+	}
+}
