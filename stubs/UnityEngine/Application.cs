@@ -175,7 +175,11 @@ namespace UnityEngine
 
 		internal static void WriteException(Exception e)
 		{
-			Write(LogType.Exception, e.GetType().Name + ": " + e.Message, e.StackTrace ?? "");
+			// The engine's own reflection frames are left out of the trace.
+			List<string> lines = new List<string>();
+			foreach (string line in (e.StackTrace ?? "").Split('\n'))
+				if (line.IndexOf("System.Reflection.", StringComparison.Ordinal) < 0) lines.Add(line.TrimEnd('\r'));
+			Write(LogType.Exception, e.GetType().Name + ": " + e.Message, string.Join("\n", lines));
 		}
 
 		static bool inCallback;

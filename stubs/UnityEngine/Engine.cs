@@ -340,10 +340,12 @@ namespace UnityEngine
 			foreach (GameObject go in Snapshot())
 			{
 				if (!go.m_MsgActive || go.m_Destroyed) continue;
-				foreach (MonoBehaviour mb in Behaviours(go))
+				List<Component> comps = go.m_Components;
+				for (int i = 0; i < comps.Count; i++)
 				{
 					if (!go.m_MsgActive) break;
-					if (mb.m_Destroyed || !mb.m_Enabled || !mb.m_EnableSent) continue;
+					MonoBehaviour mb = comps[i] as MonoBehaviour;
+					if (mb == null || mb.m_Destroyed || !mb.m_Enabled || !mb.m_EnableSent) continue;
 					if (isStart)
 					{
 						if (mb.m_Started) continue;

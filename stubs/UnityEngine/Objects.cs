@@ -33,7 +33,7 @@ namespace UnityEngine
 		public override bool Equals(object other)
 		{
 			Object o = other as Object;
-			if (other != null && o == null) return false;
+			if (other != null && (object)o == null) return false;
 			return this == o;
 		}
 
@@ -96,6 +96,7 @@ namespace UnityEngine
 			m_Name = name;
 			Engine.Register(this);
 			AddComponentInternal(typeof(Transform));
+			Engine.RefreshActivation(this);
 		}
 
 		internal GameObject(string name, bool bare)
