@@ -52,7 +52,6 @@ public class BattleManager : BaseManager<BattleManager>
 	// Battle result flags that their readers consume and set back to -1.
 	private const string PLAYER_CAPTURED_BUILDING = "PlayerCapturedBuilding";
 	private const string PLAYER_EXPLORE_DUNGEON = "PlayerExploreDungeon";
-	private const string BACK_FROM_DUNGEON = "BackFromDungeon";
 	private const string BACK_FROM_BATTLETHON = "BackFromBattlethon";
 
 	/// <summary>
@@ -198,9 +197,8 @@ public class BattleManager : BaseManager<BattleManager>
 				}
 				break;
 			case BattleType.Dungeon:
+				// DungeonManager pays the room and shows the dungeon panel again on the return.
 				PreviewLabs.PlayerPrefs.SetInt(PLAYER_EXPLORE_DUNGEON, isVictory ? 1 : 0);
-				// The dungeon panel opens again on the return.
-				PreviewLabs.PlayerPrefs.SetInt(BACK_FROM_DUNGEON, 1);
 				break;
 			case BattleType.Battlethon:
 				PreviewLabs.PlayerPrefs.SetInt(BACK_FROM_BATTLETHON, isVictory ? 1 : 0);
