@@ -21,15 +21,12 @@ namespace Host
 		{
 			GameObject go = t.gameObject;
 			if (!go.activeSelf) return;
-			UIWidget[] widgets = go.GetComponents<UIWidget>();
-			foreach (UIWidget w in widgets)
-			{
-				if (!w.enabled || Alpha(w) < 0.01f) continue;
-				UILabel label = w as UILabel;
-				UISprite sprite = w as UISprite;
-				if (label != null) o.WriteLine(EngineHost.PathOf(go) + ": \"" + label.text + "\"" + Scroll(w));
-				else if (sprite != null) o.WriteLine(EngineHost.PathOf(go) + " [sprite] " + sprite.spriteName + Scroll(w));
-			}
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && label.enabled && Alpha(label) >= 0.01f)
+				o.WriteLine(EngineHost.PathOf(go) + ": \"" + label.text + "\"" + Scroll(label));
+			UISprite sprite = go.GetComponent<UISprite>();
+			if (sprite != null && sprite.enabled && Alpha(sprite) >= 0.01f)
+				o.WriteLine(EngineHost.PathOf(go) + " [sprite] " + sprite.spriteName + Scroll(sprite));
 			foreach (Transform child in t)
 				Walk(child, o);
 		}
@@ -42,7 +39,7 @@ namespace Host
 			{
 				UIPanel panel = p.GetComponent<UIPanel>();
 				if (panel != null && panel.clipRange.z > 0f && panel.clipRange.w > 0f)
-					return " y=" + Mathf.RoundToInt(y);
+					return " y=" + (int)System.Math.Round(y);
 				y += p.localPosition.y;
 			}
 			return "";

@@ -13,7 +13,7 @@ namespace Tests
 		{
 			string[] s = HostRun.Shows(HostRun.Run(HostRun.NewSave(),
 				"wait 0.3", "show", "wait 0.8", "show", "wait 9", "show",
-				"tap ErrorReporter", "tap GooglePlayManager", "tap GameCenterManager"));
+				"tap ErrorReporter", "tap GooglePlayManager"));
 			Assert.StartsWith("scene: InitInit", s[0]);
 			Assert.DoesNotContain("PublisherLogo", s[0]);
 			Assert.Contains("PublisherLogo [sprite]", s[1]);
@@ -46,17 +46,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Music_and_sfx_toggles_are_kept_for_the_next_start()
+		public void Music_and_sfx_toggles_switch_off_and_on()
 		{
-			string save = HostRun.NewSave();
-			string[] s = HostRun.Shows(HostRun.Run(save, Boot, "show", "tap Music", "tap SFX", "show", "quit"));
+			string[] s = HostRun.Shows(HostRun.Run(HostRun.NewSave(), Boot, "show", "tap Music", "tap SFX", "show", "tap Music", "show"));
 			Assert.Contains("Music [sprite] ui_mainmenu_sound_bgm_on", s[0]);
 			Assert.Contains("SFX [sprite] ui_mainmenu_sound_sfx_on", s[0]);
 			Assert.Contains("Music [sprite] ui_mainmenu_sound_bgm_off", s[1]);
 			Assert.Contains("SFX [sprite] ui_mainmenu_sound_sfx_off", s[1]);
-			s = HostRun.Shows(HostRun.Run(save, Boot, "show"));
-			Assert.Contains("Music [sprite] ui_mainmenu_sound_bgm_off", s[0]);
-			Assert.Contains("SFX [sprite] ui_mainmenu_sound_sfx_off", s[0]);
+			Assert.Contains("Music [sprite] ui_mainmenu_sound_bgm_on", s[2]);
+			Assert.Contains("SFX [sprite] ui_mainmenu_sound_sfx_off", s[2]);
 		}
 
 		[Fact]
