@@ -14,6 +14,8 @@ namespace UnityEngine
 		internal static int assetDepth;
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static double fixedAccumulator;
+		static List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();   // enabled, Start not yet called
+		internal static readonly List<Collider> colliders = new List<Collider>();
 
 		internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static string loadedLevelName = "";
@@ -158,6 +160,7 @@ namespace UnityEngine
 			if (mb.m_Enabled && !mb.m_EnableSent && mb.m_GameObject.m_MsgActive && !mb.m_Destroyed)
 			{
 				mb.m_EnableSent = true;
+				if (!mb.m_Started) pendingStart.Add(mb);
 				Messages.Call(mb, "OnEnable");
 			}
 		}
@@ -182,7 +185,12 @@ namespace UnityEngine
 		{
 			GameObject go = mb.m_GameObject;
 			if (go == null || !go.m_MsgActive || !mb.m_Awoken) return;
-			if (mb.m_Enabled && !mb.m_EnableSent) { mb.m_EnableSent = true; Messages.Call(mb, "OnEnable"); }
+			if (mb.m_Enabled && !mb.m_EnableSent)
+			{
+				mb.m_EnableSent = true;
+				if (!mb.m_Started) pendingStart.Add(mb);
+				Messages.Call(mb, "OnEnable");
+			}
 			else if (!mb.m_Enabled && mb.m_EnableSent) { mb.m_EnableSent = false; Messages.Call(mb, "OnDisable"); }
 		}
 
@@ -235,6 +243,7 @@ namespace UnityEngine
 					foreach (Component c in g.m_Components)
 					{
 						c.m_Destroyed = true;
+						if (c is Collider) RemoveCollider((Collider)c);
 						MonoBehaviour mb = c as MonoBehaviour;
 						if (mb != null) Coroutines.CancelInvokes(mb);
 					}
@@ -255,11 +264,14 @@ namespace UnityEngine
 					Coroutines.CancelInvokes(mb);
 				}
 				comp.m_Destroyed = true;
+				if (comp is Collider) RemoveCollider((Collider)comp);
 				if (comp.m_GameObject != null) comp.m_GameObject.m_Components.Remove(comp);
 				return;
 			}
 			obj.m_Destroyed = true;
 		}
+
+		static void RemoveCollider(Collider c) { colliders.RemoveAll(x => ReferenceEquals(x, c)); }
 
 		static void Collect(Transform t, List<Transform> list)
 		{
@@ -311,19 +323,20 @@ namespace UnityEngine
 			Time.s_Time += Time.s_DeltaTime;
 			Time.s_Realtime += Time.Step;
 
+			RunStarts();
 			fixedAccumulator += Time.s_DeltaTime;
 			while (fixedAccumulator >= Time.FixedStep - 1e-7)
 			{
 				fixedAccumulator -= Time.FixedStep;
-				EachBehaviour("FixedUpdate", false);
+				EachBehaviour(Phase.FixedUpdate);
 			}
 			if (Time.s_TimeScale > 0f) Physics.TestTriggers();
 
-			EachBehaviour("Start", true);
-			EachBehaviour("Update", false);
+			RunStarts();   // behaviours enabled by FixedUpdate or a trigger
+			EachBehaviour(Phase.Update);
 			Coroutines.RunAfterUpdate();
 			AsyncOperation.Advance();
-			EachBehaviour("LateUpdate", false);
+			EachBehaviour(Phase.LateUpdate);
 			Coroutines.RunEndOfFrame();
 			ProcessDestroyQueue();
 			if (pendingScene != null)
@@ -335,7 +348,24 @@ namespace UnityEngine
 			}
 		}
 
-		static void EachBehaviour(string message, bool isStart)
+		enum Phase { FixedUpdate, Update, LateUpdate }
+
+		// Start, once, for behaviours enabled on active objects that have not started yet.
+		static void RunStarts()
+		{
+			if (pendingStart.Count == 0) return;
+			List<MonoBehaviour> list = pendingStart;
+			pendingStart = new List<MonoBehaviour>();
+			foreach (MonoBehaviour mb in list)
+			{
+				if (mb.m_Started || mb.m_Destroyed || !mb.m_Enabled || !mb.m_EnableSent || !mb.m_GameObject.m_MsgActive) continue;
+				mb.m_Started = true;
+				MethodInfo m = FrameMessages.Of(mb).start;
+				if (m != null) Messages.Invoke(mb, m, null);
+			}
+		}
+
+		static void EachBehaviour(Phase phase)
 		{
 			foreach (GameObject go in Snapshot())
 			{
@@ -345,14 +375,11 @@ namespace UnityEngine
 				{
 					if (!go.m_MsgActive) break;
 					MonoBehaviour mb = comps[i] as MonoBehaviour;
-					if (mb == null || mb.m_Destroyed || !mb.m_Enabled || !mb.m_EnableSent) continue;
-					if (isStart)
-					{
-						if (mb.m_Started) continue;
-						mb.m_Started = true;
-						Messages.Call(mb, "Start");
-					}
-					else if (mb.m_Started) Messages.Call(mb, message);
+					if ((object)mb == null || mb.m_Destroyed || !mb.m_Enabled || !mb.m_EnableSent) continue;
+					if (!mb.m_Started) continue;
+					FrameMessages f = FrameMessages.Of(mb);
+					MethodInfo m = phase == Phase.Update ? f.update : phase == Phase.LateUpdate ? f.lateUpdate : f.fixedUpdate;
+					if (m != null) Messages.Invoke(mb, m, null);
 				}
 			}
 		}
@@ -415,7 +442,7 @@ namespace UnityEngine
 				Component copy = (Component)c.ShallowCopy();
 				copy.m_GameObject = g;
 				MonoBehaviour mb = copy as MonoBehaviour;
-				if (mb != null) { mb.m_Awoken = false; mb.m_EnableSent = false; mb.m_Started = false; }
+				if (mb != null) { mb.m_Awoken = false; mb.m_EnableSent = false; mb.m_Started = false; mb.m_Frame = null; }
 				Transform t = copy as Transform;
 				if (t != null)
 				{
@@ -424,6 +451,7 @@ namespace UnityEngine
 					g.m_Transform = t;
 				}
 				g.m_Components.Add(copy);
+				if (copy is Collider) Engine.colliders.Add((Collider)copy);
 				map[c] = copy;
 			}
 			foreach (Transform child in src.m_Children)
@@ -462,6 +490,8 @@ namespace UnityEngine
 				if (f.Name == "m_GameObject" && f.DeclaringType == typeof(Component)) continue;
 				object v = f.GetValue(copy);
 				if (v == null) continue;
+				// Delegates and events are not serialized by Unity: a copy starts without subscribers.
+				if (v is Delegate) { f.SetValue(copy, null); continue; }
 				object nv = RemapValue(v, map);
 				if (!ReferenceEquals(nv, v)) f.SetValue(copy, nv);
 			}

@@ -140,24 +140,24 @@ namespace UnityEngine
 		internal static void TestTriggers()
 		{
 			List<Collider> all = new List<Collider>();
-			foreach (GameObject go in Engine.SceneObjects())
+			int triggers = 0;
+			foreach (Collider c in Engine.colliders)
 			{
-				if (!go.m_MsgActive) continue;
-				foreach (Component comp in go.m_Components)
-				{
-					Collider c = comp as Collider;
-					if (c != null && c.m_Enabled && !c.m_Destroyed) all.Add(c);
-				}
+				if (!c.m_Enabled || c.m_Destroyed || !c.m_GameObject.m_MsgActive) continue;
+				all.Add(c);
+				if (c.m_IsTrigger) triggers++;
 			}
-			List<Bounds> boxes = new List<Bounds>(all.Count);
-			foreach (Collider c in all) boxes.Add(c.bounds);
+			if (triggers == 0 && touching.Count == 0) return;
+			// Only pairs with a trigger are tested: triggers first, then the rest.
+			all.Sort((x, y) => (y.m_IsTrigger ? 1 : 0) - (x.m_IsTrigger ? 1 : 0));
+			Bounds[] boxes = new Bounds[all.Count];
+			for (int i = 0; i < all.Count; i++) boxes[i] = all[i].bounds;
 			HashSet<long> now = new HashSet<long>();
 			List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
-			for (int i = 0; i < all.Count; i++)
+			for (int i = 0; i < triggers; i++)
 			{
 				for (int j = i + 1; j < all.Count; j++)
 				{
-					if (!all[i].m_IsTrigger && !all[j].m_IsTrigger) continue;
 					if (all[i].m_GameObject == all[j].m_GameObject) continue;
 					if (!Overlap(boxes[i], boxes[j])) continue;
 					int a = Id(all[i]), b = Id(all[j]);
@@ -167,10 +167,13 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
-			HashSet<Collider> alive = new HashSet<Collider>(all, ReferenceEqualityComparer.Instance);
-			List<Collider> gone = new List<Collider>();
-			foreach (Collider c in ids.Keys) if (!alive.Contains(c)) gone.Add(c);
-			foreach (Collider c in gone) ids.Remove(c);
+			if (ids.Count > 256)
+			{
+				HashSet<Collider> alive = new HashSet<Collider>(all, ReferenceEqualityComparer.Instance);
+				List<Collider> gone = new List<Collider>();
+				foreach (Collider c in ids.Keys) if (!alive.Contains(c)) gone.Add(c);
+				foreach (Collider c in gone) ids.Remove(c);
+			}
 			foreach (KeyValuePair<Collider, Collider> p in entered)
 			{
 				if (p.Key.m_GameObject.m_MsgActive) Messages.SendTrigger(p.Key.m_GameObject, p.Value);

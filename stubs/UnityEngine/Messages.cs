@@ -11,6 +11,7 @@ namespace UnityEngine
 		internal bool m_Awoken;
 		internal bool m_EnableSent;
 		internal bool m_Started;
+		internal FrameMessages m_Frame;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
 
@@ -46,13 +47,16 @@ namespace UnityEngine
 	// Finds and calls message methods by name (private and inherited ones too), with Unity's argument rule.
 	internal static class Messages
 	{
-		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> cache = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
+		sealed class Candidate { public MethodInfo method; public Type param; }
 
-		static MethodInfo[] Candidates(Type type, string name)
+		static readonly Dictionary<Type, Dictionary<string, Candidate[]>> cache = new Dictionary<Type, Dictionary<string, Candidate[]>>();
+		static readonly Dictionary<MethodInfo, int> paramCounts = new Dictionary<MethodInfo, int>();
+
+		static Candidate[] Candidates(Type type, string name)
 		{
-			Dictionary<string, MethodInfo[]> byName;
-			if (!cache.TryGetValue(type, out byName)) { byName = new Dictionary<string, MethodInfo[]>(); cache[type] = byName; }
-			MethodInfo[] found;
+			Dictionary<string, Candidate[]> byName;
+			if (!cache.TryGetValue(type, out byName)) { byName = new Dictionary<string, Candidate[]>(); cache[type] = byName; }
+			Candidate[] found;
 			if (byName.TryGetValue(name, out found)) return found;
 			List<MethodInfo> list = new List<MethodInfo>();
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
@@ -66,7 +70,13 @@ namespace UnityEngine
 					if (!overridden) list.Add(m);
 				}
 			}
-			found = list.ToArray();
+			found = new Candidate[list.Count];
+			for (int i = 0; i < list.Count; i++)
+			{
+				ParameterInfo[] ps = list[i].GetParameters();
+				found[i] = new Candidate { method = list[i], param = ps.Length == 0 ? null : ps[0].ParameterType };
+				paramCounts[list[i]] = ps.Length;
+			}
 			byName[name] = found;
 			return found;
 		}
@@ -75,13 +85,12 @@ namespace UnityEngine
 		internal static MethodInfo Find(Type type, string name, object arg, bool hasArg)
 		{
 			MethodInfo none = null;
-			foreach (MethodInfo m in Candidates(type, name))
+			foreach (Candidate c in Candidates(type, name))
 			{
-				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 0) { if (none == null) none = m; continue; }
+				if (c.param == null) { if (none == null) none = c.method; continue; }
 				if (!hasArg) continue;
-				Type pt = ps[0].ParameterType;
-				if (arg == null ? (!pt.IsValueType || Nullable.GetUnderlyingType(pt) != null) : pt.IsInstanceOfType(arg)) return m;
+				Type pt = c.param;
+				if (arg == null ? (!pt.IsValueType || Nullable.GetUnderlyingType(pt) != null) : pt.IsInstanceOfType(arg)) return c.method;
 			}
 			return none;
 		}
@@ -90,7 +99,9 @@ namespace UnityEngine
 		{
 			try
 			{
-				object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
+				int count;
+				if (!paramCounts.TryGetValue(m, out count)) count = m.GetParameters().Length;
+				object r = m.Invoke(mb, count == 0 ? null : new object[] { arg });
 				IEnumerator e = r as IEnumerator;
 				if (e != null && Coroutines.CanStart(mb)) Coroutines.Start(mb, e, null);
 			}
@@ -154,6 +165,31 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in Behaviours(go))
 					if (mb.m_Enabled && mb.m_EnableSent && go.m_MsgActive && !mb.m_Destroyed) Call(mb, name, arg, hasArg);
 			}
+		}
+	}
+
+	// The per-frame message methods of one behaviour type (null where it has none).
+	internal sealed class FrameMessages
+	{
+		internal MethodInfo start, update, lateUpdate, fixedUpdate;
+		static readonly Dictionary<Type, FrameMessages> byType = new Dictionary<Type, FrameMessages>();
+
+		internal static FrameMessages Of(MonoBehaviour mb)
+		{
+			if (mb.m_Frame != null) return mb.m_Frame;
+			Type t = mb.GetType();
+			FrameMessages f;
+			if (!byType.TryGetValue(t, out f))
+			{
+				f = new FrameMessages();
+				f.start = Messages.Find(t, "Start", null, false);
+				f.update = Messages.Find(t, "Update", null, false);
+				f.lateUpdate = Messages.Find(t, "LateUpdate", null, false);
+				f.fixedUpdate = Messages.Find(t, "FixedUpdate", null, false);
+				byType[t] = f;
+			}
+			mb.m_Frame = f;
+			return f;
 		}
 	}
 

@@ -224,6 +224,7 @@ namespace UnityEngine
 			c.m_GameObject = this;
 			m_Components.Add(c);
 			if (c is Transform) m_Transform = (Transform)c;
+			if (c is Collider && !m_IsAsset) Engine.colliders.Add((Collider)c);
 			return c;
 		}
 
