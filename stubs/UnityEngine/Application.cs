@@ -171,7 +171,23 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild { get { return false; } }
 
-		public static void Log(object message) { Write(LogType.Log, message == null ? "Null" : message.ToString(), Environment.StackTrace); }
+		public static void Log(object message) { Write(LogType.Log, message == null ? "Null" : message.ToString(), Trace()); }
+
+		// Unity's short form: "UnityEngine.Debug:Log(Object)" then "Class:Method()" per caller frame.
+		static string Trace()
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder("UnityEngine.Debug:Log(Object)\n");
+			bool any = false;
+			foreach (System.Diagnostics.StackFrame f in new System.Diagnostics.StackTrace(2, false).GetFrames())
+			{
+				System.Reflection.MethodBase m = f.GetMethod();
+				if (m == null || m.DeclaringType == null || m.DeclaringType.Namespace == "System.Reflection") continue;
+				if (m.DeclaringType.Assembly == typeof(Debug).Assembly) { if (any) break; continue; }
+				any = true;
+				sb.Append(m.DeclaringType.FullName).Append(':').Append(m.Name).Append("()\n");
+			}
+			return sb.ToString();
+		}
 
 		internal static void WriteException(Exception e)
 		{
