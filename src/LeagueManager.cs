@@ -556,8 +556,8 @@ delegate(Ranking r1, Ranking r2)
 
 	private void PlayMatch(int[] points, int[] win, int[] loss, int winner, int loser)
 	{
-		float expected = 1f / (1f + Mathf.Pow(10f, (points[loser] - points[winner]) / 400f));
-		int change = Mathf.RoundToInt(RATING_K * (1f - expected));
+		double expected = 1.0 / (1.0 + System.Math.Pow(10.0, (points[loser] - points[winner]) / 400.0));
+		int change = (int)System.Math.Round(RATING_K * (1.0 - expected));
 		points[winner] += change;
 		points[loser] -= change;
 		win[winner]++;
