@@ -239,7 +239,7 @@ namespace UnityEngine
 				Debug.Write(LogType.Error, "BroadcastMessage " + methodName + " has no receiver!", "");
 		}
 
-		internal void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Messages.Send(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
 				Debug.Write(LogType.Error, "SendMessage " + methodName + " has no receiver!", "");
@@ -336,7 +336,7 @@ namespace UnityEngine
 			get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
 		}
 
-		internal Vector3 TransformPoint(Vector3 p)
+		public Vector3 TransformPoint(Vector3 p)
 		{
 			return position + Quaternion.Rotate(rotation, Vector3.Scale(lossyScale, p));
 		}
