@@ -21,6 +21,8 @@ public class UICamera : MonoBehaviour
 	static int mLastFrame = -1;
 	static GameObject mHover;
 	static Vector3 mLastPos;
+	static GameObject mLastClicked;
+	static float mLastClickTime;
 
 	/// <summary>
 	/// The pointer (the mouse, or a touch, which the device reports through the same calls).
@@ -117,7 +119,15 @@ public class UICamera : MonoBehaviour
 			if (pressed != null)
 			{
 				Notify(pressed, "OnPress", false);
-				if (pressed == hit) Notify(pressed, "OnClick", null);
+				if (pressed == hit)
+				{
+					Notify(pressed, "OnClick", null);
+					// A second click on the same object within a quarter second is a double click.
+					float now = Time.realtimeSinceStartup;
+					if (mLastClicked == pressed && now - mLastClickTime < 0.25f) Notify(pressed, "OnDoubleClick", null);
+					mLastClicked = pressed;
+					mLastClickTime = now;
+				}
 			}
 		}
 	}
