@@ -11,10 +11,16 @@ namespace Host
 		public static int Main(string[] args)
 		{
 			string save = "save";
-			for (int i = 0; i + 1 < args.Length; i++)
+			for (int i = 0; i < args.Length; i++)
 			{
-				if (args[i] == "--save") save = args[++i];
-				else if (args[i] == "--seed") EngineHost.SetSeed(int.Parse(args[++i], CultureInfo.InvariantCulture));
+				bool value = i + 1 < args.Length;
+				if (args[i] == "--save" && value) save = args[++i];
+				else if (args[i] == "--seed" && value) EngineHost.SetSeed(int.Parse(args[++i], CultureInfo.InvariantCulture));
+				// The device's connection: a LAN (the error report posts then; sign-in needs a connection).
+				else if (args[i] == "--lan") EngineHost.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+				// Where WWW's http requests go: a proxy on this machine, e.g. http://127.0.0.1:8080.
+				else if (args[i] == "--proxy" && value) EngineHost.proxy = LocalProxy(args[++i]);
+				else if (args[i] == "--platform" && value) EngineHost.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[++i], true);
 			}
 			Directory.CreateDirectory(save);
 			EngineHost.persistentDataPath = Path.GetFullPath(save);
@@ -57,6 +63,7 @@ namespace Host
 						ScreenText.Show(Console.Out);
 						break;
 					case "quit":
+						EngineHost.FinishRequests();
 						return 0;
 					default:
 						Console.WriteLine("unknown command: " + w[0]);
@@ -64,7 +71,16 @@ namespace Host
 				}
 				Console.Out.Flush();
 			}
+			EngineHost.FinishRequests();
 			return 0;
+		}
+
+		// Only a proxy on this machine: no run sends anything off it.
+		static string LocalProxy(string url)
+		{
+			Uri uri = new Uri(url);
+			if (!uri.IsLoopback) throw new ArgumentException("--proxy must be an address on this machine: " + url);
+			return url;
 		}
 
 		static float Num(string s)

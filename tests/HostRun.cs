@@ -14,10 +14,14 @@ namespace Tests
 			return dir;
 		}
 
-		public static string Run(string save, params string[] commands)
+		public static string Run(string save, params string[] commands) { return Run(new string[0], save, commands); }
+
+		// With host settings (e.g. --lan, --platform android) before the save folder.
+		public static string Run(string[] options, string save, params string[] commands)
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet");
 			psi.ArgumentList.Add(typeof(Host.Program).Assembly.Location);
+			foreach (string o in options) psi.ArgumentList.Add(o);
 			psi.ArgumentList.Add("--save");
 			psi.ArgumentList.Add(save);
 			psi.ArgumentList.Add("--seed");

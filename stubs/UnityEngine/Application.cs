@@ -21,10 +21,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get { return EngineHost.internetReachability; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform
-		{
-			get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer; }
-		}
+		public static RuntimePlatform platform { get { return EngineHost.platform; } }
 		public static int targetFrameRate { get { return s_TargetFrameRate; } set { s_TargetFrameRate = value; } }
 
 		// Takes effect at the end of the current frame.
@@ -257,10 +254,12 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 	}
 
-	// file:// URLs and plain paths are read at once; http(s) gets a real request (10 s timeout).
+	// file:// URLs and plain paths are read at once; http(s) gets a real request (10 s timeout) through
+	// EngineHost.proxy, and fails as with no network when there is none.
 	public sealed class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		static HttpClient client;
+		static readonly List<Task<string>> sent = new List<Task<string>>();
 		string m_Text;
 		string m_Error;
 		bool m_Done;
@@ -273,6 +272,7 @@ namespace UnityEngine
 			if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
 			{
 				m_Task = Request(url, form);
+				sent.Add(m_Task);
 				return;
 			}
 			string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
@@ -283,12 +283,20 @@ namespace UnityEngine
 
 		static async Task<string> Request(string url, WWWForm form)
 		{
+			if (EngineHost.proxy == null) throw new HttpRequestException("Could not resolve host: no network");
+			if (client == null)
+				client = new HttpClient(new HttpClientHandler { Proxy = new System.Net.WebProxy(EngineHost.proxy), UseProxy = true }) { Timeout = TimeSpan.FromSeconds(10) };
 			HttpResponseMessage response = form == null
 				? await client.GetAsync(url).ConfigureAwait(false)
 				: await client.PostAsync(url, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false);
 			string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 			if (!response.IsSuccessStatusCode) throw new HttpRequestException((int)response.StatusCode + " " + response.ReasonPhrase);
 			return body;
+		}
+
+		internal static void FinishAll()
+		{
+			try { Task.WaitAll(sent.ToArray()); } catch (AggregateException) { }
 		}
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }

@@ -10,6 +10,10 @@ namespace UnityEngine
 		public static string persistentDataPath;
 		public static string streamingAssetsPath;
 		public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
+		public static RuntimePlatform platform = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer;
+		// WWW's http requests go through this proxy (an address on this machine); with none they fail
+		// as with no network, so nothing leaves the machine.
+		public static string proxy;
 
 		public static void SetSeed(int seed) { Random.Seed(seed); }
 
@@ -75,6 +79,9 @@ namespace UnityEngine
 		public static void Focus(bool focused) { Messages.ToAll("OnApplicationFocus", focused, true); }
 
 		public static bool quitRequested { get { return Application.s_QuitRequested; } }
+
+		// At the program's end: lets WWW requests already sent finish (each within its timeout).
+		public static void FinishRequests() { WWW.FinishAll(); }
 
 		// --- reading the screen ---
 		public static GameObject[] Roots()
