@@ -47,6 +47,9 @@ namespace Host
 					case "key":
 						EngineHost.Key(rest);
 						break;
+					case "type":
+						EngineHost.Type(rest);
+						break;
 					case "focus":
 						EngineHost.Focus(rest != "off");
 						break;

@@ -22,9 +22,9 @@ public class ChangeGameSpeedController : MonoBehaviour
         set
         {
             _currentTimeScale = value;
-            // The calendar gets the offset from normal speed: scale 2 sends 1, scale 1 sends 0.
+            // The calendar gets the offset from normal speed as an int (its ChangeGameSpeed takes one): scale 2 sends 1.
             if(BaseManager<CalendarManager>.Instance != null)
-                BaseManager<CalendarManager>.Instance.SendMessage("ChangeGameSpeed", _currentTimeScale - 1f);
+                BaseManager<CalendarManager>.Instance.SendMessage("ChangeGameSpeed", (int)(_currentTimeScale - 1f));
         }
     }
 

@@ -54,6 +54,12 @@ namespace Host
 			f.SetValue(target, value);
 		}
 
+		// A component whose scene values are those the editor's Reset gave it when it was added.
+		public static void EditorReset(Component c)
+		{
+			c.GetType().GetMethod("Reset", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, null);
+		}
+
 		// The UI root of a scene, with its camera: the main camera, which also takes the taps (UICamera).
 		public static GameObject UIRoot(string name = "UI Root")
 		{

@@ -13,6 +13,8 @@ namespace Host
 			EngineHost.RegisterScene(First, BootScene.Build);
 			EngineHost.RegisterScene("InitInit", InitInitScene.Build);
 			EngineHost.RegisterScene("StartMenu", StartMenuScene.Build);
+			EngineHost.RegisterScene("OptimizedLobby", LobbyScene.Build);
+			EngineHost.RegisterScene("Lobby", LobbyScene.Build);
 		}
 	}
 }

@@ -10,17 +10,8 @@ namespace Host
 			GameObject root = Host.Build.UIRoot();
 			GameObject cam = root.transform.Find("Camera").gameObject;
 
-			// The loading curtain: walls and a dim that open when the scene starts and close before the lobby.
-			GameObject curtain = Host.Build.Make("LoadingController", root);
-			LoadingController loading = curtain.AddComponent<LoadingController>();
-			UISprite dimSprite = Host.Build.Sprite("Dim", curtain);
-			dimSprite.gameObject.AddComponent<BoxCollider>();
-			TweenAlpha dim = Host.Build.Tween<TweenAlpha>(dimSprite.gameObject);
-			dim.from = 1f;
-			dim.to = 0f;
-			loading.dim = dim;
-			loading.tweeners = new UITweener[] { Wall("WallTop", curtain, 400f), Wall("WallBottom", curtain, -400f) };
-			loading.material = Host.Build.Material("LoadingWall");
+			GameObject curtain = Curtain(root);
+			LoadingController loading = curtain.GetComponent<LoadingController>();
 
 			// The menu.
 			GameObject panel = Host.Build.Make("Panel", root);
@@ -90,17 +81,13 @@ namespace Host
 			GameObject loadingPage = Host.Build.Make("LoadingPage", root);
 			loadingPage.SetActive(false);
 
-			GameObject dialog = Host.Build.Make("GenericConfirmDialog", root);
-			dialog.AddComponent<UIPanel>();
-			GenericConfirmDialog confirm = dialog.AddComponent<GenericConfirmDialog>();
-			dialog.SetActive(false);
+			GenericConfirmDialog confirm = ConfirmDialog(root);
 
-			// The input blocker behind popups: two layers with a collider and a tween each, and the dim background.
-			GameObject blocker = Host.Build.Make("BlockInputController", root);
-			BlockInputControllerV2 block = blocker.AddComponent<BlockInputControllerV2>();
-			block.root = blocker;
-			block.blockInputGOs = new GameObject[] { BlockLayerObject("BlockInput1", blocker), BlockLayerObject("BlockInput2", blocker) };
-			Host.Build.Make("DimBackground", blocker);
+			// A new game: difficulty, then flag, team name and the final confirm (each panel hides itself on Start).
+			NewGamePanels(root, difficulty, curtain);
+			Host.Build.Make("PlayerInfoManager").AddComponent<PlayerInfoManager>();
+
+			Blocker(root);
 
 			GameObject managers = Host.Build.Make("OptimizationManager");
 			managers.AddComponent<OptimizationManager>();
@@ -130,6 +117,99 @@ namespace Host
 			initMusic.audioController = Host.Build.AudioControllerAsset();
 			initMusic.controller = loading;
 			initMusic.initMusicName = "MainMenu";
+		}
+
+		// The yes/no dialog: it must be active when it wakes (it hides itself until PanelManager shows it).
+		public static GenericConfirmDialog ConfirmDialog(GameObject root)
+		{
+			GameObject dialog = Host.Build.Make("GenericConfirmDialog", root);
+			dialog.AddComponent<UIPanel>();
+			GenericConfirmDialog confirm = dialog.AddComponent<GenericConfirmDialog>();
+			confirm.titleLabel = Host.Build.Label("Title", dialog);
+			confirm.messageLabel = Host.Build.Label("Message", dialog);
+			confirm.yesButton = Host.Build.Button("Yes", dialog).AddComponent<GenericButton>();
+			confirm.noButton = Host.Build.Button("No", dialog).AddComponent<GenericButton>();
+			return confirm;
+		}
+
+		static void NewGamePanels(GameObject root, GameObject difficulty, GameObject curtain)
+		{
+			GameObject flagGO = Host.Build.Make("FlagCustomizePanel", root);
+			GameObject nameGO = Host.Build.Make("NameCustomizePanel", root);
+			GameObject confirmGO = Host.Build.Make("CustomConfirmPanel", root);
+			FlagCustomizePanel flag = flagGO.AddComponent<FlagCustomizePanel>();
+			NameCustomizePanel name = nameGO.AddComponent<NameCustomizePanel>();
+			CustomConfirmPanel confirm = confirmGO.AddComponent<CustomConfirmPanel>();
+
+			foreach (DifficultySetting d in new[] { DifficultySetting.Normal, DifficultySetting.Hard, DifficultySetting.Insane })
+			{
+				GameObject b = Host.Build.Button(d.ToString(), difficulty);
+				b.AddComponent<UISprite>();
+				DifficultyButton db = b.AddComponent<DifficultyButton>();
+				db.panel = flag;
+				db.difficultSetting = d;
+			}
+
+			flag.grid = Host.Build.Make("Grid", flagGO).AddComponent<UIGrid>();
+			for (int i = 1; i <= 20; i++)
+			{
+				PlayerFlagButton fb = Host.Build.Button("PlayerFlagButton" + i, flag.grid.gameObject).AddComponent<PlayerFlagButton>();
+				fb.background = Host.Build.Sprite("Background", fb.gameObject);
+				fb.flagIcon = Host.Build.Sprite("FlagIcon", fb.gameObject);
+			}
+			flag.flag = Host.Build.Sprite("Flag", flagGO);
+			flag.panel = name;
+			NextBack(flagGO);
+
+			name.confirmPanel = confirm;
+			name.flagPanel = flag;
+			name.flagSprite = Host.Build.Sprite("Flag", nameGO);
+			name.input = Host.Build.Button("Input", nameGO).AddComponent<UIInput>();
+			NextBack(nameGO);
+
+			confirm.namePanel = name;
+			confirm.flagSprite = Host.Build.Sprite("Flag", confirmGO);
+			confirm.teamNameLabel = Host.Build.Label("TeamName", confirmGO);
+			confirm.difficultyIcon = Host.Build.Sprite("DifficultyIcon", confirmGO);
+			confirm.difficulty = Host.Build.Label("Difficulty", confirmGO);
+			confirm.loadingController = curtain;
+			NextBack(confirmGO);
+		}
+
+		static void NextBack(GameObject panel)
+		{
+			foreach (string n in new[] { "Next", "Back" })
+			{
+				GameObject b = Host.Build.Button(n, panel);
+				b.AddComponent<UISprite>();
+				b.AddComponent<GenericButton>();
+			}
+		}
+
+		// The loading curtain: walls and a dim that open when the scene starts and close before the next scene.
+		public static GameObject Curtain(GameObject root)
+		{
+			GameObject curtain = Host.Build.Make("LoadingController", root);
+			LoadingController loading = curtain.AddComponent<LoadingController>();
+			UISprite dimSprite = Host.Build.Sprite("Dim", curtain);
+			dimSprite.gameObject.AddComponent<BoxCollider>();
+			TweenAlpha dim = Host.Build.Tween<TweenAlpha>(dimSprite.gameObject);
+			dim.from = 1f;
+			dim.to = 0f;
+			loading.dim = dim;
+			loading.tweeners = new UITweener[] { Wall("WallTop", curtain, 400f), Wall("WallBottom", curtain, -400f) };
+			loading.material = Host.Build.Material("LoadingWall");
+			return curtain;
+		}
+
+		// The input blocker behind popups: two layers with a collider and a tween each, and the dim background.
+		public static void Blocker(GameObject root)
+		{
+			GameObject blocker = Host.Build.Make("BlockInputController", root);
+			BlockInputControllerV2 block = blocker.AddComponent<BlockInputControllerV2>();
+			block.root = blocker;
+			block.blockInputGOs = new GameObject[] { BlockLayerObject("BlockInput1", blocker), BlockLayerObject("BlockInput2", blocker) };
+			Host.Build.Make("DimBackground", blocker);
 		}
 
 		static UITweener Wall(string name, GameObject parent, float y)

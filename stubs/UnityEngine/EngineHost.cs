@@ -72,6 +72,13 @@ namespace UnityEngine
 			Engine.Frame();
 		}
 
+		public static void Type(string text)
+		{
+			Input.typed = text;
+			Input.typedFrame = Time.frameCount + 1;
+			Engine.Frame();
+		}
+
 		public static void Focus(bool focused) { Messages.ToAll("OnApplicationFocus", focused, true); }
 
 		public static bool quitRequested { get { return Application.s_QuitRequested; } }

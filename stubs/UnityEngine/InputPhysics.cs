@@ -10,6 +10,8 @@ namespace UnityEngine
 		internal static bool pressed;
 		internal static int downFrame = -1, upFrame = -1, moveFrame = -1, keyFrame = -1;
 		internal static string keyName;
+		internal static string typed = "";
+		internal static int typedFrame = -1;
 		internal static Vector3 pointer = new Vector3(640f, 360f, 0f);
 
 		public static Vector3 mousePosition { get { return pointer; } }
@@ -35,6 +37,8 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return GetKey(key.ToString()); }
+
+		public static string inputString { get { return typedFrame == Time.frameCount ? typed : ""; } }
 	}
 
 	public struct Touch

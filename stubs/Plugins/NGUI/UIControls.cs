@@ -127,7 +127,21 @@ public class UIScrollBar : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
+	static UIInput selected;
 	string mText = "";
+
+	void OnPress(bool pressed)
+	{
+		if (pressed) selected = this;
+	}
+
+	// The typed characters go to the input last pressed; a backspace takes one off.
+	void Update()
+	{
+		if (selected != this) return;
+		foreach (char c in Input.inputString)
+			mText = c == '\b' ? mText.Substring(0, Math.Max(0, mText.Length - 1)) : mText + c;
+	}
 
 	public string text
 	{
