@@ -68,8 +68,13 @@ public class TutorialManager : MonoBehaviour {
 		tutorialLabel.text = TrainingSpriteEnum.GetInstance().TutorialDetails[(int)tutorialType];
 	}
 
+	/// <summary>
+	/// Closing a step ends tutorial mode and lets the days run again, as the game's popups do.
+	/// </summary>
 	void OnClickButton(GameObject go)
 	{
+		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
+		Time.timeScale = 1;
 		gameObject.SetActive(false);
 	}
 

@@ -298,6 +298,25 @@ namespace Host
 			r.calendar.dateDisplay = dateDisplay;
 			r.calendar.gameSpeed = new float[] { 1f, 0.5f, 0.25f, 0.1f }; // seconds a day lasts at each speed (the fourth: dev mode)
 			r.calendar.map = r.map;
+			r.calendar.units = lobbyMenuControl.units;
+			r.calendar.lobbyMenu = r.lobbyMenu;
+			// The monthly report: income labels, the tip, its OK button.
+			GameObject report = Host.Build.Make("MonthlyReport", r.panels);
+			report.AddComponent<UIPanel>();
+			report.AddComponent<InitPosition>();
+			MonthlyReportManager mr = report.AddComponent<MonthlyReportManager>();
+			mr.cam = r.cam;
+			mr.gold = Host.Build.Label("Gold", report).gameObject;
+			mr.kurestal = Host.Build.Label("Kurestal", report).gameObject;
+			mr.FIGold = Host.Build.Label("FIGold", report).gameObject;
+			mr.FIKurestal = Host.Build.Label("FIKurestal", report).gameObject;
+			mr.TBGold = Host.Build.Label("TBGold", report).gameObject;
+			mr.TBKurestal = Host.Build.Label("TBKurestal", report).gameObject;
+			mr.TitleBonus = Host.Build.Label("TitleBonus", report).gameObject;
+			mr.Tips = Host.Build.Label("Tips", report).gameObject;
+			Host.Build.Button("OK", report);
+			report.SetActive(false);
+			r.calendar.monthlyReport = report;
 			r.calendar.quest = r.quest;
 			r.calendar.recruitmentList = r.recruitment;
 			r.calendar.questManager = questManager;
