@@ -27,9 +27,3 @@ namespace UnityEngine
 		public bool isMouse { get { return false; } }
 	}
 }
-
-namespace UnityEngine.UI
-{
-	// QuestGolden.cs imports this namespace and uses nothing from it; it needs to exist.
-	internal static class NamespacePlaceholder { }
-}
