@@ -53,6 +53,9 @@ namespace Host
 					case "key":
 						EngineHost.Key(rest);
 						break;
+					case "type":
+						EngineHost.Type(rest);
+						break;
 					case "focus":
 						EngineHost.Focus(rest != "off");
 						break;
