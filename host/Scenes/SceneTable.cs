@@ -11,9 +11,10 @@ namespace Host
 		{
 			Build.RegisterPrefabs();
 			EngineHost.RegisterScene(First, BootScene.Build);
+			// GooglePlayManager signs in when build index 1 loads and expects the lobby there.
+			EngineHost.RegisterScene("OptimizedLobby", LobbyScene.Build);
 			EngineHost.RegisterScene("InitInit", InitInitScene.Build);
 			EngineHost.RegisterScene("StartMenu", StartMenuScene.Build);
-			EngineHost.RegisterScene("OptimizedLobby", LobbyScene.Build);
 			EngineHost.RegisterScene("Lobby", LobbyScene.Build);
 		}
 	}
