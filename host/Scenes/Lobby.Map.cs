@@ -21,13 +21,16 @@ namespace Host
 		static partial void BuildMapPanels(LobbyRefs r)
 		{
 			RegisterMapPrefabs();
-			GameObject root = r.root;
+			GameObject root = r.panels;
 			GameObject cam = r.cam;
+			// LobbyControl opens the league announcement (3) and the quest board (4) from the top bar.
+			if (r.lobby.topBarMenu == null) r.lobby.topBarMenu = new GameObject[8];
 
 			BuildQuestPanels(r, root, cam);
 			BuildSettlements(r, root);
 			BuildLeaguePanels(r, root, cam);
 			BuildDungeonMarkers(r);
+			BuildBattlethonIcon(r);
 			BuildEvents(r, root, cam);
 			BuildTutorial(r, root);
 			BuildRateUsAndSocial(r, root);
@@ -45,7 +48,7 @@ namespace Host
 			EngineHost.RegisterResource(CurrentMatchPrefab, () =>
 			{
 				GameObject go = new GameObject("CurrentMatch");
-				Build.Sprite("Background", go);
+				Host.Build.Sprite("Background", go);
 				return go;
 			});
 			EngineHost.RegisterResource(MatchResultPrefab, () =>
@@ -58,6 +61,11 @@ namespace Host
 			EngineHost.RegisterResource(BattlethonPrefab, MakeBattlethonPanel);
 		}
 
+		static T Mgr<T>(LobbyRefs r) where T : Component
+		{
+			return r.managers.transform.Find(typeof(T).Name).GetComponent<T>();
+		}
+
 		static Transform Prefab(string path)
 		{
 			return ((GameObject)Resources.Load(path, typeof(GameObject))).transform;
@@ -65,7 +73,7 @@ namespace Host
 
 		static GameObject Panel(string name, GameObject parent)
 		{
-			GameObject go = Build.Make(name, parent);
+			GameObject go = Host.Build.Make(name, parent);
 			go.AddComponent<UIPanel>();
 			go.AddComponent<InitPosition>();
 			return go;
@@ -73,12 +81,12 @@ namespace Host
 
 		static GameObject Labelled(string name, GameObject parent, string text = "")
 		{
-			return Build.Label(name, parent, text).gameObject;
+			return Host.Build.Label(name, parent, text).gameObject;
 		}
 
 		static GameObject SpriteButton(string name, GameObject parent)
 		{
-			GameObject go = Build.Button(name, parent);
+			GameObject go = Host.Build.Button(name, parent);
 			go.AddComponent<UISprite>();
 			return go;
 		}
@@ -87,28 +95,20 @@ namespace Host
 		{
 			GameObject[] gos = new GameObject[count];
 			for (int i = 0; i < count; i++)
-				gos[i] = Build.Sprite(prefix + (i + 1), parent).gameObject;
+				gos[i] = Host.Build.Sprite(prefix + (i + 1), parent).gameObject;
 			return gos;
 		}
 
 		// --- Job 27: the quest board (QuestControl raycasts the faction names) and a faction's pages (QuestManager).
 		static void BuildQuestPanels(LobbyRefs r, GameObject root, GameObject cam)
 		{
-			// The four faction components on the object that QuestManager.GetQuestReputation finds by name.
-			GameObject factions = GameObject.Find("QuestManager");
-			if (factions == null)
-			{
-				factions = Build.Make("QuestManager", root);
-				factions.AddComponent<QuestRoyal>();
-				factions.AddComponent<QuestGolden>();
-				factions.AddComponent<QuestBlades>();
-				factions.AddComponent<QuestShadow>();
-			}
-
-			GameObject board = Panel("Quest", root);
-			QuestControl control = board.AddComponent<QuestControl>();
+			// The board the core made (SaveLoadManager loads it) gets its faction buttons here.
+			GameObject board = r.quest;
+			board.AddComponent<UIPanel>();
+			board.AddComponent<InitPosition>();
+			QuestControl control = board.GetComponent<QuestControl>();
+			GameObject factions = control.questManager;
 			control.cam = cam;
-			control.questManager = factions;
 			control.blockLayer = BlockLayer.First;
 			control.royal = Faction("RoyalContingent", board);
 			control.golden = Faction("GoldenScale", board);
@@ -122,33 +122,33 @@ namespace Host
 			pages.lobby = r.lobby.gameObject;
 			pages.quesMenu = board;
 			pages.blockLayer = BlockLayer.First;
-			pages.goQuest = Build.Sprite("QuestIcon", selection).gameObject;
+			pages.goQuest = Host.Build.Sprite("QuestIcon", selection).gameObject;
 			pages.goQuestFactionName = Labelled("FactionName", selection);
 			pages.goGeneral = Labelled("General", selection);
-			GameObject reputation = Build.Make("Reputation", selection);
-			pages.goReputation = Build.Sprite("ReputationIcon", reputation).gameObject;
+			GameObject reputation = Host.Build.Make("Reputation", selection);
+			pages.goReputation = Host.Build.Sprite("ReputationIcon", reputation).gameObject;
 			pages.goReputationPoints = Labelled("ReputationPoints", reputation);
 			pages.goGold = Labelled("Gold", selection);
 			pages.goKurestal = Labelled("Kurestal", selection);
 			pages.goTime = Labelled("Time", selection);
 			pages.dialogue = Labelled("Dialogue", selection);
-			GameObject stars = Build.Make("Difficulty", selection);
+			GameObject stars = Host.Build.Make("Difficulty", selection);
 			pages.goDifficulty = Sprites("Star", stars, 5);
-			GameObject engage = Build.Button("Engage", selection);
+			GameObject engage = Host.Build.Button("Engage", selection);
 			engage.AddComponent<UIButton>();
-			Build.Label("Label", engage, "ENGAGE");
-			Build.Make("Background", engage).AddComponent<UISlicedSprite>();
+			Host.Build.Label("Label", engage, "ENGAGE");
+			Host.Build.Make("Background", engage).AddComponent<UISlicedSprite>();
 			pages.engage = engage;
 			pages.back = SpriteButton("Back", selection);
-			GameObject pageControl = Build.Make("PageControl", selection);
+			GameObject pageControl = Host.Build.Make("PageControl", selection);
 			SpriteButton("Next", pageControl);
 			SpriteButton("Previous", pageControl);
 			pages.pageControl = pageControl;
-			pages.pageParent = Build.Make("Pages", selection);
+			pages.pageParent = Host.Build.Make("Pages", selection);
 			pages.pageIndicator = Prefab(PageIndicatorPrefab);
-			GameObject disable = Build.Make("DisableQuest", selection);
-			Build.Label("DisableMsg", disable);
-			Build.Sprite("DimBackgroundFront", disable);
+			GameObject disable = Host.Build.Make("DisableQuest", selection);
+			Host.Build.Label("DisableMsg", disable);
+			Host.Build.Sprite("DimBackgroundFront", disable);
 			disable.SetActive(false);
 			pages.disableQues = disable;
 
@@ -157,10 +157,7 @@ namespace Host
 			selection.SetActive(false);
 			board.SetActive(false);
 
-			r.saveLoad.quest = board;
-			r.calendar.quest = board;
-			r.calendar.questManager = factions;
-			if (r.lobby.topBarMenu != null && r.lobby.topBarMenu.Length > 4) r.lobby.topBarMenu[4] = board;
+			r.lobby.topBarMenu[4] = board;
 			QuestBoard = board;
 			QuestSelection = selection;
 		}
@@ -169,15 +166,15 @@ namespace Host
 		// while unlocked, [5] the background, [6] the image button.
 		static GameObject[] Faction(string name, GameObject board)
 		{
-			GameObject button = Build.Button(name, board);
+			GameObject button = Host.Build.Button(name, board);
 			UIImageButton image = button.AddComponent<UIImageButton>();
 			GameObject[] parts = new GameObject[7];
-			parts[5] = Build.Sprite("Background", button).gameObject;
+			parts[5] = Host.Build.Sprite("Background", button).gameObject;
 			image.target = parts[5].GetComponent<UISprite>();
-			parts[0] = Build.Sprite("Banner", button).gameObject;
-			parts[1] = Build.Sprite("Details", button).gameObject;
-			parts[4] = Build.Make("Info", button);
-			parts[2] = Build.Sprite("Reputation", parts[4]).gameObject;
+			parts[0] = Host.Build.Sprite("Banner", button).gameObject;
+			parts[1] = Host.Build.Sprite("Details", button).gameObject;
+			parts[4] = Host.Build.Make("Info", button);
+			parts[2] = Host.Build.Sprite("Reputation", parts[4]).gameObject;
 			parts[3] = Labelled("OpenQuests", parts[4]);
 			parts[6] = button;
 			return parts;
@@ -196,38 +193,48 @@ namespace Host
 		static void BuildSettlements(LobbyRefs r, GameObject root)
 		{
 			GameObject popup = BuildSiegePopup(root);
-			GameObject settlements = Build.Make("Settlements", r.map);
+			GameObject settlements = Host.Build.Make("Settlements", r.map);
 			TklEventGroup[] groups = new TklEventGroup[SettlementGroups.Length];
 			for (int g = 0; g < groups.Length; g++)
 			{
-				GameObject groupGO = Build.Make("Group" + (g + 1), settlements);
+				GameObject groupGO = Host.Build.Make("Group" + (g + 1), settlements);
 				groups[g] = groupGO.AddComponent<TklEventGroup>();
 				foreach (string name in SettlementGroups[g])
-					Settlement(name, groupGO, popup);
+					Settlement(name, groupGO, popup, r.map);
 			}
 			for (int g = 0; g < groups.Length; g++)
 				groups[g].nextGroups = g + 1 < groups.Length ? new[] { groups[g + 1] } : new TklEventGroup[0];
 
-			GameObject managers = Build.Make("TklEventsManager", root);
-			TklEventsManager events = managers.AddComponent<TklEventsManager>();
-			events.initEventGroups = new[] { groups[0] };
-			events.monthlyReportManager = Object.FindObjectOfType(typeof(MonthlyReportManager)) as MonthlyReportManager;
+			Mgr<TklEventsManager>(r).initEventGroups = new[] { groups[0] };
 
 			// The siege countdown over a besieged settlement.
-			GameObject indicator = Build.Make("SiegeIndicator", root);
-			indicator.AddComponent<IndicatorController>().countDownLabel = Build.Label("CountDown", indicator);
+			GameObject indicator = Host.Build.Make("SiegeIndicator", root);
+			indicator.AddComponent<IndicatorController>().countDownLabel = Host.Build.Label("CountDown", indicator);
 
 			SiegePopupPanel = popup;
 		}
 
-		static void Settlement(string name, GameObject group, GameObject popup)
+		static void Settlement(string name, GameObject group, GameObject popup, GameObject map)
 		{
-			GameObject go = Build.Button(name, group);
+			// The core placed the one SiegeManager asks about (Gladery) on the map already.
+			Transform made = map.transform.Find(name);
+			GameObject go;
+			TklEvent tkl;
+			if (made != null)
+			{
+				go = made.gameObject;
+				go.transform.parent = group.transform;
+				tkl = go.GetComponent<TklEvent>();
+			}
+			else
+			{
+				go = Host.Build.Button(name, group);
+				Host.Build.Sprite("Icon", go);
+				tkl = go.AddComponent<TklEvent>();
+			}
 			go.AddComponent<UIButton>();
-			Build.Sprite("Icon", go);
-			TklEvent tkl = go.AddComponent<TklEvent>();
 			SiegeBuildingType type = SiegeBuildingHelper.GetSiegeBuildingType(name);
-			Build.Set(tkl, "capturedIconName", type == SiegeBuildingType.City ? "map_icon_settlement_city"
+			Host.Build.Set(tkl, "capturedIconName", type == SiegeBuildingType.City ? "map_icon_settlement_city"
 				: type == SiegeBuildingType.Town ? "map_icon_settlement_town" : "map_icon_settlement_village");
 			go.AddComponent<BuildingButton>().siegePopUp = popup;
 			go.AddComponent<SiegeData>();
@@ -245,19 +252,19 @@ namespace Host
 			SiegePopup siege = popup.AddComponent<SiegePopup>();
 			foreach (string n in new[] { "Header Label", "SiegeTitleValue", "DifficultyValue", "RoleValue", "SiegeCostValue",
 				"TimeRequiredValue", "MoneyValue", "FlagValue", "CrystalValue" })
-				Build.Label(n, popup);
-			siege.siegeIcon = Build.Sprite("SiegeIcon", popup);
-			GameObject stars = Build.Make("Difficulty", popup);
+				Host.Build.Label(n, popup);
+			siege.siegeIcon = Host.Build.Sprite("SiegeIcon", popup);
+			GameObject stars = Host.Build.Make("Difficulty", popup);
 			siege.difficultyStars = new UISprite[5];
-			for (int i = 0; i < 5; i++) siege.difficultyStars[i] = Build.Sprite("Star" + (i + 1), stars);
-			GameObject engage = Build.Button("EngageSiege", popup);
+			for (int i = 0; i < 5; i++) siege.difficultyStars[i] = Host.Build.Sprite("Star" + (i + 1), stars);
+			GameObject engage = Host.Build.Button("EngageSiege", popup);
 			engage.AddComponent<UIButton>();
 			engage.AddComponent<EngageButton>();
-			Build.Label("EngageSiegeLabel", engage, "ENGAGE");
-			Build.Label("EngageSiegeCostValue", engage);
-			Build.Sprite("MoneyIcon", engage);
-			GameObject disable = Build.Make("DisableSiege", popup);
-			Build.Label("DisableMsg", disable, "There aren't many days left till your next league battle.");
+			Host.Build.Label("EngageSiegeLabel", engage, "ENGAGE");
+			Host.Build.Label("EngageSiegeCostValue", engage);
+			Host.Build.Sprite("MoneyIcon", engage);
+			GameObject disable = Host.Build.Make("DisableSiege", popup);
+			Host.Build.Label("DisableMsg", disable, "There aren't many days left till your next league battle.");
 			siege.disableGameObjects = disable;
 			GameObject close = SpriteButton("CloseSiege", popup);
 			close.AddComponent<ClosePopup>().root = popup;
@@ -276,18 +283,18 @@ namespace Host
 			am.childLeague = Labelled("League", ann);
 			am.childEnemy = Side("Enemy", ann);
 			am.childPlayer = Side("Player", ann);
-			Build.Sprite("FlagIcon", am.childPlayer);
-			am.leagueLogo = Build.Sprite("LeagueLogo", ann).gameObject;
+			Host.Build.Sprite("FlagIcon", am.childPlayer);
+			am.leagueLogo = Host.Build.Sprite("LeagueLogo", ann).gameObject;
 			am.exit = SpriteButton("ExitAnnouncement", ann);
-			am.titleBar = Build.Make("Title", ann);
-			Build.Sprite("TitleBar", am.titleBar);
-			am.ok = Build.Make("OKButton", ann);
-			Build.Label("OK", am.ok, "OK").gameObject.AddComponent<BoxCollider>();
-			am.bottomBar = Build.Make("BottomBar", ann);
-			am.connector = Build.Make("Connector", ann);
-			am.childMatch = Build.Make("Matches", ann);
-			GameObject pointer = Build.Make("MatchPointer", am.childMatch);
-			Build.Label("MatchPointer", pointer);
+			am.titleBar = Host.Build.Make("Title", ann);
+			Host.Build.Sprite("TitleBar", am.titleBar);
+			am.ok = Host.Build.Make("OKButton", ann);
+			Host.Build.Label("OK", am.ok, "OK").gameObject.AddComponent<BoxCollider>();
+			am.bottomBar = Host.Build.Make("BottomBar", ann);
+			am.connector = Host.Build.Make("Connector", ann);
+			am.childMatch = Host.Build.Make("Matches", ann);
+			GameObject pointer = Host.Build.Make("MatchPointer", am.childMatch);
+			Host.Build.Label("MatchPointer", pointer);
 			am.prefabCurrMatch = Prefab(CurrentMatchPrefab);
 			am.prefabMatchResult = Prefab(MatchResultPrefab);
 			ann.SetActive(false);
@@ -297,32 +304,32 @@ namespace Host
 			LeagueAnnouncementManager lam = la.AddComponent<LeagueAnnouncementManager>();
 			lam.cam = cam;
 			lam.blockLayer = BlockLayer.First;
-			lam.leagueInfo = Build.Make("LeagueInfo", la);
+			lam.leagueInfo = Host.Build.Make("LeagueInfo", la);
 			lam.year = Labelled("Year", lam.leagueInfo);
 			lam.month = Labelled("Month", lam.leagueInfo);
 			lam.week = Labelled("Week", lam.leagueInfo);
 			lam.day = Labelled("Day", lam.leagueInfo);
 			lam.battleDays = Labelled("BattleDays", lam.leagueInfo);
 			lam.leagueTitle = Labelled("LeagueTitle", lam.leagueInfo);
-			lam.league = Build.Sprite("League", lam.leagueInfo).gameObject;
-			lam.leagueLogo = Build.Sprite("LeagueLogo", lam.leagueInfo).gameObject;
+			lam.league = Host.Build.Sprite("League", lam.leagueInfo).gameObject;
+			lam.leagueLogo = Host.Build.Sprite("LeagueLogo", lam.leagueInfo).gameObject;
 			lam.reward = new GameObject[4];
 			for (int i = 0; i < 4; i++)
 			{
-				GameObject place = Build.Make("Reward" + (i + 1), lam.leagueInfo);
-				Build.Label("Gold", place);
-				Build.Label("Kurestal", place);
-				Build.Sprite("MinRank", place).gameObject.AddComponent<DisableControl>();
-				Build.Sprite("Plus2", place).gameObject.AddComponent<DisableControl>();
+				GameObject place = Host.Build.Make("Reward" + (i + 1), lam.leagueInfo);
+				Host.Build.Label("Gold", place);
+				Host.Build.Label("Kurestal", place);
+				Host.Build.Sprite("MinRank", place).gameObject.AddComponent<DisableControl>();
+				Host.Build.Sprite("Plus2", place).gameObject.AddComponent<DisableControl>();
 				lam.reward[i] = place;
 			}
-			lam.titleBar = Build.Make("Title", la);
+			lam.titleBar = Host.Build.Make("Title", la);
 			SpriteButton("OK", la);
-			GameObject bar = Build.Make("BottomBar", la);
+			GameObject bar = Host.Build.Make("BottomBar", la);
 			SpriteButton("NextLeagueAnmt", bar);
 			SpriteButton("PreviousLeagueAnmt", bar);
 			SpriteButton("Exit", bar);
-			lam.pageParent = Build.Make("Pages", bar);
+			lam.pageParent = Host.Build.Make("Pages", bar);
 			lam.pageIndicator = Prefab(PageIndicatorPrefab);
 			lam.pageSprite = "uui_page_radiobutton_hole";
 			lam.currentPageSprite = "uui_page_radiobutton_selection";
@@ -334,22 +341,22 @@ namespace Host
 			RankingManager rm = rk.AddComponent<RankingManager>();
 			rm.cam = cam;
 			rm.blockLayer = BlockLayer.First;
-			rm.titleBar = Build.Make("Title", rk);
+			rm.titleBar = Host.Build.Make("Title", rk);
 			rm.title = Labelled("RankingTitle", rm.titleBar);
 			rm.OK = SpriteButton("OK", rk);
 			SpriteButton("Next", rk);
 			SpriteButton("Previous", rk);
 			SpriteButton("Exit", rk);
-			rm.pageParent = Build.Make("Pages", rk);
+			rm.pageParent = Host.Build.Make("Pages", rk);
 			rm.pageIndicator = Prefab(PageIndicatorPrefab);
 			rm.rankMngHeight = 40f;
 			rm.rankMng = new Transform[5];
 			for (int i = 0; i < rm.rankMng.Length; i++)
 			{
-				GameObject row = Build.Make("Row" + (i + 1), rk);
-				Build.Sprite("RankDivider", row);
+				GameObject row = Host.Build.Make("Row" + (i + 1), rk);
+				Host.Build.Sprite("RankDivider", row);
 				foreach (string n in new[] { "Rank", "Name", "Win", "Loss", "Rating" })
-					Build.Label(n, row);
+					Host.Build.Label(n, row);
 				rm.rankMng[i] = row.transform;
 			}
 			rk.SetActive(false);
@@ -360,24 +367,24 @@ namespace Host
 			LeagueRewardManager lrm = aw.AddComponent<LeagueRewardManager>();
 			lrm.cam = cam;
 			lrm.blockLayer = BlockLayer.First;
-			lrm.league = Build.Sprite("League", aw).gameObject;
-			lrm.leagueLogo = Build.Sprite("LeagueLogo", aw).gameObject;
-			lrm.rankLogo = Build.Sprite("RankLogo", aw).gameObject;
+			lrm.league = Host.Build.Sprite("League", aw).gameObject;
+			lrm.leagueLogo = Host.Build.Sprite("LeagueLogo", aw).gameObject;
+			lrm.rankLogo = Host.Build.Sprite("RankLogo", aw).gameObject;
 			lrm.rank = Labelled("Rank", aw);
 			lrm.gold = Labelled("Gold", aw);
 			lrm.kurestal = Labelled("Kurestal", aw);
 			lrm.result = Labelled("Result", aw);
-			lrm.resultTick = Build.Sprite("ResultTick", aw).gameObject;
-			lrm.nextLeagueLogo = Build.Sprite("NextLeagueLogo", aw).gameObject;
+			lrm.resultTick = Host.Build.Sprite("ResultTick", aw).gameObject;
+			lrm.nextLeagueLogo = Host.Build.Sprite("NextLeagueLogo", aw).gameObject;
 			lrm.nextLeague = Labelled("NextLeague", aw);
 			SpriteButton("OK", aw);
 			aw.SetActive(false);
 
+			r.lobby.topBarMenu[3] = la;
 			r.calendar.annoucement = ann;
 			r.calendar.leagueAnnoucement = la;
 			r.calendar.leagueRanking = rk;
 			r.calendar.leagueAward = aw;
-			if (r.lobby.topBarMenu != null && r.lobby.topBarMenu.Length > 3) r.lobby.topBarMenu[3] = la;
 			Announcement = ann;
 			LeagueAnnouncement = la;
 			LeagueRanking = rk;
@@ -386,29 +393,29 @@ namespace Host
 
 		static GameObject Side(string name, GameObject parent)
 		{
-			GameObject side = Build.Make(name, parent);
-			Build.Label("General", side);
-			Build.Label("Rank", side);
-			Build.Label("Ranking", side);
+			GameObject side = Host.Build.Make(name, parent);
+			Host.Build.Label("General", side);
+			Host.Build.Label("Rank", side);
+			Host.Build.Label("Ranking", side);
 			return side;
 		}
 
 		// --- Job 31: dungeon markers on the map (DungeonInit, DungeonToolTipButton) and the dungeon panel prefab.
 		static void BuildDungeonMarkers(LobbyRefs r)
 		{
-			GameObject dungeons = Build.Make("Dungeons", r.map);
+			GameObject dungeons = Host.Build.Make("Dungeons", r.map);
 			DungeonInit.DungeonConditionToUnlock[] conditions = (DungeonInit.DungeonConditionToUnlock[])
 				System.Enum.GetValues(typeof(DungeonInit.DungeonConditionToUnlock));
 			for (int i = 0; i < conditions.Length; i++)
 			{
-				GameObject marker = Build.Button("Dungeon" + (i + 1), dungeons);
-				Build.Sprite("Icon", marker);
+				GameObject marker = Host.Build.Button("Dungeon" + (i + 1), dungeons);
+				Host.Build.Sprite("Icon", marker);
 				DungeonInit init = marker.AddComponent<DungeonInit>();
 				init.condition = conditions[i];
 				init.dungeonMapType = (DungeonMap.MapType)i;
 				init.saveLoadManager = r.saveLoad;
-				init.endGameControl = Object.FindObjectOfType(typeof(EndGameControl)) as EndGameControl;
-				init.completeKingNotification = Build.Make("CompleteKing", marker);
+				init.endGameControl = r.calendar.EndGame != null ? r.calendar.EndGame.GetComponent<EndGameControl>() : null;
+				init.completeKingNotification = Host.Build.Make("CompleteKing", marker);
 				marker.AddComponent<DungeonToolTipButton>().limitWidth = 300;
 			}
 		}
@@ -418,69 +425,69 @@ namespace Host
 			GameObject go = new GameObject("DungeonPanel");
 			go.AddComponent<UIPanel>();
 			DungeonPanel panel = go.AddComponent<DungeonPanel>();
-			panel.dungeonHeaderTitle = Build.Label("Header", go);
+			panel.dungeonHeaderTitle = Host.Build.Label("Header", go);
 			GameObject close = SpriteButton("CloseDungeon", go);
 			close.AddComponent<ClosePopup>().root = go;
 
 			// The first page: the dungeon, its boss and the way in.
-			GameObject init = Build.Make("InitPanel", go);
+			GameObject init = Host.Build.Make("InitPanel", go);
 			DungeonInitPanel ip = init.AddComponent<DungeonInitPanel>();
-			ip.bossIcon = Build.Sprite("BossIcon", init);
-			ip.bigBossIcon = Build.Sprite("BigBossIcon", init);
-			ip.bigBossRay = Build.Sprite("BigBossRay", init);
-			ip.title = Build.Label("Title", init);
-			ip.bossDesc = Build.Label("BossDesc", init);
-			ip.desc = Build.Label("Desc", init);
-			ip.dungeonSprite = Build.Sprite("DungeonSprite", init);
-			GameObject starsGO = Build.Make("Difficulty", init);
+			ip.bossIcon = Host.Build.Sprite("BossIcon", init);
+			ip.bigBossIcon = Host.Build.Sprite("BigBossIcon", init);
+			ip.bigBossRay = Host.Build.Sprite("BigBossRay", init);
+			ip.title = Host.Build.Label("Title", init);
+			ip.bossDesc = Host.Build.Label("BossDesc", init);
+			ip.desc = Host.Build.Label("Desc", init);
+			ip.dungeonSprite = Host.Build.Sprite("DungeonSprite", init);
+			GameObject starsGO = Host.Build.Make("Difficulty", init);
 			DifficultyStarIndicator stars = starsGO.AddComponent<DifficultyStarIndicator>();
 			stars.stars = new UISprite[5];
-			for (int i = 0; i < 5; i++) stars.stars[i] = Build.Sprite("Star" + (i + 1), starsGO);
+			for (int i = 0; i < 5; i++) stars.stars[i] = Host.Build.Sprite("Star" + (i + 1), starsGO);
 			stars.activated = "ui_quest_questinfo_info_diff_star_on";
 			stars.deactivated = "ui_quest_questinfo_info_diff_star_off";
 			ip.difficultyStarIndicator = stars;
-			GameObject mapGO = Build.Make("DungeonMap", init);
+			GameObject mapGO = Host.Build.Make("DungeonMap", init);
 			DungeonMap map = mapGO.AddComponent<DungeonMap>();
 			map.mapPieces = new UISprite[9];
 			UIAtlas pieces = (UIAtlas)Resources.Load("Host/Map/DungeonPieces", typeof(UIAtlas));
 			for (int i = 0; i < 9; i++)
 			{
-				map.mapPieces[i] = Build.Sprite("MapPiece" + (i + 1), mapGO);
+				map.mapPieces[i] = Host.Build.Sprite("MapPiece" + (i + 1), mapGO);
 				map.mapPieces[i].atlas = pieces;
 			}
 			ip.dungeonMap = map;
-			GameObject explore = Build.Button("Explore", init);
+			GameObject explore = Host.Build.Button("Explore", init);
 			explore.AddComponent<UISprite>();
 			ChangeDungeonPanelState change = explore.AddComponent<ChangeDungeonPanelState>();
 			change.panelState = DungeonPanel.PanelState.Exploring;
-			change.buttonLabel = Build.Label("Label", explore, "EXPLORE");
-			GameObject locked = Build.Make("Locked", explore);
+			change.buttonLabel = Host.Build.Label("Label", explore, "EXPLORE");
+			GameObject locked = Host.Build.Make("Locked", explore);
 			change.disableGO = locked;
-			change.reputationIcon = Build.Sprite("ReputationIcon", locked);
-			change.disableMessage = Build.Label("DisableMessage", locked);
+			change.reputationIcon = Host.Build.Sprite("ReputationIcon", locked);
+			change.disableMessage = Host.Build.Label("DisableMessage", locked);
 			ip.initRelatedGOs = new[] { explore };
 			ip.finishedRelatedGOs = new[] { Labelled("Conquered", init, "CONQUERED") };
 			panel.initAndFinishedPanel = ip;
 
 			// The rooms and the room's fight button.
-			GameObject rooms = Build.Make("ExploringPanel", go);
+			GameObject rooms = Host.Build.Make("ExploringPanel", go);
 			DungeonExploringPanel ep = rooms.AddComponent<DungeonExploringPanel>();
 			System.Collections.Generic.List<DungeonEvent> all = new System.Collections.Generic.List<DungeonEvent>();
 			GameObject[] layouts = new GameObject[4];
 			string[] names = { "ThreeRoom", "FourRoom", "FiveRoom", "SixRoom" };
 			for (int l = 0; l < 4; l++)
 			{
-				layouts[l] = Build.Make(names[l], rooms);
+				layouts[l] = Host.Build.Make(names[l], rooms);
 				RoomController rc = layouts[l].AddComponent<RoomController>();
 				rc.dungeonEvents = new DungeonEvent[l + 3];
 				for (int i = 0; i < l + 3; i++)
 				{
-					GameObject room = Build.Button("Room" + (i + 1), layouts[l]);
+					GameObject room = Host.Build.Button("Room" + (i + 1), layouts[l]);
 					DungeonEvent de = room.AddComponent<DungeonEvent>();
-					de.roomState = Build.Sprite("RoomState", room);
-					de.arrow = Build.Sprite("Arrow", room);
-					de.checkMark = Build.Sprite("Graphic", room);
-					de.roomSprite = Build.Sprite("RoomSprite", room);
+					de.roomState = Host.Build.Sprite("RoomState", room);
+					de.arrow = Host.Build.Sprite("Arrow", room);
+					de.checkMark = Host.Build.Sprite("Graphic", room);
+					de.roomSprite = Host.Build.Sprite("RoomSprite", room);
 					de.root = layouts[l];
 					rc.dungeonEvents[i] = de;
 					all.Add(de);
@@ -491,50 +498,62 @@ namespace Host
 			ep.fiveRoom = layouts[2];
 			ep.sixRoom = layouts[3];
 			ep.dungeonEvents = all.ToArray();
-			GameObject fight = Build.Button("Fight", rooms);
+			GameObject fight = Host.Build.Button("Fight", rooms);
 			DungeonSiegeButton dsb = fight.AddComponent<DungeonSiegeButton>();
 			dsb.dungeonEvents = all.ToArray();
 			dsb.uiSprites = new[] { fight.AddComponent<UISprite>() };
-			dsb.labels = new[] { Build.Label("Label", fight, "FIGHT") };
-			dsb.kurestalValue = Build.Label("KurestalValue", rooms);
-			dsb.goldValue = Build.Label("GoldValue", rooms);
-			dsb.dayRequiredValue = Build.Label("DayRequiredValue", rooms);
-			dsb.matchTitle = Build.Label("MatchTitle", rooms);
-			dsb.matchDesc = Build.Label("MatchDesc", rooms);
-			dsb.disablePanel = Build.Make("DisableFight", rooms);
-			Build.Label("DisableMsg", dsb.disablePanel, "There aren't many days left till your next league battle.");
+			dsb.labels = new[] { Host.Build.Label("Label", fight, "FIGHT") };
+			dsb.kurestalValue = Host.Build.Label("KurestalValue", rooms);
+			dsb.goldValue = Host.Build.Label("GoldValue", rooms);
+			dsb.dayRequiredValue = Host.Build.Label("DayRequiredValue", rooms);
+			dsb.matchTitle = Host.Build.Label("MatchTitle", rooms);
+			dsb.matchDesc = Host.Build.Label("MatchDesc", rooms);
+			dsb.disablePanel = Host.Build.Make("DisableFight", rooms);
+			Host.Build.Label("DisableMsg", dsb.disablePanel, "There aren't many days left till your next league battle.");
 			panel.exploringPanel = ep;
 			return go;
 		}
 
 		// --- Job 32: the battlethon panel prefab; its icon on the map (LoadLobbyChecker's BattlethonIcon).
+		// LoadLobbyChecker adds the dungeon and battlethon panels under popupGO and hands the battlethon its icon.
+		static void BuildBattlethonIcon(LobbyRefs r)
+		{
+			GameObject icon = Host.Build.Make("BattlethonIcon", r.map);
+			GameObject button = SpriteButton("BattlethonButton", icon);
+			button.AddComponent<ActiveGameObjectButton>().pauseGameAsWell = true;
+			icon.SetActive(false);
+			LoadLobbyChecker checker = Mgr<LoadLobbyChecker>(r);
+			checker.popupGO = r.panels;
+			checker.gameObjectLib = new[] { icon };
+		}
+
 		static Object MakeBattlethonPanel()
 		{
 			GameObject go = new GameObject("Battlethon");
 			go.AddComponent<UIPanel>();
 			BattlethonPanel panel = go.AddComponent<BattlethonPanel>();
-			panel.rightPanel = Build.Make("RightPanel", go);
-			panel.initRightPanel = Build.Make("InitRightPanel", go);
-			GameObject countGO = Build.Make("BattleCount", panel.rightPanel);
+			panel.rightPanel = Host.Build.Make("RightPanel", go);
+			panel.initRightPanel = Host.Build.Make("InitRightPanel", go);
+			GameObject countGO = Host.Build.Make("BattleCount", panel.rightPanel);
 			panel.battleCount = countGO.AddComponent<BattleCount>();
-			panel.title = Build.Label("Title", panel.rightPanel);
-			panel.description = Build.Label("Description", panel.rightPanel);
-			panel.bestRecord = Build.Label("BestRecord", go);
-			panel.goldValue = Build.Label("GoldValue", panel.rightPanel);
-			panel.kurestalValue = Build.Label("KurestalValue", panel.rightPanel);
-			panel.matchNumber = Build.Label("MatchNumber", go);
-			panel.initAndWinBottomBar = Build.Make("InitAndWinBottomBar", go);
-			GameObject engage = Build.Button("BattlethonEngage", panel.initAndWinBottomBar);
+			panel.title = Host.Build.Label("Title", panel.rightPanel);
+			panel.description = Host.Build.Label("Description", panel.rightPanel);
+			panel.bestRecord = Host.Build.Label("BestRecord", go);
+			panel.goldValue = Host.Build.Label("GoldValue", panel.rightPanel);
+			panel.kurestalValue = Host.Build.Label("KurestalValue", panel.rightPanel);
+			panel.matchNumber = Host.Build.Label("MatchNumber", go);
+			panel.initAndWinBottomBar = Host.Build.Make("InitAndWinBottomBar", go);
+			GameObject engage = Host.Build.Button("BattlethonEngage", panel.initAndWinBottomBar);
 			panel.engageButton = engage.AddComponent<BattlethonEngageButton>();
-			panel.engageLabel = Build.Label("Label", engage);
-			panel.lostBar = Build.Make("LostBar", go);
-			panel.battlethonLogo = Build.Sprite("BattlethonLogo", go);
-			panel.greenLight = Build.Sprite("GreenLight", go);
-			panel.ribbon = Build.Sprite("Ribbon", go);
+			panel.engageLabel = Host.Build.Label("Label", engage);
+			panel.lostBar = Host.Build.Make("LostBar", go);
+			panel.battlethonLogo = Host.Build.Sprite("BattlethonLogo", go);
+			panel.greenLight = Host.Build.Sprite("GreenLight", go);
+			panel.ribbon = Host.Build.Sprite("Ribbon", go);
 			GameObject close = SpriteButton("CloseBattlethon", go);
 			GameObject collect = SpriteButton("Collect", panel.lostBar);
 			panel.genericCloseButtons = new[] { close.AddComponent<GenericButton>(), collect.AddComponent<GenericButton>() };
-			panel.atlasMaterial = Build.Material("Battlethon");
+			panel.atlasMaterial = Host.Build.Material("Battlethon");
 			return go;
 		}
 
@@ -560,10 +579,10 @@ namespace Host
 			SpriteButton("Spearman", EventLancer);
 			KingNotification = EventWindow("KingNotification", root, cam, EventLancerControl.eventType.King);
 			EventLancerControl king = KingNotification.GetComponent<EventLancerControl>();
-			GameObject before = Build.Make("BeforeBattle", KingNotification);
+			GameObject before = Host.Build.Make("BeforeBattle", KingNotification);
 			SpriteButton("BackKing", before);
 			SpriteButton("ProceedKing", before);
-			GameObject after = Build.Make("AfterBattle", KingNotification);
+			GameObject after = Host.Build.Make("AfterBattle", KingNotification);
 			SpriteButton("Continue", after);
 			king.goBeforeKingBattle = new[] { before };
 			king.goAfterKingBattle = new[] { after };
@@ -571,10 +590,10 @@ namespace Host
 			r.calendar.kingNotification = KingNotification;
 
 			// The markers on the map; EventUniqueCharManager shows and hides them.
-			GameObject events = Build.Make("Events", r.map);
-			EventUniqueCharManager ucm = Object.FindObjectOfType(typeof(EventUniqueCharManager)) as EventUniqueCharManager;
-			if (ucm == null) ucm = Build.Make("EventUniqueCharManager", root).AddComponent<EventUniqueCharManager>();
-			GameObject blackMarket = GameObject.Find("BlackMarket");
+			GameObject events = Host.Build.Make("Events", r.map);
+			EventUniqueCharManager ucm = Mgr<EventUniqueCharManager>(r);
+			Transform market = r.panels.transform.Find("BlackMarket");
+			GameObject blackMarket = market != null ? market.gameObject : null;
 			GameObject quest = QuestBoard;
 			ucm.uniCharLancer = Marker("UniCharLancer", events, EventTypes.Lancer, notice, blackMarket, quest);
 			ucm.uniCharSpearman = Marker("UniCharSpearman", events, EventTypes.Spearman, notice, blackMarket, quest);
@@ -595,29 +614,18 @@ namespace Host
 			ucm.uniBossRoyalGuard = Marker("UniBossRoyalGuard", events, EventTypes.RoyalGuard, notice, blackMarket, quest);
 			ucm.uniAndroidGuy = Marker("UniAndroidGuy", events, EventTypes.AndroidGuy, notice, blackMarket, quest);
 			ucm.questEvent = Marker("QuestEvent", events, EventTypes.QuestEvent, notice, blackMarket, quest);
-			GameObject kingBuilding = Build.Make("KingBuilding", r.map);
-			Build.Sprite("Background", kingBuilding);
+			GameObject kingBuilding = Host.Build.Make("KingBuilding", r.map);
+			Host.Build.Sprite("Background", kingBuilding);
 			ucm.kingBuilding = kingBuilding.transform;
-			GameObject factions = GameObject.Find("QuestManager");
-			ucm._questRoyal = factions.GetComponent<QuestRoyal>();
-			ucm._questGolden = factions.GetComponent<QuestGolden>();
-			ucm._questBlades = factions.GetComponent<QuestBlades>();
-			ucm._questShadow = factions.GetComponent<QuestShadow>();
 
 			// The Lancer or Spearman tournament marker (EventLancerManager shows it in its month).
-			GameObject lancerMarker = Build.Button("LancerSpearmanButton", events);
+			GameObject lancerMarker = Host.Build.Button("LancerSpearmanButton", events);
 			lancerMarker.AddComponent<UISprite>();
 			lancerMarker.SetActive(false);
-			EventLancerManager elm = Object.FindObjectOfType(typeof(EventLancerManager)) as EventLancerManager;
-			if (elm == null) elm = Build.Make("EventLancerManager", root).AddComponent<EventLancerManager>();
-			elm.eventLancerSpearman = lancerMarker;
+			Mgr<EventLancerManager>(r).eventLancerSpearman = lancerMarker;
 
-			MapTweeningManager tweening = r.map.GetComponent<MapTweeningManager>();
-			if (tweening == null)
-			{
-				tweening = r.map.AddComponent<MapTweeningManager>();
-				tweening.loadingController = r.loading;
-			}
+			// The map moves to a new event (MapTweeningManager on the dragged holder, LobbyControl.map).
+			r.lobby.map.AddComponent<MapTweeningManager>().loadingController = r.root.GetComponentsInChildren<LoadingController>(true)[0];
 		}
 
 		static GameObject EventWindow(string name, GameObject root, GameObject cam, EventLancerControl.eventType type)
@@ -627,9 +635,11 @@ namespace Host
 			control.eType = type;
 			control.cam = cam;
 			control.blockLayer = BlockLayer.First;
-			control.endGame = Object.FindObjectOfType(typeof(EndGameControl)) is EndGameControl end ? end.gameObject : Build.Make("EndGame", root);
-			Build.Make("Event", window).AddComponent<UITexture>();
-			Build.Sprite("EventSprite", window);
+			control.endGame = Host.Build.Make("EndGame", window);
+			control.endGame.AddComponent<InitPosition>();
+			control.endGame.SetActive(false);
+			Host.Build.Make("Event", window).AddComponent<UITexture>();
+			Host.Build.Sprite("EventSprite", window);
 			SpriteButton("Exit", window);
 			window.SetActive(false);
 			return window;
@@ -637,7 +647,7 @@ namespace Host
 
 		static GameObject Marker(string name, GameObject parent, EventTypes type, GameObject notice, GameObject blackMarket, GameObject quest)
 		{
-			GameObject go = Build.Button(name, parent);
+			GameObject go = Host.Build.Button(name, parent);
 			go.tag = "Event";
 			go.AddComponent<UISprite>();
 			EventButtonControl ebc = go.AddComponent<EventButtonControl>();
@@ -654,16 +664,9 @@ namespace Host
 		// --- Job 34: the tutorial overlay (CalendarManager.tutorialManager) and the map's siege pointer.
 		static void BuildTutorial(LobbyRefs r, GameObject root)
 		{
-			GameObject overlay = Panel("Tutorial", root);
-			TutorialManager tm = overlay.AddComponent<TutorialManager>();
-			tm.tutorialLabel = Build.Label("TutorialText", overlay);
-			SpriteButton("TutorialOK", overlay).AddComponent<GenericButton>();
-			overlay.SetActive(false);
-			r.calendar.tutorialManager = overlay;
-			if (r.map.GetComponent<TutorialTweening>() == null) r.map.AddComponent<TutorialTweening>();
-			if (Object.FindObjectOfType(typeof(TutorialDataManager)) == null)
-				Build.Make("TutorialDataManager", root).AddComponent<TutorialDataManager>();
-			TutorialOverlay = overlay;
+			// The overlay is the core's; the siege step moves the map (LobbyControl.EnableTutorialSiege).
+			r.lobby.map.AddComponent<TutorialTweening>();
+			TutorialOverlay = r.calendar.tutorialManager;
 		}
 
 		// --- Job 35: rate us (EventUniqueCharManager queues it) and the social links.
@@ -671,17 +674,17 @@ namespace Host
 		{
 			GameObject rate = Panel("RateUs", root);
 			RateUsManager rum = rate.AddComponent<RateUsManager>();
-			rum.message = Build.Label("Message", rate);
-			rum.message1 = Build.Label("Message1", rate);
-			rum.rate = Build.Make("Rate", rate);
+			rum.message = Host.Build.Label("Message", rate);
+			rum.message1 = Host.Build.Label("Message1", rate);
+			rum.rate = Host.Build.Make("Rate", rate);
 			SpriteButton("RateUsButton", rum.rate).AddComponent<RateUsButton>().rateUs = RateUsButton.RateUsState.RateUs;
 			SpriteButton("NoThanks", rum.rate).AddComponent<RateUsButton>().rateUs = RateUsButton.RateUsState.NoThanks;
-			rum.done = Build.Make("Done", rate);
+			rum.done = Host.Build.Make("Done", rate);
 			SpriteButton("RateUsClose", rum.done).AddComponent<RateUsButton>().rateUs = RateUsButton.RateUsState.NoThanks;
 			rate.SetActive(false);
-			(Object.FindObjectOfType(typeof(EventUniqueCharManager)) as EventUniqueCharManager).rateUs = rate;
+			Mgr<EventUniqueCharManager>(r).rateUs = rate;
 
-			GameObject social = Build.Make("Social", root);
+			GameObject social = Host.Build.Make("Social", root);
 			SpriteButton("Facebook", social).AddComponent<SocialNetworkManager>().socialNetwork = SocialNetworkManager.SocialNetwork.Facebook;
 			SpriteButton("Twitter", social).AddComponent<SocialNetworkManager>().socialNetwork = SocialNetworkManager.SocialNetwork.Twitter;
 			SpriteButton("Website", social).AddComponent<SocialNetworkManager>().socialNetwork = SocialNetworkManager.SocialNetwork.Website;
@@ -690,16 +693,15 @@ namespace Host
 		// --- Job 37: the dim over the map while the intro movie plays (VideoBackgroundControl).
 		static void BuildVideoBackground(LobbyRefs r, GameObject root)
 		{
-			GameObject video = Build.Button("VideoBackground", root);
+			GameObject video = Host.Build.Button("VideoBackground", root);
 			video.AddComponent<UISprite>();
 			VideoBackgroundControl vbc = video.AddComponent<VideoBackgroundControl>();
 			vbc.isVideoEnabled = true;
-			vbc.loadingController = r.loading;
-			AudioButton[] buttons = Object.FindObjectsOfType(typeof(AudioButton)) as AudioButton[];
-			if (buttons != null && buttons.Length >= 2)
+			vbc.loadingController = r.root.GetComponentsInChildren<LoadingController>(true)[0];
+			foreach (AudioButton b in r.root.GetComponentsInChildren<AudioButton>(true))
 			{
-				vbc.musicAudioButton = buttons[0];
-				vbc.soundAudioButton = buttons[1];
+				if (b.type == AudioButton.Type.Music) vbc.musicAudioButton = b;
+				else vbc.soundAudioButton = b;
 			}
 		}
 	}
