@@ -92,8 +92,12 @@ namespace UnityEngine
 			return path;
 		}
 
+		// "NAME#N" (or "PATH#N"): the N-th active object of that name, in creation order, where a list repeats a name.
 		public static GameObject FindActive(string nameOrPath)
 		{
+			int hash = nameOrPath.LastIndexOf('#');
+			int nth = 0;
+			if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out nth)) nameOrPath = nameOrPath.Substring(0, hash);
 			bool isPath = nameOrPath.IndexOf('/') >= 0;
 			GameObject first = null;
 			foreach (GameObject go in Engine.SceneObjects())
@@ -105,6 +109,11 @@ namespace UnityEngine
 					if (p != nameOrPath && !p.EndsWith("/" + nameOrPath)) continue;
 				}
 				else if (go.m_Name != nameOrPath) continue;
+				if (nth > 0)
+				{
+					if (--nth == 0) return go;
+					continue;
+				}
 				Collider c = go.GetComponent<Collider>();
 				if (c != null && c.enabled) return go;
 				if (first == null) first = go;

@@ -121,7 +121,9 @@ namespace UnityEngine
 			Vector3 p = c.bounds.center;
 			if (Vector3.Distance(ray.m_Origin, p) > distance) return false;
 			hit.m_Collider = c;
-			hit.m_Point = p;
+			// The point under the pointer: the target's centre, moved by a drag since the press.
+			float k = 1f / (Screen.height * 0.5f);
+			hit.m_Point = p + new Vector3((Input.pointer.x - Screen.width * 0.5f) * k, (Input.pointer.y - Screen.height * 0.5f) * k, 0f);
 			return true;
 		}
 
