@@ -10,7 +10,7 @@ namespace Host
 	{
 		public const string DungeonPanelPrefab = "LobbyExtraContents/DungeonPanel";
 		public const string BattlethonPrefab = "LobbyExtraContents/Battlethon";
-		const string PageIndicatorPrefab = "Host/Map/PageIndicator";
+		const string MapPageIndicatorPrefab = "Host/Map/PageIndicator";
 		const string CurrentMatchPrefab = "Host/Map/CurrentMatch";
 		const string MatchResultPrefab = "Host/Map/MatchResult";
 
@@ -39,7 +39,7 @@ namespace Host
 
 		static void RegisterMapPrefabs()
 		{
-			EngineHost.RegisterResource(PageIndicatorPrefab, () =>
+			EngineHost.RegisterResource(MapPageIndicatorPrefab, () =>
 			{
 				GameObject go = new GameObject("PageIndicator");
 				go.AddComponent<UISprite>();
@@ -145,7 +145,7 @@ namespace Host
 			SpriteButton("Previous", pageControl);
 			pages.pageControl = pageControl;
 			pages.pageParent = Host.Build.Make("Pages", selection);
-			pages.pageIndicator = Prefab(PageIndicatorPrefab);
+			pages.pageIndicator = Prefab(MapPageIndicatorPrefab);
 			GameObject disable = Host.Build.Make("DisableQuest", selection);
 			Host.Build.Label("DisableMsg", disable);
 			Host.Build.Sprite("DimBackgroundFront", disable);
@@ -330,7 +330,7 @@ namespace Host
 			SpriteButton("PreviousLeagueAnmt", bar);
 			SpriteButton("Exit", bar);
 			lam.pageParent = Host.Build.Make("Pages", bar);
-			lam.pageIndicator = Prefab(PageIndicatorPrefab);
+			lam.pageIndicator = Prefab(MapPageIndicatorPrefab);
 			lam.pageSprite = "uui_page_radiobutton_hole";
 			lam.currentPageSprite = "uui_page_radiobutton_selection";
 			lam.announcement = ann;
@@ -348,7 +348,7 @@ namespace Host
 			SpriteButton("Previous", rk);
 			SpriteButton("Exit", rk);
 			rm.pageParent = Host.Build.Make("Pages", rk);
-			rm.pageIndicator = Prefab(PageIndicatorPrefab);
+			rm.pageIndicator = Prefab(MapPageIndicatorPrefab);
 			rm.rankMngHeight = 40f;
 			rm.rankMng = new Transform[5];
 			for (int i = 0; i < rm.rankMng.Length; i++)
@@ -684,7 +684,9 @@ namespace Host
 			rate.SetActive(false);
 			Mgr<EventUniqueCharManager>(r).rateUs = rate;
 
-			GameObject social = Host.Build.Make("Social", root);
+			// The links sit in the settings panel where there is one.
+			Transform settings = r.panels.transform.Find("Settings");
+			GameObject social = Host.Build.Make("Social", settings != null ? settings.gameObject : root);
 			SpriteButton("Facebook", social).AddComponent<SocialNetworkManager>().socialNetwork = SocialNetworkManager.SocialNetwork.Facebook;
 			SpriteButton("Twitter", social).AddComponent<SocialNetworkManager>().socialNetwork = SocialNetworkManager.SocialNetwork.Twitter;
 			SpriteButton("Website", social).AddComponent<SocialNetworkManager>().socialNetwork = SocialNetworkManager.SocialNetwork.Website;
