@@ -46,6 +46,17 @@ namespace Tests
 			finally { listener.Stop(); }
 		}
 
+		[Fact]
+		public void Entering_the_lobby_at_build_index_1_signs_in_and_resubmits_the_stored_score()
+		{
+			string save = HostRun.NewSave();
+			File.WriteAllText(Path.Combine(save, "PlayerPrefs.txt"), "i\tYOUR_LEADERBOARD_ID_1\t250\n");
+			string output = HostRun.Run(new[] { "--lan" }, save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2",
+				"tap Hard", "wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Next", "wait 1", "tap Next", "wait 8", "show");
+			Assert.StartsWith("scene: OptimizedLobby", HostRun.Shows(output)[0]);
+			Assert.Contains("[gpg] score YOUR_LEADERBOARD_ID_1 250", output);
+		}
+
 		// A proxy on this machine that answers one request with 200 and hands back the request's text.
 		static async Task<string> ReceiveOne(TcpListener listener)
 		{
