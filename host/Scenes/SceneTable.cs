@@ -10,9 +10,12 @@ namespace Host
 		public static void Register()
 		{
 			Build.RegisterPrefabs();
+			BattleScene.RegisterPrefabs();
 			EngineHost.RegisterScene(First, BootScene.Build);
 			EngineHost.RegisterScene("InitInit", InitInitScene.Build);
 			EngineHost.RegisterScene("StartMenu", StartMenuScene.Build);
+			EngineHost.RegisterScene("InitTKL2", BattleScene.BuildInit);
+			EngineHost.RegisterScene("TKL2", BattleScene.Build);
 		}
 	}
 }

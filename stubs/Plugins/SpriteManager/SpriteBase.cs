@@ -6,13 +6,15 @@ using UnityEngine;
 /// calls the delegate set with SetAnimCompleteDelegate. Starting an animation shows its first
 /// frame, so the resize delegate is called with the sprite's size. Animation indices follow
 /// animationNames, the order of the sprite's animation list (set with the object); a name not in
-/// it is added at the end.
+/// it is added at the end. An animation named in deactivateAtEnd (SpriteManager's end action
+/// "Deactivate", set with the sprite's animations) deactivates the object when it ends.
 /// </summary>
 public abstract class SpriteBase : SpriteRoot
 {
 	public const float ANIM_SECONDS = 0.5f;
 
 	public string[] animationNames = new string[0];
+	public string[] deactivateAtEnd = new string[0];
 
 	protected AnimCompleteDelegate animCompleteDelegate;
 	protected int curAnimIndex = -1;
@@ -70,9 +72,14 @@ public abstract class SpriteBase : SpriteRoot
 		if (animTime >= ANIM_SECONDS)
 		{
 			animating = false;
+			bool deactivate = System.Array.IndexOf(deactivateAtEnd, animationNames[curAnimIndex]) >= 0;
 			if (animCompleteDelegate != null)
 			{
 				animCompleteDelegate(this);
+			}
+			if (deactivate)
+			{
+				gameObject.SetActive(false);
 			}
 		}
 	}
