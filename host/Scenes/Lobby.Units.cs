@@ -26,12 +26,26 @@ namespace Host
 			unitBattle.name = "UnitBattle";
 			chars.GetComponent<LobbyCharControl>().unitBattle = unitBattle;
 
+			// The class table (ClassAdvHelper fills it in Awake) that the profiles and class advancement read.
+			Host.Build.Make("ClassAdvHelper", r.managers).AddComponent<ClassAdvHelper>();
+
 			GameObject recruitment = RecruitmentPanel(r);
 			GameObject management = UnitManagementPanel(r, r.lobbyMenu, chars);
 			GameObject classAdv = ClassAdvPanel(r);
 			TrainingPanel(r, management, classAdv);
 			RecruitmentListPanel(r, r.lobbyMenu, recruitment);
 			RecruitmentBar(r);
+
+			// The top bar's unit buttons open these panels (LobbyControl: 0 unit management, 1 recruitment, 7 the search result).
+			if (r.lobby.topBarMenu == null || r.lobby.topBarMenu.Length < 8)
+				r.lobby.topBarMenu = new GameObject[8];
+			r.lobby.topBarMenu[0] = management;
+			r.lobby.topBarMenu[1] = recruitment;
+			r.lobby.topBarMenu[7] = r.recruitment;
+
+			// Each day the calendar trains the units on the slots.
+			r.calendar.units = menuControl.units;
+			r.calendar.recruitment = recruitment;
 
 			// Slots 4 and 5 are bought with gold, the fifth after the fourth.
 			GameObject[] slots = menuControl.units;
@@ -68,8 +82,8 @@ namespace Host
 
 		static TutorialTweening UPointer(string name, GameObject parent)
 		{
-			GameObject p = Host.Build.Make(name, parent);
-			Host.Build.Sprite("Pointer", p);
+			GameObject p = Host.Build.Sprite(name, parent).gameObject;
+			p.AddComponent<UISpriteAnimation>();
 			TutorialTweening t = p.AddComponent<TutorialTweening>();
 			p.SetActive(false);
 			return t;
@@ -125,7 +139,9 @@ namespace Host
 			GameObject bar = Host.Build.Make("RecruitmentBar", r.topBar);
 			bar.AddComponent<UISlider>();
 			bar.AddComponent<RecruitmentBarControl>();
-			Host.Build.Sprite("Foreground", bar).gameObject.AddComponent<TutorialTweening>();
+			GameObject fg = Host.Build.Sprite("Foreground", bar).gameObject;
+			fg.AddComponent<UISpriteAnimation>();
+			fg.AddComponent<TutorialTweening>();
 			RecruitmentControl control = r.managers.transform.Find("RecruitmentControl").GetComponent<RecruitmentControl>();
 			control.recruitmentBar = bar;
 			control.recruitmentList = r.recruitment;
@@ -154,6 +170,7 @@ namespace Host
 			for (int i = 0; i < 5; i++)
 			{
 				list.units[i] = UImageButton("Unit" + (i + 1), list.unitsParent);
+				list.units[i].AddComponent<ImageButtonControl>();
 				Host.Build.Label("Name", list.units[i]);
 				Host.Build.Sprite("Symbol", list.units[i]);
 			}
