@@ -635,11 +635,15 @@ public class RecruitmentListControl : MonoBehaviour
        if (!isLoadOnFirstTime)
        {
            isNewGame = RecruitmentControl.instance.isNewGame;
-            // A new game keeps the full default lists. Otherwise, removals saved from earlier
+            // A new game starts from the full default lists. Otherwise, removals saved from earlier
             // sessions are replayed first.
             if (!isNewGame)
             {
                 LoadDataFromPrefs();
+            }
+            else
+            {
+                RemoveNameSubFunc();
             }
 		   // unitNameList must be assigned before the first enable, because iterating a null array
 		   // throws.

@@ -43,8 +43,6 @@ namespace Host
 			r.lobby.topBarMenu[1] = recruitment;
 			r.lobby.topBarMenu[7] = r.recruitment;
 
-			// Each day the calendar trains the units on the slots.
-			r.calendar.units = menuControl.units;
 			r.calendar.recruitment = recruitment;
 
 			// Slots 4 and 5 are bought with gold, the fifth after the fourth.
