@@ -30,6 +30,7 @@ namespace Host
 		static partial void BuildUpgradePanels(LobbyRefs r);
 		static partial void BuildMapPanels(LobbyRefs r);
 		static partial void BuildPlatform(LobbyRefs r);
+		static partial void BuildBattleEntries(LobbyRefs r);
 
 		public static void Build()
 		{
@@ -47,6 +48,7 @@ namespace Host
 			BuildUpgradePanels(r);
 			BuildMapPanels(r);
 			BuildPlatform(r);
+			BuildBattleEntries(r);
 		}
 
 		static T M<T>(LobbyRefs r, string name = null) where T : Component
@@ -210,7 +212,7 @@ namespace Host
 				Host.Build.Sprite("Background", b);
 				topBarButton[i] = b.transform;
 			}
-			Host.Build.Make("AvailableQuest", buttons);
+			Host.Build.Label("AvailableQuest", buttons).gameObject.AddComponent<QuestAvailability>();
 
 			// The game's managers that SaveLoadManager.Initialization loads.
 			r.saveLoad = M<SaveLoadManager>(r);
