@@ -385,6 +385,8 @@ namespace Host
 			aw.SetActive(false);
 
 			r.lobby.topBarMenu[3] = la;
+			// The top bar's next-league countdown opens it (LobbyControl raycasts "NextLeague").
+			r.topBar.transform.Find("Date/NextLeague").gameObject.AddComponent<BoxCollider>();
 			r.calendar.annoucement = ann;
 			r.calendar.leagueAnnoucement = la;
 			r.calendar.leagueRanking = rk;
@@ -422,6 +424,9 @@ namespace Host
 				init.completeKingNotification = Host.Build.Make("CompleteKing", marker);
 				marker.AddComponent<DungeonToolTipButton>().limitWidth = 300;
 			}
+			// The tooltip a locked marker shows while pressed (it hides itself on Awake).
+			GameObject tip = Host.Build.Make("ToolTip", r.root);
+			tip.AddComponent<ToolTipPanel>().label = Host.Build.Label("Label", tip);
 		}
 
 		static Object MakeDungeonPanel()
