@@ -289,12 +289,13 @@ namespace Host
 			am.childPlayer = Side("Player", ann);
 			Host.Build.Sprite("FlagIcon", am.childPlayer);
 			am.leagueLogo = Host.Build.Sprite("LeagueLogo", ann).gameObject;
-			am.exit = SpriteButton("ExitAnnouncement", ann);
 			am.titleBar = Host.Build.Make("Title", ann);
 			Host.Build.Sprite("TitleBar", am.titleBar);
-			am.ok = Host.Build.Make("OKButton", ann);
-			Host.Build.Label("OK", am.ok, "OK").gameObject.AddComponent<BoxCollider>();
+			// Its OK and exit sit in the bottom bar, hidden while the panel is a page of the league announcement.
 			am.bottomBar = Host.Build.Make("BottomBar", ann);
+			am.exit = SpriteButton("ExitAnnouncement", am.bottomBar);
+			am.ok = Host.Build.Make("OKButton", am.bottomBar);
+			Host.Build.Label("OK", am.ok, "OK").gameObject.AddComponent<BoxCollider>();
 			am.connector = Host.Build.Make("Connector", ann);
 			am.childMatch = Host.Build.Make("Matches", ann);
 			GameObject pointer = Host.Build.Make("MatchPointer", am.childMatch);
