@@ -331,7 +331,8 @@ public class SaveLoadManager : BaseManager<SaveLoadManager>
 		int[] slotData = { 0, 1, 2, 3 };
 
 		// Storing the slot index first and then calling GetGameSlot makes every key below resolve
-		// to the slot being wiped. The slot that was active before is not restored afterwards.
+		// to the slot being wiped. The slot that was active before is restored at the end.
+		int iActiveSlot = PreviewLabs.PlayerPrefs.GetInt(_prefsName.GameSlot());
 		PreviewLabs.PlayerPrefs.SetInt(_prefsName.GameSlot(),iSlot);
 		_prefsName.GetGameSlot();
 
@@ -771,6 +772,8 @@ public class SaveLoadManager : BaseManager<SaveLoadManager>
 
 		// reset TKL records
 		PreviewLabs.PlayerPrefs.SetString(_prefsName.GetTKLRecordForAllGeneratedQuestSaveFileName(), string.Empty);
+		PreviewLabs.PlayerPrefs.SetInt(_prefsName.GameSlot(),iActiveSlot);
+		_prefsName.GetGameSlot();
 
 		// In-memory static state is cleared last, so that running systems do not keep showing data
 		// from the slot that was just wiped.

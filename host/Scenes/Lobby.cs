@@ -210,7 +210,8 @@ namespace Host
 				Host.Build.Sprite("Background", b);
 				topBarButton[i] = b.transform;
 			}
-			Host.Build.Make("AvailableQuest", buttons);
+			// The count of open quests on the quest button (QuestControl shows it when the quests change).
+			Host.Build.Label("AvailableQuest", buttons).gameObject.AddComponent<QuestAvailability>();
 
 			// The game's managers that SaveLoadManager.Initialization loads.
 			r.saveLoad = M<SaveLoadManager>(r);
