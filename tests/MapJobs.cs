@@ -1,8 +1,10 @@
+using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
 {
-	// Jobs 35 and 37 of shared/JOBS.md (the map area), from the start, as a player drives them.
+	// Jobs 15, 29, 31, 34, 35 and 37 of shared/JOBS.md (the map area), from the start, as a player drives them.
 	public class MapJobs
 	{
 		static readonly string[] NewGame =
@@ -18,6 +20,96 @@ namespace Tests
 			NewGame.CopyTo(all, 0);
 			more.CopyTo(all, NewGame.Length);
 			return all;
+		}
+
+		static readonly string[] Continue = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 10" };
+
+		static string Saved(string save, string key)
+		{
+			Match m = Regex.Match(File.ReadAllText(Path.Combine(save, "PlayerPrefs.txt")), "\t" + key + "\\d*\t([^\n]*)");
+			return m.Success ? m.Groups[1].Value : null;
+		}
+
+		[Fact]
+		public void A_dragged_map_keeps_its_place_when_the_slot_is_continued()
+		{
+			string save = HostRun.NewSave();
+			string output = HostRun.Run(save, With("tap TutorialManager/OK", "wait 1", "press Map", "drag 50 -30", "drag 50 -30",
+				"release", "wait 8"));
+			Assert.DoesNotContain("[exception]", output);
+			Assert.Equal("0.278/-0.167/0.000", Saved(save, "MapLocation"));
+			// Continued, the map starts where it was left; the next weekly save writes that place again.
+			output = HostRun.Run(save, Continue);
+			Assert.DoesNotContain("[exception]", output);
+			Assert.Equal("0.278/-0.167/0.000", Saved(save, "MapLocation"));
+		}
+
+		[Fact]
+		public void The_league_announcement_pages_through_the_next_match_and_the_ranking()
+		{
+			string output = HostRun.Run(HostRun.NewSave(), With("tap TutorialManager/OK", "tap Speed3", "wait 10", "show",
+				"tap LeagueAnnouncement/OK", "wait 1", "tap NextLeague", "wait 1", "show", "tap NextLeagueAnmt", "wait 1", "show",
+				"tap NextLeagueAnmt", "wait 1", "show", "tap PreviousLeagueAnmt", "wait 1", "show",
+				"tap LeagueAnnouncement/BottomBar/Exit", "wait 1", "show"));
+			Assert.DoesNotContain("[exception]", output);
+			Assert.DoesNotContain("no such object", output);
+			string[] s = HostRun.Shows(output);
+			// Week 3 of the first month: the village league is announced for 1810/2/1/1.
+			Assert.Contains("LeagueInfo/LeagueTitle: \"LEAGUE ANNOUNCEMENT\"", s[0]);
+			Assert.Contains("LeagueInfo/Month: \"M 02\"", s[0]);
+			Assert.Contains("Reward1/Gold: \"2000\"", s[0]);
+			Assert.Contains("Date/Week: \"03\"", s[0]);
+			// From the top bar: page 1 of 3 with its bottom bar.
+			Assert.Contains("LeagueAnnouncement/BottomBar/NextLeagueAnmt", s[1]);
+			Assert.Contains("Reward1/Gold: \"2000\"", s[1]);
+			// Page 2: the next match; its own OK and exit stay hidden inside the pages.
+			Assert.Contains("Announcement/Enemy/Rank: \"RANK: 1\"", s[2]);
+			Assert.Contains("Announcement/Player/General: \"TALTEVIO\"", s[2]);
+			Assert.DoesNotContain("ExitAnnouncement", s[2]);
+			Assert.DoesNotContain("LeagueInfo/", s[2]);
+			// Page 3: the ranking, the player fourth of four.
+			Assert.Contains("LeagueRanking/Row1/Name: \"OSMON\"", s[3]);
+			Assert.Contains("LeagueRanking/Row4/Name: \"TALTEVIO\"", s[3]);
+			Assert.Contains("LeagueRanking/Row4/Rating: \"1000\"", s[3]);
+			Assert.DoesNotContain("Panels/Announcement/", s[3]);
+			// Back to page 2, then the exit closes all.
+			Assert.Contains("Announcement/Enemy/Rank: \"RANK: 1\"", s[4]);
+			Assert.DoesNotContain("LeagueRanking/", s[4]);
+			Assert.DoesNotContain("Panels/League", s[5]);
+			Assert.DoesNotContain("Panels/Announcement/", s[5]);
+		}
+
+		[Fact]
+		public void A_locked_dungeon_tells_how_it_unlocks_while_pressed()
+		{
+			string output = HostRun.Run(HostRun.NewSave(), With("tap TutorialManager/OK", "wait 1", "press Dungeon1", "show", "release",
+				"show", "press Dungeon2", "show", "release"));
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			Assert.Contains("Dungeons/Dungeon1/Icon [sprite] map_icon_dungeons_caverns_u", s[0]);
+			Assert.Contains("ToolTip/Label: \"[FFCC00]CHAOS CAVERNS[-]\nTo unlock: participate in two leagues.\"", s[0]);
+			Assert.DoesNotContain("ToolTip/Label", s[1]);
+			// Normal difficulty: the second dungeon is only for the harder modes.
+			Assert.Contains("This dungeon is only available\nin [FFCC00]Hard[-] and [FF303C]Insane Mode[-].", s[2]);
+		}
+
+		[Fact]
+		public void A_new_games_first_tutorial_step_shows_once_and_closes_on_OK()
+		{
+			string save = HostRun.NewSave();
+			string output = HostRun.Run(save, With("show", "tap TutorialManager/OK", "wait 8", "show"));
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			Assert.Contains("TutorialManager/Text: \"Welcome to the league, aspiring soul!", s[s.Length - 2]);
+			Assert.Contains("Date/Week: \"01\"", s[s.Length - 2]);
+			// Closed, the days run again.
+			Assert.DoesNotContain("TutorialManager/", s[s.Length - 1]);
+			Assert.DoesNotContain("Date/Week: \"01\"", s[s.Length - 1]);
+			// The slot continued: the step is not shown again.
+			output = HostRun.Run(save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 10", "show");
+			s = HostRun.Shows(output);
+			Assert.StartsWith("scene: OptimizedLobby", s[s.Length - 1]);
+			Assert.DoesNotContain("TutorialManager/", s[s.Length - 1]);
 		}
 
 		[Fact]

@@ -115,10 +115,6 @@ namespace Host
 			control.blades = Faction("BladesOfGlory", board);
 			control.shadow = Faction("ShadowCorps", board);
 			SpriteButton("Exit", board);
-			// The count of open quests on the top bar's quest button (QuestControl shows it each month).
-			GameObject available = r.topBar.transform.Find("Buttons/AvailableQuest").gameObject;
-			available.AddComponent<UILabel>();
-			available.AddComponent<QuestAvailability>();
 
 			GameObject selection = Panel("QuestSelection", root);
 			QuestManager pages = selection.AddComponent<QuestManager>();
