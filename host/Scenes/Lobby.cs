@@ -47,6 +47,33 @@ namespace Host
 			BuildUpgradePanels(r);
 			BuildMapPanels(r);
 			BuildPlatform(r);
+			PauseAndQuit(r);
+		}
+
+		// The pause screen that PauseGameManager shows when the program loses focus (PauseGameClose resumes); in the
+		// settings panel the game's difficulty and the button back to the main menu through the yes/no dialog.
+		static void PauseAndQuit(LobbyRefs r)
+		{
+			PauseGameManager pause = M<PauseGameManager>(r);
+			pause.sceneType = PauseGameManager.SceneType.Lobby;
+			pause.dim = Host.Build.Sprite("PauseDim", r.root).gameObject;
+			pause.dim.AddComponent<TweenBackgound>();
+			pause.dim.SetActive(false);
+			pause.messages = Host.Build.Make("PauseMessages", r.root);
+			Host.Build.Button("Resume", pause.messages).AddComponent<UISprite>();
+			pause.messages.transform.Find("Resume").gameObject.AddComponent<PauseGameClose>();
+			pause.messages.SetActive(false);
+			pause.PurchaseInProgress = Host.Build.Make("PurchaseInProgress", r.root);
+			pause.PurchaseInProgress.SetActive(false);
+
+			GenericConfirmDialog dialog = StartMenuScene.ConfirmDialog(r.root);
+			GameObject settings = r.panels.transform.Find("Settings").gameObject;
+			Host.Build.Label("Difficulty", settings).gameObject.AddComponent<DifficultyDisplay>();
+			GameObject toMenu = Host.Build.Button("MainMenuButton", settings);
+			toMenu.AddComponent<UISprite>();
+			ComfirmationButton quit = toMenu.AddComponent<ComfirmationButton>();
+			quit.component = ComfirmationButton.TKLComponent.Reset;
+			quit.dialog = dialog;
 		}
 
 		static T M<T>(LobbyRefs r, string name = null) where T : Component
@@ -157,6 +184,7 @@ namespace Host
 			MainMenuManager menu = Host.Build.Make("MainMenuManager", r.root).AddComponent<MainMenuManager>();
 			menu.loadingPage = loadingPage;
 			menu.loadingController = curtain;
+			menu.material = Host.Build.Material("MainMenu");
 			Host.Build.Make("PlayerInfoManager", r.managers).AddComponent<PlayerInfoManager>();
 
 			// The map.
