@@ -32,5 +32,41 @@ namespace Tests
 			Assert.Contains("Row3/Rating: \"984\"", s[2]);
 			Assert.Contains("Date/Month: \"02\"", s[2]);
 		}
+
+		// Jobs 27 and 30: on Normal a warrior recruit wins the league's first match; in month 2 the Royal Contingent's
+		// first story quest is open; "Engage" fights it in TKL2, and back in the lobby the quest's 3 battle days have
+		// passed, its gold is paid, the quest is gone from the board and the party is as it was.
+		[Fact]
+		public void A_won_quest_pays_its_reward_takes_its_days_and_leaves_the_board()
+		{
+			string output = HostRun.Run(HostRun.NewSave(), "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Normal",
+				"wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1",
+				"tap Next", "wait 8", "tap OK", "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village",
+				"wait 7", "tap Unit3", "wait 0.5", "tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5",
+				"tap RecruitmentList/Exit", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5",
+				"tap OKButton/OK", "wait 30", "show", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK",
+				"wait 0.5", "tap QuestButton", "wait 0.5", "show", "tap RoyalContingent", "wait 0.5", "show",
+				"tap Speed1", "wait 0.1", "tap Engage", "wait 11.5", "show", "tap QuestButton", "wait 0.5", "show");
+			string[] s = HostRun.Shows(output);
+			Assert.DoesNotContain("[exception]", output);
+			// The league match: the warrior wins it.
+			Assert.Contains("Row1/Name: \"LIONS\"", s[0]);
+			Assert.Contains("Row1/Win: \"1\"", s[0]);
+			Assert.Contains("Unit1/Details/Name: \"GASPAR\"", s[0]);
+			// The board in month 2: the Royal Contingent (Friendly) offers its first story quest.
+			Assert.Contains("RoyalContingent/Info/OpenQuests: \"1\"", s[1]);
+			Assert.Contains("Money/Gold: \"1250\"", s[1]);
+			Assert.Contains("NextLeague: \"28 Days\"", s[1]);
+			Assert.Contains("QuestSelection/General: \"A MYSTERIOUS SEARCH\"", s[2]);
+			Assert.Contains("QuestSelection/Gold: \"+500\"", s[2]);
+			Assert.Contains("QuestSelection/Time: \"3 DAYS\"", s[2]);
+			// Back from the won quest: 3 days later, 500 gold more, the same unit at the same level.
+			Assert.StartsWith("scene: OptimizedLobby", s[3]);
+			Assert.Contains("NextLeague: \"25 Days\"", s[3]);
+			Assert.Contains("Money/Gold: \"1750\"", s[3]);
+			Assert.Contains("Unit1/Details/Name: \"GASPAR\"", s[3]);
+			Assert.Contains("Unit1/Details/Level: \"LV 1\"", s[3]);
+			Assert.Contains("RoyalContingent/Info/OpenQuests: \"0\"", s[4]);
+		}
 	}
 }

@@ -11,6 +11,13 @@ namespace Host
 		{
 			r.lobby.units = r.lobbyMenu.GetComponent<LobbyMenuControl>().units;
 			r.root.transform.Find("MainMenuManager").GetComponent<MainMenuManager>().material = Host.Build.Material("MainMenu");
+			// Each faction's quest id is its QuestType: the quests carry it, the saved quest list and the quest record
+			// read it back as the faction, and each faction's reputation keys end in it.
+			GameObject quests = r.managers.transform.Find("QuestManager").gameObject;
+			quests.GetComponent<QuestRoyal>().questId = (int)QuestType.Royal;
+			quests.GetComponent<QuestGolden>().questId = (int)QuestType.Golden;
+			quests.GetComponent<QuestBlades>().questId = (int)QuestType.Blade;
+			quests.GetComponent<QuestShadow>().questId = (int)QuestType.Shadow;
 		}
 	}
 }
