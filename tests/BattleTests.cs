@@ -68,5 +68,46 @@ namespace Tests
 			Assert.Contains("Unit1/Details/Level: \"LV 1\"", s[3]);
 			Assert.Contains("RoyalContingent/Info/OpenQuests: \"0\"", s[4]);
 		}
+
+		// Jobs 29 and 28: the warrior wins the Village league's three matches (a second warrior recruited in month 3);
+		// at the season's end LeagueRewardManager pays first place's gold and kurestal and promotes to the City league.
+		// In month 4 the two-unit party lays siege to Hilltown Hamlet from its popup, wins, and the settlement is held
+		// (its captured icon) with its reward paid after the siege's cost.
+		[Fact]
+		public void A_won_season_pays_and_promotes_and_a_won_siege_captures_the_settlement()
+		{
+			string output = HostRun.Run(HostRun.NewSave(), "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2",
+				"tap Normal", "wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next",
+				"wait 1", "tap Next", "wait 8", "tap OK", "wait 1", "tap RecruitButton", "wait 1", "tap Village",
+				"tap Village", "wait 7", "tap Unit3", "wait 0.5", "tap Recruit", "wait 1", "tap TutorialManager/OK",
+				"wait 0.5", "tap RecruitmentList/Exit", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5",
+				"tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
+				"tap TutorialManager/OK", "wait 6", "tap OKButton/OK", "wait 4", "tap OKButton/OK", "wait 30",
+				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "tap TutorialManager/OK",
+				"wait 0.5", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit1", "wait 0.5",
+				"tap Recruit", "wait 1", "tap RecruitmentList/Exit", "wait 0.5", "wait 6", "tap OKButton/OK", "wait 4",
+				"tap OKButton/OK", "wait 30", "show", "tap LeagueRanking/Exit", "wait 0.5", "show", "tap LeagueAward/OK",
+				"wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "tap Hilltown Hamlet", "wait 0.5", "show",
+				"tap EngageSiege", "wait 20", "show");
+			string[] s = HostRun.Shows(output);
+			Assert.DoesNotContain("[exception]", output);
+			Assert.Contains("Row1/Name: \"LIONS\"", s[0]);
+			Assert.Contains("Row1/Win: \"3\"", s[0]);
+			Assert.Contains("NextLeague: \"TBA\"", s[0]);
+			// First place: 2000 gold and 30 kurestal (0 gold before the last match, which paid 250), the City league next.
+			Assert.Contains("LeagueAward/Rank: \"FIRST\"", s[1]);
+			Assert.Contains("LeagueAward/Gold: \"+2000\"", s[1]);
+			Assert.Contains("LeagueAward/NextLeague: \"CITY LEAGUE\"", s[1]);
+			Assert.Contains("Money/Gold: \"2250\"", s[1]);
+			Assert.Contains("Money/Kurestal: \"30\"", s[1]);
+			// The siege popup of an open village, then the won siege: the village is held, 320 paid and 500 gained.
+			Assert.Contains("Siege/SiegeTitleValue: \"HILLTOWN HAMLET\"", s[2]);
+			Assert.Contains("Siege/SiegeCostValue: \"-320\"", s[2]);
+			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_av", s[2]);
+			Assert.Contains("Money/Gold: \"2650\"", s[2]);
+			Assert.StartsWith("scene: OptimizedLobby", s[3]);
+			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_idle", s[3]);
+			Assert.Contains("Money/Gold: \"2830\"", s[3]);
+		}
 	}
 }

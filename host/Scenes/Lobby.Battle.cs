@@ -18,6 +18,13 @@ namespace Host
 			quests.GetComponent<QuestGolden>().questId = (int)QuestType.Golden;
 			quests.GetComponent<QuestBlades>().questId = (int)QuestType.Blade;
 			quests.GetComponent<QuestShadow>().questId = (int)QuestType.Shadow;
+			// A settlement opens the siege popup through the panel queue (BuildingButton only fills it in).
+			foreach (BuildingButton building in r.map.GetComponentsInChildren<BuildingButton>(true))
+			{
+				ActiveGameObjectButton open = building.gameObject.AddComponent<ActiveGameObjectButton>();
+				open.activeGameObject = building.siegePopUp;
+				open.blockLayer = BlockLayer.First;
+			}
 		}
 	}
 }
