@@ -30,6 +30,7 @@ namespace Host
 		static partial void BuildUpgradePanels(LobbyRefs r);
 		static partial void BuildMapPanels(LobbyRefs r);
 		static partial void BuildPlatform(LobbyRefs r);
+		static partial void BuildBattleEntries(LobbyRefs r);
 
 		public static void Build()
 		{
@@ -47,6 +48,7 @@ namespace Host
 			BuildUpgradePanels(r);
 			BuildMapPanels(r);
 			BuildPlatform(r);
+			BuildBattleEntries(r);
 			PauseAndQuit(r);
 		}
 
@@ -184,7 +186,6 @@ namespace Host
 			MainMenuManager menu = Host.Build.Make("MainMenuManager", r.root).AddComponent<MainMenuManager>();
 			menu.loadingPage = loadingPage;
 			menu.loadingController = curtain;
-			menu.material = Host.Build.Material("MainMenu");
 			Host.Build.Make("PlayerInfoManager", r.managers).AddComponent<PlayerInfoManager>();
 
 			// The map.

@@ -10,11 +10,15 @@ namespace Host
 		public static void Register()
 		{
 			Build.RegisterPrefabs();
+			BattleScene.RegisterPrefabs();
 			EngineHost.RegisterScene(First, BootScene.Build);
+			// GooglePlayManager signs in when build index 1 loads and expects the lobby there.
+			EngineHost.RegisterScene("OptimizedLobby", LobbyScene.Build);
 			EngineHost.RegisterScene("InitInit", InitInitScene.Build);
 			EngineHost.RegisterScene("StartMenu", StartMenuScene.Build);
-			EngineHost.RegisterScene("OptimizedLobby", LobbyScene.Build);
 			EngineHost.RegisterScene("Lobby", LobbyScene.Build);
+			EngineHost.RegisterScene("InitTKL2", BattleScene.BuildInit);
+			EngineHost.RegisterScene("TKL2", BattleScene.Build);
 		}
 	}
 }
