@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Jobs 15, 29, 31, 34, 35 and 37 of shared/JOBS.md (the map area), from the start, as a player drives them.
+	// Jobs 15, 27, 29, 31, 34, 35 and 37 of shared/JOBS.md (the map area), from the start, as a player drives them.
 	public class MapJobs
 	{
 		static readonly string[] NewGame =
@@ -110,6 +110,23 @@ namespace Tests
 			s = HostRun.Shows(output);
 			Assert.StartsWith("scene: OptimizedLobby", s[s.Length - 1]);
 			Assert.DoesNotContain("TutorialManager/", s[s.Length - 1]);
+		}
+
+		[Fact]
+		public void The_quest_board_opens_after_the_first_match_with_two_factions_locked()
+		{
+			// The earliest date the board opens: 1810/2/1/1, the day of the first league match (played here, lost).
+			string output = HostRun.Run(HostRun.NewSave(), With("tap TutorialManager/OK", "tap Speed3", "wait 10",
+				"tap LeagueAnnouncement/OK", "wait 5", "tap OKButton/OK", "wait 30", "tap LeagueRanking/OK", "wait 1",
+				"tap QuestButton", "wait 1", "show"));
+			Assert.DoesNotContain("[exception]", output);
+			string s = HostRun.Shows(output)[0];
+			Assert.Contains("Date/Month: \"02\"", s);
+			Assert.Contains("Quest/RoyalContingent/Info/Reputation [sprite] ui_quest_questselection_reputation_neutral", s);
+			Assert.Contains("Quest/GoldenScale/Info/OpenQuests", s);
+			Assert.Contains("Quest/BladesOfGlory/Background [sprite] ui_quest_questselection_faction_locked_bog", s);
+			Assert.Contains("Quest/ShadowCorps/Background [sprite] ui_quest_questselection_faction_locked_sc", s);
+			Assert.DoesNotContain("BladesOfGlory/Info", s);
 		}
 
 		[Fact]
