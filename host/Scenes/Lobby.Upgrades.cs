@@ -44,12 +44,12 @@ namespace Host
 			return t != null ? t.gameObject : Host.Build.Make(name, r.panels);
 		}
 
-		// A panel the scene holds active so its parts wake, and that hides itself on its first Start (PopupPanel).
+		// A panel the scene holds active so its parts wake, and that hides itself on its first Start (PopupPanel). None is
+		// tagged Popup: PanelManager holds a queued panel back while a Popup is open, and the class detail opens over the grid.
 		static GameObject Popup(string name, GameObject parent)
 		{
 			Transform t = parent.transform.Find(name);
 			GameObject go = t != null ? t.gameObject : Host.Build.Make(name, parent);
-			go.tag = "Popup";
 			go.AddComponent<UIPanel>();
 			go.AddComponent<PopupPanel>();
 			return go;
@@ -78,7 +78,6 @@ namespace Host
 			GameObject choice = Popup("Upgrade", r.panels);
 			GameObject facility = upgradeFacilityUI = Popup("UpgradeFacility", r.panels);
 			GameObject classes = upgradeClassUI = Panel(r, "UpgradeClass");
-			classes.tag = "Popup";
 			classes.AddComponent<UIPanel>();
 			classes.AddComponent<OnEnableListener>();
 			// The top bar's upgrade button opens the choice.
@@ -226,7 +225,6 @@ namespace Host
 		{
 			GameObject win = Host.Build.Make("BlackMarket", r.panels);
 			win.SetActive(false);
-			win.tag = "Popup";
 			win.AddComponent<UIPanel>();
 			win.AddComponent<InitPosition>();
 			BlackMarketManager bm = win.AddComponent<BlackMarketManager>();
@@ -369,7 +367,6 @@ namespace Host
 		static void BuildAchievements(LobbyRefs r)
 		{
 			GameObject panelGO = Host.Build.Make("AchievementsPanel", r.panels);
-			panelGO.tag = "Popup";
 			panelGO.AddComponent<UIPanel>();
 			AchievementPanel panel = panelGO.AddComponent<AchievementPanel>();
 			TopBarButton(r, "AchievementButton").AddComponent<AchievementInitButton>().panel = panel;

@@ -100,7 +100,9 @@ namespace UnityEngine
 					o = Build(make);
 					loaded[path] = o;
 				}
-				return Convert(o, systemTypeInstance);
+				// Unity loads the asset of the asked type at the path: an atlas prefab and its texture share one path.
+				Object c = Convert(o, systemTypeInstance);
+				if ((object)c != null) return c;
 			}
 			string key = path + "|" + systemTypeInstance.FullName;
 			if (!loaded.TryGetValue(key, out o) || o.m_Destroyed)
