@@ -30,6 +30,7 @@ namespace Host
 		static partial void BuildUpgradePanels(LobbyRefs r);
 		static partial void BuildMapPanels(LobbyRefs r);
 		static partial void BuildPlatform(LobbyRefs r);
+		static partial void BuildBattleEntries(LobbyRefs r);
 
 		public static void Build()
 		{
@@ -47,6 +48,34 @@ namespace Host
 			BuildUpgradePanels(r);
 			BuildMapPanels(r);
 			BuildPlatform(r);
+			BuildBattleEntries(r);
+			PauseAndQuit(r);
+		}
+
+		// The pause screen that PauseGameManager shows when the program loses focus (PauseGameClose resumes); in the
+		// settings panel the game's difficulty and the button back to the main menu through the yes/no dialog.
+		static void PauseAndQuit(LobbyRefs r)
+		{
+			PauseGameManager pause = M<PauseGameManager>(r);
+			pause.sceneType = PauseGameManager.SceneType.Lobby;
+			pause.dim = Host.Build.Sprite("PauseDim", r.root).gameObject;
+			pause.dim.AddComponent<TweenBackgound>();
+			pause.dim.SetActive(false);
+			pause.messages = Host.Build.Make("PauseMessages", r.root);
+			Host.Build.Button("Resume", pause.messages).AddComponent<UISprite>();
+			pause.messages.transform.Find("Resume").gameObject.AddComponent<PauseGameClose>();
+			pause.messages.SetActive(false);
+			pause.PurchaseInProgress = Host.Build.Make("PurchaseInProgress", r.root);
+			pause.PurchaseInProgress.SetActive(false);
+
+			GenericConfirmDialog dialog = StartMenuScene.ConfirmDialog(r.root);
+			GameObject settings = r.panels.transform.Find("Settings").gameObject;
+			Host.Build.Label("Difficulty", settings).gameObject.AddComponent<DifficultyDisplay>();
+			GameObject toMenu = Host.Build.Button("MainMenuButton", settings);
+			toMenu.AddComponent<UISprite>();
+			ComfirmationButton quit = toMenu.AddComponent<ComfirmationButton>();
+			quit.component = ComfirmationButton.TKLComponent.Reset;
+			quit.dialog = dialog;
 		}
 
 		static T M<T>(LobbyRefs r, string name = null) where T : Component
@@ -210,7 +239,8 @@ namespace Host
 				Host.Build.Sprite("Background", b);
 				topBarButton[i] = b.transform;
 			}
-			Host.Build.Make("AvailableQuest", buttons);
+			// The count of open quests on the quest button (QuestControl shows it when the quests change).
+			Host.Build.Label("AvailableQuest", buttons).gameObject.AddComponent<QuestAvailability>();
 
 			// The game's managers that SaveLoadManager.Initialization loads.
 			r.saveLoad = M<SaveLoadManager>(r);
