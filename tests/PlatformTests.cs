@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -47,14 +49,22 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Entering_the_lobby_at_build_index_1_signs_in_and_resubmits_the_stored_score()
+		public void Entering_the_lobby_at_build_index_1_signs_in_resubmits_the_stored_score_and_sends_an_achievement_reached()
 		{
 			string save = HostRun.NewSave();
 			File.WriteAllText(Path.Combine(save, "PlayerPrefs.txt"), "i\tYOUR_LEADERBOARD_ID_1\t250\n");
-			string output = HostRun.Run(new[] { "--lan" }, save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2",
-				"tap Hard", "wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Next", "wait 1", "tap Next", "wait 8", "show");
+			List<string> taps = new List<string> { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
+				"tap Next", "wait 1", "tap Next", "wait 1", "tap Next", "wait 8", "show", "tap OK", "wait 3" };
+			// The gold booster three times over (22500 gold) buys the four Admin tiers, which reach U1.
+			taps.AddRange(Enumerable.Repeat("tap GoldBooster", 24));
+			taps.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1" });
+			for (int i = 1; i <= 4; i++)
+				taps.AddRange(new[] { "tap btnAdmin_" + i, "tap btnAdmin_" + i, "wait 0.3" });
+			taps.Add("wait 0.5");
+			string output = HostRun.Run(new[] { "--lan" }, save, taps.ToArray());
 			Assert.StartsWith("scene: OptimizedLobby", HostRun.Shows(output)[0]);
 			Assert.Contains("[gpg] score YOUR_LEADERBOARD_ID_1 250", output);
+			Assert.Contains("[gpg] achievement U1", output);
 		}
 
 		// A proxy on this machine that answers one request with 200 and hands back the request's text.
