@@ -186,7 +186,6 @@ namespace Host
 			MainMenuManager menu = Host.Build.Make("MainMenuManager", r.root).AddComponent<MainMenuManager>();
 			menu.loadingPage = loadingPage;
 			menu.loadingController = curtain;
-			menu.material = Host.Build.Material("MainMenu");
 			Host.Build.Make("PlayerInfoManager", r.managers).AddComponent<PlayerInfoManager>();
 
 			// The map.
