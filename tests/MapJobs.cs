@@ -122,7 +122,7 @@ namespace Tests
 			Assert.DoesNotContain("[exception]", output);
 			string s = HostRun.Shows(output)[0];
 			Assert.Contains("Date/Month: \"02\"", s);
-			Assert.Contains("Quest/RoyalContingent/Info/Reputation [sprite] ui_quest_questselection_reputation_neutral", s);
+			Assert.Contains("Quest/RoyalContingent/Info/Reputation [sprite] ui_quest_questselection_reputation_friendly", s);
 			Assert.Contains("Quest/GoldenScale/Info/OpenQuests", s);
 			Assert.Contains("Quest/BladesOfGlory/Background [sprite] ui_quest_questselection_faction_locked_bog", s);
 			Assert.Contains("Quest/ShadowCorps/Background [sprite] ui_quest_questselection_faction_locked_sc", s);
