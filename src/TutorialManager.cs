@@ -4,7 +4,8 @@ using UnityEngine;
 /// The tutorial overlay (CalendarManager.tutorialManager). Setting tutorialType and activating
 /// the object shows that step's text. A GenericButton under it closes the step. Each
 /// EndTutorialFor... ends its own step only: it records the step as shown and ends the
-/// tutorial mode (CalendarManager.isTutorialOn).
+/// tutorial mode (CalendarManager.isTutorialOn). A shown step is tutorial mode: the buttons that
+/// a step points at call its EndTutorialFor... only while CalendarManager.isTutorialOn is set.
 /// </summary>
 public class TutorialManager : MonoBehaviour {
 
@@ -65,6 +66,7 @@ public class TutorialManager : MonoBehaviour {
 	void ShowStep()
 	{
 		shownType = tutorialType;
+		BaseManager<CalendarManager>.Instance.isTutorialOn = true;
 		tutorialLabel.text = TrainingSpriteEnum.GetInstance().TutorialDetails[(int)tutorialType];
 	}
 
@@ -72,6 +74,11 @@ public class TutorialManager : MonoBehaviour {
 	/// Closing a step ends tutorial mode and lets the days run again, as the game's popups do.
 	/// </summary>
 	void OnClickButton(GameObject go)
+	{
+		Close();
+	}
+
+	void Close()
 	{
 		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
 		Time.timeScale = 1;
@@ -144,8 +151,7 @@ public class TutorialManager : MonoBehaviour {
 			return false;
 		}
 
-		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
-		gameObject.SetActive(false);
+		Close();
 		return true;
 	}
 }

@@ -113,20 +113,36 @@ namespace Tests
 		}
 
 		[Fact]
-		public void The_quest_board_opens_after_the_first_match_with_two_factions_locked()
+		public void The_quest_board_opens_after_the_first_match_pages_a_faction_and_refuses_near_the_next_match()
 		{
 			// The earliest date the board opens: 1810/2/1/1, the day of the first league match (played here, lost).
 			string output = HostRun.Run(HostRun.NewSave(), With("tap TutorialManager/OK", "tap Speed3", "wait 10",
 				"tap LeagueAnnouncement/OK", "wait 5", "tap OKButton/OK", "wait 30", "tap LeagueRanking/OK", "wait 1",
-				"tap QuestButton", "wait 1", "show"));
+				"tap MonthlyReport/OK", "wait 1", "tap TutorialManager/OK", "tap QuestButton", "wait 1", "show",
+				"tap GoldenScale", "wait 1", "show", "tap Next", "wait 1", "show", "tap Previous", "wait 1", "show",
+				"tap Back", "wait 1", "show", "tap Quest/Exit", "wait 6", "tap ExitAnnouncement", "wait 3", "tap QuestButton",
+				"wait 1", "tap GoldenScale", "wait 1", "show"));
 			Assert.DoesNotContain("[exception]", output);
-			string s = HostRun.Shows(output)[0];
-			Assert.Contains("Date/Month: \"02\"", s);
-			Assert.Contains("Quest/RoyalContingent/Info/Reputation [sprite] ui_quest_questselection_reputation_neutral", s);
-			Assert.Contains("Quest/GoldenScale/Info/OpenQuests", s);
-			Assert.Contains("Quest/BladesOfGlory/Background [sprite] ui_quest_questselection_faction_locked_bog", s);
-			Assert.Contains("Quest/ShadowCorps/Background [sprite] ui_quest_questselection_faction_locked_sc", s);
-			Assert.DoesNotContain("BladesOfGlory/Info", s);
+			string[] s = HostRun.Shows(output);
+			Assert.Contains("Date/Month: \"02\"", s[0]);
+			Assert.Contains("Quest/RoyalContingent/Info/Reputation [sprite] ui_quest_questselection_reputation_friendly", s[0]);
+			Assert.Contains("Quest/RoyalContingent/Info/OpenQuests: \"1\"", s[0]);
+			Assert.Contains("Quest/GoldenScale/Info/OpenQuests: \"3\"", s[0]);
+			Assert.Contains("Quest/BladesOfGlory/Background [sprite] ui_quest_questselection_faction_locked_bog", s[0]);
+			Assert.Contains("Quest/ShadowCorps/Background [sprite] ui_quest_questselection_faction_locked_sc", s[0]);
+			Assert.DoesNotContain("BladesOfGlory/Info", s[0]);
+			// The Golden Scales' three quests, page by page, with 28 days to the next match: engage is open.
+			Assert.Contains("QuestSelection/FactionName: \"GOLDEN SCALES\"", s[1]);
+			Assert.Contains("QuestSelection/General: \"LOST GOODS\"", s[1]);
+			Assert.Contains("QuestSelection/Time: \"3 DAYS\"", s[1]);
+			Assert.DoesNotContain("DisableQuest", s[1]);
+			Assert.Contains("QuestSelection/General: \"A TRADER'S LIFE\"", s[2]);
+			Assert.Contains("QuestSelection/General: \"LOST GOODS\"", s[3]);
+			Assert.DoesNotContain("QuestSelection/", s[4]);
+			Assert.Contains("Quest/GoldenScale/Info/OpenQuests: \"3\"", s[4]);
+			// Four days before the second match a three-day quest is refused.
+			Assert.Matches("Date/NextLeague: \"[1-4] Days\"", s[5]);
+			Assert.Contains("QuestSelection/DisableQuest/DisableMsg: \"There aren't many days left till your next league battle.", s[5]);
 		}
 
 		[Fact]
