@@ -542,6 +542,7 @@ namespace Host
 			panel.initRightPanel = Host.Build.Make("InitRightPanel", go);
 			GameObject countGO = Host.Build.Make("BattleCount", panel.rightPanel);
 			panel.battleCount = countGO.AddComponent<BattleCount>();
+			panel.battleCount.label = Host.Build.Label("Value", countGO);
 			panel.title = Host.Build.Label("Title", panel.rightPanel);
 			panel.description = Host.Build.Label("Description", panel.rightPanel);
 			panel.bestRecord = Host.Build.Label("BestRecord", go);
