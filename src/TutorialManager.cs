@@ -75,11 +75,6 @@ public class TutorialManager : MonoBehaviour {
 	/// </summary>
 	void OnClickButton(GameObject go)
 	{
-		Close();
-	}
-
-	void Close()
-	{
 		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
 		Time.timeScale = 1;
 		gameObject.SetActive(false);
@@ -151,7 +146,10 @@ public class TutorialManager : MonoBehaviour {
 			return false;
 		}
 
-		Close();
+		// The panel that the step pointed at is opening and sets the time scale itself (a siege
+		// popup stops the days).
+		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
+		gameObject.SetActive(false);
 		return true;
 	}
 }

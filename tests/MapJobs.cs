@@ -145,6 +145,62 @@ namespace Tests
 			Assert.Contains("QuestSelection/DisableQuest/DisableMsg: \"There aren't many days left till your next league battle.", s[5]);
 		}
 
+		// Two league matches played (lost) and their reports closed: 1810/3/1/1, the month the settlements open.
+		static readonly string[] ToMarch =
+		{
+			"tap TutorialManager/OK", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5", "tap OKButton/OK", "wait 30",
+			"tap LeagueRanking/OK", "wait 1", "tap MonthlyReport/OK", "wait 1", "tap TutorialManager/OK", "wait 6", "tap ExitAnnouncement",
+			"wait 1", "tap TutorialManager/OK", "wait 5", "tap OKButton/OK", "wait 30", "tap LeagueRanking/OK", "wait 1",
+			"tap MonthlyReport/OK", "wait 1",
+		};
+
+		[Fact]
+		public void A_settlements_siege_popup_shows_its_values_and_shuts_engage_near_the_next_match()
+		{
+			string[] more = { "wait 1", "tap Hilltown Hamlet", "wait 1", "show", "tap CloseSiege", "wait 2",
+				"tap ExitAnnouncement", "wait 3", "tap Hilltown Hamlet", "wait 1", "tap EngageSiege", "wait 3", "show" };
+			string[] all = With(ToMarch);
+			string output = HostRun.Run(HostRun.NewSave(), System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(all, more)));
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			Assert.Contains("Date/Month: \"03\"", s[0]);
+			Assert.Contains("Siege/Header Label: \"FOR GLORY!\"", s[0]);
+			Assert.Contains("Siege/SiegeTitleValue: \"HILLTOWN HAMLET\"", s[0]);
+			Assert.Contains("Siege/DifficultyValue: \"1\"", s[0]);
+			Assert.Contains("Siege/RoleValue: \"ATTACKER\"", s[0]);
+			Assert.Contains("Siege/SiegeCostValue: \"-100\"", s[0]);
+			Assert.Contains("Siege/TimeRequiredValue: \"3 DAYS\"", s[0]);
+			Assert.Contains("Siege/MoneyValue: \"+100\"", s[0]);
+			Assert.Contains("Siege/Difficulty/Star1 [sprite] ui_quest_questinfo_info_diff_star_on", s[0]);
+			Assert.DoesNotContain("DisableSiege", s[0]);
+			// A few days before the next match the popup says why, and engage does not start a battle.
+			Assert.Matches("Date/NextLeague: \"[1-4] Days?\"", s[1]);
+			Assert.StartsWith("scene: OptimizedLobby", s[1]);
+			Assert.Contains("Siege/DisableSiege/DisableMsg: \"There aren't many days left till your next league battle.\"", s[1]);
+		}
+
+		[Fact]
+		public void The_quest_and_conquer_tutorial_steps_show_after_their_monthly_reports_and_a_settlement_tap_ends_the_second()
+		{
+			// A show before the quest step's OK.
+			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string>(With(ToMarch));
+			all.Insert(all.IndexOf("tap TutorialManager/OK", NewGame.Length + 1), "show");
+			all.AddRange(new[] { "show", "tap Luogh Village", "wait 1", "show" });
+			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			// Month 2, after its report: the quest step.
+			Assert.Contains("Date/Month: \"02\"", s[0]);
+			Assert.Contains("TutorialManager/Text: \"Since you have time before the next match", s[0]);
+			// Month 3, after its report: the conquer step, while the villages are open to sieges.
+			Assert.Contains("Date/Month: \"03\"", s[1]);
+			Assert.Contains("TutorialManager/Text: \"Having more territories", s[1]);
+			Assert.Contains("Group1/Luogh Village/Icon [sprite] map_icon_settlement_village_av", s[1]);
+			// Tapping a settlement, as the step says, ends it and opens the siege.
+			Assert.DoesNotContain("TutorialManager/", s[2]);
+			Assert.Contains("Siege/SiegeTitleValue: \"LUOGH VILLAGE\"", s[2]);
+		}
+
 		[Fact]
 		public void A_new_game_plays_the_intro_movie_then_the_village_music()
 		{
