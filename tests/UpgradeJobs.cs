@@ -64,12 +64,13 @@ namespace Tests
 			List<string> taps = new List<string>(Booster());
 			taps.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1",
 				"tap btnBattle_1", "tap btnBattle_1", "wait 0.5", "tap UpgradeFacility/Exit", "wait 1", "tap UpgradeButton", "wait 1",
-				"tap btnUpgradeUnit", "wait 1", "tap chkWarrior", "wait 0.5", "show",
+				"tap btnUpgradeUnit", "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkWarrior", "wait 0.5", "show",
 				"tap Warrior/SKILL_1/UpgradeButton", "wait 0.5", "tap Warrior/SKILL_1/btnA", "wait 0.5", "show" });
 			string[] s = Play(taps.ToArray());
 			Assert.Contains("TabInfo/ClassTitle: \"BASTION OF COURAGE\"", s[0]);
 			Assert.Contains("Warrior/SKILL_1/UpgradeButton/Cost: \"-10\"", s[0]);
-			Assert.Contains("Money/Kurestal: \"490\"", s[1]);
+			// The unit upgrades tutorial step (BATTLE_1 bought) gave 10 kurestal at the first tap of btnUpgradeUnit, which ended it.
+			Assert.Contains("Money/Kurestal: \"500\"", s[1]);
 			Assert.Contains("Warrior/SKILL_1/btnA/Background [sprite] anch_top_bg_on", s[1]);
 			Assert.Contains("Warrior/SKILL_2/UpgradeButton/Cost: \"-20\"", s[1]);
 			Assert.Contains("SkillInfo/Title: \"ROBUST STABS\"", s[1]);

@@ -237,10 +237,6 @@ namespace Host
 			Host.Build.Set(tkl, "capturedIconName", type == SiegeBuildingType.City ? "map_icon_settlement_city"
 				: type == SiegeBuildingType.Town ? "map_icon_settlement_town" : "map_icon_settlement_village");
 			go.AddComponent<BuildingButton>().siegePopUp = popup;
-			// The tap fills the siege popup (BuildingButton) and opens it through the panel queue.
-			ActiveGameObjectButton open = go.AddComponent<ActiveGameObjectButton>();
-			open.activeGameObject = popup;
-			open.blockLayer = BlockLayer.First;
 			go.AddComponent<SiegeData>();
 			Reward reward = new Reward();
 			reward.gold = type == SiegeBuildingType.City ? 300 : type == SiegeBuildingType.Town ? 200 : 100;
