@@ -53,7 +53,7 @@ namespace Host
 				Slot(slots[i], r, recruitment, management);
 				CharacterControl c = slots[i].transform.Find("UnitSlot").GetComponent<CharacterControl>();
 				c.unitSlot5 = i + 1 < slots.Length ? slots[i + 1].transform.Find("UnitSlot").gameObject : null;
-				c.unlockGold = i == 3 ? 3000 : i == 4 ? 6000 : 0;
+				c.unlockGold = i == 3 ? 2000 : i == 4 ? 4000 : 0;
 			}
 
 			SettingsPanel(r);
