@@ -1,0 +1,112 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Tests
+{
+	// Jobs 14, 16, 17, 18 and 19 of shared/JOBS.md: the lobby's unit slots, recruitment, unit management, training and
+	// the settings panel, from a new game, as a player taps them.
+	public class UnitJobs
+	{
+		// A new game; OK closes the first tutorial step.
+		static readonly string[] NewGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
+			"tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+
+		// Then a search in the village (500 gold, 3 days) and the first recruit hired.
+		static readonly string[] Hired = NewGame.Concat(new[] { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 6",
+			"tap OK", "tap Recruit", "wait 1", "tap Exit", "wait 1" }).ToArray();
+
+		static string[] Play(string save, string[] first, params string[] more)
+		{
+			return HostRun.Shows(HostRun.Run(save, first.Concat(more).ToArray()));
+		}
+
+		static string Line(string show, string path)
+		{
+			return show.Split('\n').First(l => l.StartsWith("UI Root/" + path));
+		}
+
+		[Fact]
+		public void An_empty_slot_opens_recruitment_and_a_locked_slot_is_bought_with_gold_or_refused()
+		{
+			string[] s = Play(HostRun.NewSave(), NewGame, "tap Unit1/UnitSlot", "wait 1", "show", "tap Exit", "wait 1",
+				"tap Unit4/UnitSlot", "wait 1", "show", "tap Unit5/UnitSlot", "wait 1", "show");
+			Assert.Contains("Recruitment/Place1/Village/Label: \"VILLAGE\"", s[0]);
+			Assert.Contains("Unit4/Unlock: \"-2000\"", s[0]);
+			Assert.Contains("Money/Gold: \"500\"", s[1]);
+			Assert.Contains("Unit4/Details/Name: \"Empty\"", s[1]);
+			Assert.DoesNotContain("Unit4/Unlock", s[1]);
+			Assert.Contains("Money/Gold: \"500\"", s[2]);
+			Assert.Contains("Unit5/Unlock: \"-4000\"", s[2]);
+		}
+
+		[Fact]
+		public void A_search_lists_recruits_and_hiring_pays_the_salary_and_fills_a_slot()
+		{
+			string[] s = Play(HostRun.NewSave(), NewGame, "tap RecruitButton", "wait 1", "tap Forest", "tap Forest", "show",
+				"tap Village", "tap Village", "wait 1", "show", "wait 5", "tap OK", "show", "tap Recruit", "wait 1", "show", "tap Recruit", "wait 1", "show");
+			Assert.Contains("Money/Gold: \"2500\"", s[0]);
+			Assert.Contains("Money/Gold: \"2000\"", s[1]);
+			Assert.DoesNotContain("Recruitment/", s[1]);
+			Assert.Contains("RecruitmentList/DaysLeft: \"7 DAYS LEFT\"", s[2]);
+			Assert.Contains("RecruitmentList/UnitProfile/Profile/Level: \"LV 1\"", s[2]);
+			Assert.Contains("RecruitmentList/UnitStats/Strength/Value", s[2]);
+			string name = Line(s[2], "Panels/RecruitmentList/UnitProfile/Profile/Name").Split('"')[1];
+			int salary = -int.Parse(Line(s[2], "Panels/RecruitmentList/Recruit/Salary").Split('"')[1]);
+			Assert.Contains("Money/Gold: \"" + (2000 - salary) + "\"", s[3]);
+			Assert.Contains("Unit1/Details/Name: \"" + name + "\"", s[3]);
+			Assert.Contains("Unit1/Details/Level: \"LV 1\"", s[3]);
+			// Too little gold for the next one: nothing is paid.
+			Assert.Contains("Money/Gold: \"" + (2000 - salary) + "\"", s[4]);
+			Assert.Contains("Unit2/Details/Name: \"Empty\"", s[4]);
+		}
+
+		[Fact]
+		public void Unit_management_keeps_the_last_unit_in_the_party_and_opens_its_profile()
+		{
+			string[] s = Play(HostRun.NewSave(), Hired, "tap ManageUnitButton", "wait 1", "show", "tap ToBattle", "tap Dismiss", "wait 1", "show",
+				"tap Profile", "wait 1", "show");
+			string name = Line(s[0], "LobbyMenu/LobbyCharControl/Unit1/Details/Name").Split('"')[1];
+			Assert.Contains("LabelSlotAvailability/Label: \"1/3\"", s[0]);
+			Assert.Contains("UnitManager/Details/Name: \"" + name + "\"", s[0]);
+			Assert.Contains("UnitManager/Details/ToBattle/Background [sprite] ui_unitmanagement_tobattle_selected", s[0]);
+			Assert.Contains("LabelSlotAvailability/Label: \"1/3\"", s[1]);
+			Assert.Contains("ToBattle/Background [sprite] ui_unitmanagement_tobattle_selected", s[1]);
+			Assert.DoesNotContain("UnitDismiss/", s[1]);
+			Assert.Contains("Training/UnitName: \"" + name + "\"", s[2]);
+		}
+
+		[Fact]
+		public void Training_pays_tp_and_a_stat_rises_with_plus_one()
+		{
+			string[] s = Play(HostRun.NewSave(), Hired, "tap Unit1/UnitSlot", "wait 1", "tap Swim", "show", "tap Apply", "wait 1", "show",
+				"wait 1", "show", "wait 1", "show", "wait 1", "show",
+				"tap Unit1/UnitSlot", "wait 1", "tap Gym", "tap Apply", "tap LevelUp", "show");
+			Assert.Contains("TrainingCost/Days: \"5 DAYS /\"", s[0]);
+			Assert.Contains("TrainingCost/TP: \"3 TP\"", s[0]);
+			Assert.Contains("Money/TP: \"12/15\"", s[1]);
+			Assert.Contains("Unit1/TrainIcon [sprite] lobby_char_slot_training_icon_basic_swim", s[1]);
+			Assert.Contains(s.Skip(1).Take(4), x => x.Contains("Unit1/StatsIncrease/StatsValue: \"+1\""));
+			// In training already: no second activity; no kurestal: no level-up.
+			Assert.Contains("Money/TP: \"12/15\"", s[5]);
+			Assert.Contains("Training/Level: \"1\"", s[5]);
+			Assert.Contains("LevelUp/Kurestal: \"-10\"", s[5]);
+		}
+
+		[Fact]
+		public void Settings_mute_music_and_turn_the_sound_dial_and_keep_them()
+		{
+			string save = HostRun.NewSave();
+			string[] s = Play(save, NewGame, "tap SettingsButton", "wait 1", "show", "tap MusicToggle", "press SoundDial", "drag 95 31",
+				"drag -190 -62", "release", "wait 1", "show", "tap CloseSettings", "wait 8");
+			Assert.Contains("Settings/MusicToggle [sprite] ui_settings_sound_icon_music_idle", s[0]);
+			Assert.Contains("Settings/MusicToggle [sprite] ui_settings_sound_icon_music_muted", s[1]);
+			Assert.Contains("Settings/SoundToggle [sprite] ui_settings_sound_icon_sfx_idle", s[1]);
+			string prefs = File.ReadAllText(Path.Combine(save, "PlayerPrefs.txt"));
+			Assert.Contains("MusicEnabled\t0", prefs);
+			Assert.Matches("SoundVolume\t0\\.3", prefs);
+			s = HostRun.Shows(HostRun.Run(save, "wait 10", "show"));
+			Assert.Contains("Music [sprite] ui_mainmenu_sound_bgm_off", s[0]);
+		}
+	}
+}
