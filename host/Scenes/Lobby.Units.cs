@@ -343,8 +343,8 @@ namespace Host
 		// Class advancement: the unit, one or two next classes (ChangeClassButton), the advance button with its kurestal cost.
 		static GameObject ClassAdvPanel(LobbyRefs r)
 		{
+			// Active when the scene loads: Populate reads what Awake caches, and its ShowPanel only moves the panel into view.
 			GameObject panel = UPanel("ClassAdv", r.panels);
-			panel.SetActive(false);
 			ClassAdvController c = panel.AddComponent<ClassAdvController>();
 			c.trainingManager = r.training;
 			c.genericAtlas = (UIAtlas)Resources.Load("Host/Atlas/Generic", typeof(UIAtlas));
