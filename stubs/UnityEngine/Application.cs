@@ -100,7 +100,9 @@ namespace UnityEngine
 					o = Build(make);
 					loaded[path] = o;
 				}
-				return Convert(o, systemTypeInstance);
+				// A path names one asset of each type (an atlas, its material, its texture): another type is a blank one.
+				Object found = Convert(o, systemTypeInstance);
+				if ((object)found != null) return found;
 			}
 			string key = path + "|" + systemTypeInstance.FullName;
 			if (!loaded.TryGetValue(key, out o) || o.m_Destroyed)
