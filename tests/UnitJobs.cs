@@ -93,6 +93,25 @@ namespace Tests
 			Assert.Contains("LevelUp/Kurestal: \"-10\"", s[5]);
 		}
 
+		// Kurestal for four level-ups (10+20+30+40) and the advancement (20) comes from the gold booster (job 38, eight
+		// taps); the booster and the class atlases are the upgrades area's (branch upgrades).
+		[Fact(Skip = "needs GoldBooster and the Atlas/ClassAdv* atlases of branch upgrades")]
+		public void A_unit_levelled_to_5_with_kurestal_advances_its_class()
+		{
+			string[] boost = Enumerable.Repeat("tap GoldBooster", 8).ToArray();
+			string[] s = Play(HostRun.NewSave(), Hired.Concat(boost).ToArray(), "wait 1", "tap Unit1/UnitSlot", "wait 1",
+				"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 1", "show", "tap ClassAdv", "wait 1", "tap OK",
+				"tap RightUpPanel/Button", "wait 1", "show", "tap AdvanceClass", "wait 1", "show", "tap Done", "tap ExitTraining", "wait 1", "show");
+			Assert.Contains("Training/Level: \"5\"", s[0]);
+			Assert.Contains("Money/Kurestal: \"400\"", s[0]);
+			string next = Line(s[1], "Panels/ClassAdv/RightUpPanel/ClassName").Split('"')[1];
+			Assert.Contains("ClassAdv/AdvanceClass/Cost: \"-20\"", s[1]);
+			Assert.Contains("ClassAdv/ClassName: \"" + next + "\"", s[2]);
+			Assert.Contains("Training/UnitClass: \"" + next + "\"", s[2]);
+			Assert.Contains("Money/Kurestal: \"380\"", s[2]);
+			Assert.Contains("Unit1/Details/Level: \"LV 5\"", s[3]);
+		}
+
 		[Fact]
 		public void Settings_mute_music_and_turn_the_sound_dial_and_keep_them()
 		{
