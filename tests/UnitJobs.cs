@@ -43,8 +43,10 @@ namespace Tests
 		[Fact]
 		public void A_search_lists_recruits_and_hiring_pays_the_salary_and_fills_a_slot()
 		{
-			string[] s = Play(HostRun.NewSave(), NewGame, "tap RecruitButton", "wait 1", "tap Forest", "tap Forest", "show",
-				"tap Village", "tap Village", "wait 1", "show", "wait 5", "tap OK", "show", "tap Recruit", "wait 1", "show", "tap Recruit", "wait 1", "show");
+			string save = HostRun.NewSave();
+			string[] s = Play(save, NewGame, "tap RecruitButton", "wait 1", "tap Forest", "tap Forest", "show",
+				"tap Village", "tap Village", "wait 1", "show", "wait 5", "tap OK", "show", "tap Recruit", "wait 1", "show", "tap Recruit", "wait 1", "show",
+				"tap Exit", "wait 8");
 			Assert.Contains("Money/Gold: \"2500\"", s[0]);
 			Assert.Contains("Money/Gold: \"2000\"", s[1]);
 			Assert.DoesNotContain("Recruitment/", s[1]);
@@ -59,6 +61,12 @@ namespace Tests
 			// Too little gold for the next one: nothing is paid.
 			Assert.Contains("Money/Gold: \"" + (2000 - salary) + "\"", s[4]);
 			Assert.Contains("Unit2/Details/Name: \"Empty\"", s[4]);
+			// The week's save: the class unlocked in the class database, the recruit achievements counted.
+			string cls = Line(s[2], "Panels/RecruitmentList/UnitProfile/Profile/Class").Split('"')[1];
+			string prefs = File.ReadAllText(Path.Combine(save, "PlayerPrefs.txt"));
+			Assert.Matches("[\\t;]" + cls.ToLower() + ",true;", prefs.ToLower());
+			Assert.Contains("AchManagerSave0R1\t1/0", prefs);
+			Assert.Contains("AchManagerSave0R3\t1/0", prefs);
 		}
 
 		[Fact]
