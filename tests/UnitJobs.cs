@@ -84,6 +84,35 @@ namespace Tests
 			Assert.Contains("Training/UnitName: \"" + name + "\"", s[2]);
 		}
 
+		// Nine units (two more searches) need the gold booster (job 38) of branch upgrades.
+		[Fact(Skip = "needs GoldBooster of branch upgrades")]
+		public void Unit_management_pages_the_roster_moves_units_in_and_out_of_the_party_and_dismisses()
+		{
+			string[] search = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 6", "tap Recruit", "tap Recruit", "tap Recruit",
+				"wait 1", "tap Exit", "wait 1" };
+			string[] play = Hired.Concat(Enumerable.Repeat("tap GoldBooster", 8)).Concat(new[] { "wait 1", "tap RecruitButton", "wait 1",
+				"tap Recruit", "tap Recruit", "wait 1", "tap Exit", "wait 1" }).Concat(search).Concat(new[] { "tap LeagueAnnouncement/OK", "wait 1" })
+				.Concat(search).ToArray();
+			string[] s = Play(HostRun.NewSave(), play, "tap ManageUnitButton", "wait 1", "show", "tap Next", "wait 1", "show",
+				"tap Previous", "wait 1", "tap ToBattle#4", "wait 1", "show", "tap ToBattle#1", "wait 1", "show", "tap ToBattle#4", "wait 1", "show",
+				"tap Dismiss#2", "wait 1", "show", "tap Yes", "wait 1", "show");
+			string[] names = s[0].Split('\n').Where(l => l.StartsWith("UI Root/Panels/UnitManagement/UnitManager/Details/Name")).Select(l => l.Split('"')[1]).ToArray();
+			Assert.Equal(7, names.Length);
+			Assert.Contains("LabelSlotAvailability/Label: \"3/3\"", s[0]);
+			Assert.DoesNotContain("UnitManager/Details/Name: \"" + names[0] + "\"", s[1]);
+			Assert.Contains("PageIndicator(Clone) [sprite] ui_unitmanagement_page_current", s[1]);
+			// The party is full: the fourth unit stays out.
+			Assert.Contains("LabelSlotAvailability/Label: \"3/3\"", s[2]);
+			Assert.DoesNotContain("LobbyCharControl/Unit1/Details/Name: \"" + names[3] + "\"", s[2]);
+			Assert.Contains("LabelSlotAvailability/Label: \"2/3\"", s[3]);
+			Assert.Contains("Unit3/Details/Name: \"Empty\"", s[3]);
+			Assert.Contains("LabelSlotAvailability/Label: \"3/3\"", s[4]);
+			Assert.Contains("LobbyCharControl/Unit1/Details/Name: \"" + names[3] + "\"", s[4]);
+			Assert.Contains("UnitDismiss/UnitName: \"LV1. " + names[1], s[5]);
+			Assert.DoesNotContain("UnitManager/Details/Name: \"" + names[1] + "\"", s[6]);
+			Assert.Contains("LabelSlotAvailability/Label: \"2/3\"", s[6]);
+		}
+
 		[Fact]
 		public void Training_pays_tp_and_a_stat_rises_with_plus_one()
 		{

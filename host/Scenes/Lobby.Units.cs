@@ -13,7 +13,7 @@ namespace Host
 
 		static partial void BuildUnitPanels(LobbyRefs r)
 		{
-			EngineHost.RegisterResource(PageIndicatorPrefab, () => Host.Build.Sprite("PageIndicator", null).gameObject);
+			EngineHost.RegisterResource(PageIndicatorPrefab, () => Host.Build.Sprite("PageIndicator", null, "ui_unitmanagement_page_idle").gameObject);
 			EngineHost.RegisterResource(TrainingDividerPrefab, () => Host.Build.Sprite("TrainingBarMeasurement", null).gameObject);
 
 			// The slots sit under LobbyCharControl: CharacterControl reaches it two levels up, RecruitmentListControl one
@@ -214,7 +214,8 @@ namespace Host
 				row.AddComponent<RecruitmentUnitManager>();
 				GameObject details = Host.Build.Make("Details", row);
 				Host.Build.Sprite("Logo", details);
-				UImageButton("ToBattle", details);
+				// The party mark: its sprite shows at alpha 1 for a unit in the party.
+				UImageButton("ToBattle", details).transform.Find("Background").GetComponent<UISprite>().spriteName = m.battleSelectSprite;
 				Host.Build.Label("Name", details);
 				Host.Build.Label("Level", details);
 				GameObject stats = Host.Build.Make("Stats", details);
