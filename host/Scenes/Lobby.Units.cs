@@ -182,7 +182,8 @@ namespace Host
 			list.unitStats = Host.Build.Make("UnitStats", panel);
 			foreach (string n in new string[] { "Strength", "Stamina", "Intelligence", "Agility" })
 				Host.Build.Label("Value", Host.Build.Make(n, list.unitStats));
-			list.recruit = UImageButton("Recruit", panel, "RECRUIT");
+			// Recruit sits with the profile, which hides when no recruit is left.
+			list.recruit = UImageButton("Recruit", list.unitProfile, "RECRUIT");
 			Host.Build.Label("Salary", list.recruit);
 			list.noUnits = Host.Build.Label("NoUnits", panel, "NO UNITS FOUND").gameObject;
 			UImageButton("Exit", panel);
