@@ -54,7 +54,7 @@ namespace Tests
 			Assert.Contains("RecruitmentList/UnitProfile/Profile/Level: \"LV 1\"", s[2]);
 			Assert.Contains("RecruitmentList/UnitStats/Strength/Value", s[2]);
 			string name = Line(s[2], "Panels/RecruitmentList/UnitProfile/Profile/Name").Split('"')[1];
-			int salary = -int.Parse(Line(s[2], "Panels/RecruitmentList/Recruit/Salary").Split('"')[1]);
+			int salary = -int.Parse(Line(s[2], "Panels/RecruitmentList/UnitProfile/Recruit/Salary").Split('"')[1]);
 			Assert.Contains("Money/Gold: \"" + (2000 - salary) + "\"", s[3]);
 			Assert.Contains("Unit1/Details/Name: \"" + name + "\"", s[3]);
 			Assert.Contains("Unit1/Details/Level: \"LV 1\"", s[3]);
