@@ -285,12 +285,13 @@ namespace Host
 			am.childPlayer = Side("Player", ann);
 			Host.Build.Sprite("FlagIcon", am.childPlayer);
 			am.leagueLogo = Host.Build.Sprite("LeagueLogo", ann).gameObject;
-			am.exit = SpriteButton("ExitAnnouncement", ann);
 			am.titleBar = Host.Build.Make("Title", ann);
 			Host.Build.Sprite("TitleBar", am.titleBar);
-			am.ok = Host.Build.Make("OKButton", ann);
-			Host.Build.Label("OK", am.ok, "OK").gameObject.AddComponent<BoxCollider>();
+			// Its OK and exit sit in the bottom bar, hidden while the panel is a page of the league announcement.
 			am.bottomBar = Host.Build.Make("BottomBar", ann);
+			am.exit = SpriteButton("ExitAnnouncement", am.bottomBar);
+			am.ok = Host.Build.Make("OKButton", am.bottomBar);
+			Host.Build.Label("OK", am.ok, "OK").gameObject.AddComponent<BoxCollider>();
 			am.connector = Host.Build.Make("Connector", ann);
 			am.childMatch = Host.Build.Make("Matches", ann);
 			GameObject pointer = Host.Build.Make("MatchPointer", am.childMatch);
@@ -381,6 +382,8 @@ namespace Host
 			aw.SetActive(false);
 
 			r.lobby.topBarMenu[3] = la;
+			// The top bar's next-league countdown opens it (LobbyControl raycasts "NextLeague").
+			r.topBar.transform.Find("Date/NextLeague").gameObject.AddComponent<BoxCollider>();
 			r.calendar.annoucement = ann;
 			r.calendar.leagueAnnoucement = la;
 			r.calendar.leagueRanking = rk;
@@ -418,6 +421,9 @@ namespace Host
 				init.completeKingNotification = Host.Build.Make("CompleteKing", marker);
 				marker.AddComponent<DungeonToolTipButton>().limitWidth = 300;
 			}
+			// The tooltip a locked marker shows while pressed (it hides itself on Awake).
+			GameObject tip = Host.Build.Make("ToolTip", r.root);
+			tip.AddComponent<ToolTipPanel>().label = Host.Build.Label("Label", tip);
 		}
 
 		static Object MakeDungeonPanel()

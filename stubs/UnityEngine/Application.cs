@@ -97,9 +97,9 @@ namespace UnityEngine
 					o = Build(make);
 					loaded[path] = o;
 				}
-				// A path names one asset of each type (an atlas, its material, its texture): another type is a blank one.
-				Object found = Convert(o, systemTypeInstance);
-				if ((object)found != null) return found;
+				// Unity loads the asset of the asked type at the path: an atlas prefab and its texture share one path.
+				Object c = Convert(o, systemTypeInstance);
+				if ((object)c != null) return c;
 			}
 			string key = path + "|" + systemTypeInstance.FullName;
 			if (!loaded.TryGetValue(key, out o) || o.m_Destroyed)
