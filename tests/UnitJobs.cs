@@ -84,8 +84,8 @@ namespace Tests
 			Assert.Contains("Training/UnitName: \"" + name + "\"", s[2]);
 		}
 
-		// Nine units (two more searches) need the gold booster (job 38) of branch upgrades.
-		[Fact(Skip = "needs GoldBooster of branch upgrades")]
+		// Nine units (two more searches): gold from the booster (job 38, eight taps).
+		[Fact]
 		public void Unit_management_pages_the_roster_moves_units_in_and_out_of_the_party_and_dismisses()
 		{
 			string[] search = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 6", "tap Recruit", "tap Recruit", "tap Recruit",
@@ -131,8 +131,8 @@ namespace Tests
 		}
 
 		// Kurestal for four level-ups (10+20+30+40) and the advancement (20) comes from the gold booster (job 38, eight
-		// taps); the booster and the class atlases are the upgrades area's (branch upgrades).
-		[Fact(Skip = "needs GoldBooster and the Atlas/ClassAdv* atlases of branch upgrades")]
+		// taps).
+		[Fact]
 		public void A_unit_levelled_to_5_with_kurestal_advances_its_class()
 		{
 			string[] boost = Enumerable.Repeat("tap GoldBooster", 8).ToArray();
