@@ -95,7 +95,8 @@ namespace Tests
 				.Concat(search).ToArray();
 			string[] s = Play(HostRun.NewSave(), play, "tap ManageUnitButton", "wait 1", "show", "tap Next", "wait 1", "show",
 				"tap Previous", "wait 1", "tap ToBattle#4", "wait 1", "show", "tap ToBattle#1", "wait 1", "show", "tap ToBattle#4", "wait 1", "show",
-				"tap Dismiss#2", "wait 1", "show", "tap Yes", "wait 1", "show");
+				"tap Dismiss#2", "wait 1", "show", "tap Yes", "wait 1", "show",
+				"tap Profile#1", "wait 1", "tap Swim", "tap Apply", "wait 1", "show");
 			string[] names = s[0].Split('\n').Where(l => l.StartsWith("UI Root/Panels/UnitManagement/UnitManager/Details/Name")).Select(l => l.Split('"')[1]).ToArray();
 			Assert.Equal(7, names.Length);
 			Assert.Contains("LabelSlotAvailability/Label: \"3/3\"", s[0]);
@@ -111,6 +112,10 @@ namespace Tests
 			Assert.Contains("UnitDismiss/UnitName: \"LV1. " + names[1], s[5]);
 			Assert.DoesNotContain("UnitManager/Details/Name: \"" + names[1] + "\"", s[6]);
 			Assert.Contains("LabelSlotAvailability/Label: \"2/3\"", s[6]);
+			// A unit outside the party cannot train.
+			Assert.Contains("Training/UnitName: \"" + names[0] + "\"", s[7]);
+			Assert.Contains("InactiveUnit/Label: \"INACTIVE UNITS\"", s[7]);
+			Assert.Contains("Money/TP: \"15/15\"", s[7]);
 		}
 
 		[Fact]
