@@ -112,3 +112,40 @@ namespace Tests
 		}
 	}
 }
+
+namespace Tests
+{
+	// Job 24 with a bought unit: the only test that runs the engine in this process (its statics are the game's), so it
+	// has its own collection. A new game reaches the premium shop; the test's own call marks the Dragoon bought.
+	[Collection("Engine in process")]
+	public class PremiumPurchaseInProcess
+	{
+		[Fact]
+		public void A_unit_marked_bought_through_the_store_stand_in_is_added_once()
+		{
+			UnityEngine.EngineHost.persistentDataPath = HostRun.NewSave();
+			UnityEngine.EngineHost.streamingAssetsPath = System.IO.Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets");
+			UnityEngine.EngineHost.SetSeed(1);
+			Host.SceneTable.Register();
+			UnityEngine.EngineHost.LoadFirstScene(Host.SceneTable.First);
+			UnityEngine.EngineHost.Frame();
+			string[] taps = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1", "tap Next", "wait 1",
+				"tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 3", "tap Premium", "wait 1", "tap PremiumDragoon", "wait 1" };
+			foreach (string t in taps)
+			{
+				string[] w = t.Split(' ');
+				if (w[0] == "wait") UnityEngine.EngineHost.RunSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+				else Assert.True(UnityEngine.EngineHost.Tap(w[1]), w[1]);
+			}
+			int before = PlayerManager.playerUnits.Count;
+			Unibiller.MarkPurchasedForTest("Premium_Unit_Dragoon");
+			UnityEngine.EngineHost.RunSeconds(1);
+			Assert.Equal(before + 1, PlayerManager.playerUnits.Count);
+			Assert.Equal("DRAGOON", PlayerManager.playerUnits[before].UnitName);
+			Unibiller.MarkPurchasedForTest("Premium_Unit_Dragoon");
+			UnityEngine.EngineHost.Tap("RestorePurchase");
+			UnityEngine.EngineHost.RunSeconds(1);
+			Assert.Equal(before + 1, PlayerManager.playerUnits.Count);
+		}
+	}
+}
