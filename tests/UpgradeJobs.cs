@@ -64,15 +64,17 @@ namespace Tests
 			List<string> taps = new List<string>(Booster());
 			taps.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1",
 				"tap btnBattle_1", "tap btnBattle_1", "wait 0.5", "tap UpgradeFacility/Exit", "wait 1", "tap UpgradeButton", "wait 1",
-				"tap btnUpgradeUnit", "wait 1", "tap chkArcher", "wait 0.5", "show", "tap Archer/SKILL_1/UpgradeButton", "wait 0.5",
-				"tap UpgradeClass/Exit", "wait 15", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
+				// The unit-upgrades tutorial step that BATTLE_1 starts: its tap gives 10 kurestal and ends the step.
+				"tap btnUpgradeUnit", "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
+				"wait 0.5", "show", "tap Archer/SKILL_1/UpgradeButton", "wait 0.5",
+				"tap UpgradeClass/Exit", "wait 0.5", "tap TutorialManager/OK", "wait 15", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
 				"wait 0.5", "show", "tap Archer/SKILL_1/btnB", "wait 0.5", "show" });
 			string[] s = Play(taps.ToArray());
 			Assert.Contains("TabInfo/ClassTitle: \"SENTRY SPIRE\"", s[0]);
 			Assert.Contains("Archer/SKILL_1/UpgradeButton/Cost: \"-10\"", s[0]);
 			// Two weekly saves later the bought tier is still unpicked (it loaded as option A before).
 			Assert.Contains("Date/Week: \"03\"", s[1]);
-			Assert.Contains("Money/Kurestal: \"490\"", s[1]);
+			Assert.Contains("Money/Kurestal: \"500\"", s[1]);
 			Assert.Contains("Archer/SKILL_1/btnA/Background [sprite] anch_top_bg_idle", s[1]);
 			Assert.Contains("Archer/SKILL_1/btnB/Background [sprite] anch_bot_bg_idle", s[1]);
 			Assert.Contains("Archer/SKILL_2/UpgradeButton/Cost: \"-20\"", s[1]);
