@@ -4,7 +4,7 @@ using UnityEngine;
 public class UpgradeClassData {
 
 	public bool isUpgraded = false;
-    public UpgradeClassManager.ClassUpgrade? selected;
+    public UpgradeClassManager.ClassUpgrade selected = UpgradeClassManager.ClassUpgrade.NONE;
     public UpgradeClassManager.ClassUpgrade[] classUpgrades = new UpgradeClassManager.ClassUpgrade[2];
     
     /// <summary>
@@ -21,7 +21,7 @@ public class UpgradeClassData {
         classUpgrades[1] = classUpgrade2;
 
         // The selected flags are compared with the exact text "True". If neither matches, selected
-        // stays null: nothing is picked.
+        // stays NONE: nothing is picked.
         if (split[1].Equals("True")) {
             selected = classUpgrade1;
         }

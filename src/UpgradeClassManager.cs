@@ -56,7 +56,7 @@ public class UpgradeClassManager : MonoBehaviour {
 		ROGUE_SKILL_4_B,
 		ROGUE_SKILL_5_A,
 		ROGUE_SKILL_5_B,
-		NONE = 0, // the value of an unset field, so it shares 0 with ARCHER_SKILL_1_A
+		NONE, // nothing picked, or a radio button's type not yet resolved
 	};
 
 	public bool reset = false;

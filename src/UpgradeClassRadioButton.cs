@@ -23,7 +23,7 @@ public class UpgradeClassRadioButton : MonoBehaviour
 	/// </summary>
 	public static UpgradeClassRadioButton selectedRadioButton;
 
-	private UpgradeClassManager.ClassUpgrade _upgradeType;
+	private UpgradeClassManager.ClassUpgrade _upgradeType = UpgradeClassManager.ClassUpgrade.NONE;
 
 	private bool _isSelected;
 
