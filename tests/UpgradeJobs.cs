@@ -59,20 +59,27 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Class_upgrade_is_bought_with_kurestal_and_option_A_is_picked()
+		public void Class_upgrade_is_bought_with_kurestal_stays_unpicked_over_the_weekly_saves_and_option_B_is_picked()
 		{
 			List<string> taps = new List<string>(Booster());
 			taps.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1",
 				"tap btnBattle_1", "tap btnBattle_1", "wait 0.5", "tap UpgradeFacility/Exit", "wait 1", "tap UpgradeButton", "wait 1",
-				"tap btnUpgradeUnit", "wait 1", "tap chkWarrior", "wait 0.5", "show",
-				"tap Warrior/SKILL_1/UpgradeButton", "wait 0.5", "tap Warrior/SKILL_1/btnA", "wait 0.5", "show" });
+				// The unit-upgrades tutorial step that BATTLE_1 starts: its tap gives 10 kurestal and ends the step.
+				"tap btnUpgradeUnit", "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
+				"wait 0.5", "show", "tap Archer/SKILL_1/UpgradeButton", "wait 0.5",
+				"tap UpgradeClass/Exit", "wait 0.5", "tap TutorialManager/OK", "wait 15", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
+				"wait 0.5", "show", "tap Archer/SKILL_1/btnB", "wait 0.5", "show" });
 			string[] s = Play(taps.ToArray());
-			Assert.Contains("TabInfo/ClassTitle: \"BASTION OF COURAGE\"", s[0]);
-			Assert.Contains("Warrior/SKILL_1/UpgradeButton/Cost: \"-10\"", s[0]);
-			Assert.Contains("Money/Kurestal: \"490\"", s[1]);
-			Assert.Contains("Warrior/SKILL_1/btnA/Background [sprite] anch_top_bg_on", s[1]);
-			Assert.Contains("Warrior/SKILL_2/UpgradeButton/Cost: \"-20\"", s[1]);
-			Assert.Contains("SkillInfo/Title: \"ROBUST STABS\"", s[1]);
+			Assert.Contains("TabInfo/ClassTitle: \"SENTRY SPIRE\"", s[0]);
+			Assert.Contains("Archer/SKILL_1/UpgradeButton/Cost: \"-10\"", s[0]);
+			// Two weekly saves later the bought tier is still unpicked (it loaded as option A before).
+			Assert.Contains("Date/Week: \"03\"", s[1]);
+			Assert.Contains("Money/Kurestal: \"500\"", s[1]);
+			Assert.Contains("Archer/SKILL_1/btnA/Background [sprite] anch_top_bg_idle", s[1]);
+			Assert.Contains("Archer/SKILL_1/btnB/Background [sprite] anch_bot_bg_idle", s[1]);
+			Assert.Contains("Archer/SKILL_2/UpgradeButton/Cost: \"-20\"", s[1]);
+			Assert.Contains("Archer/SKILL_1/btnB/Background [sprite] anch_bot_bg_on", s[2]);
+			Assert.Contains("SkillInfo/Title: \"LONG AIM\"", s[2]);
 		}
 
 		[Fact]
@@ -109,6 +116,43 @@ namespace Tests
 			Assert.Contains("Progress/Percent: \"100%\"", s[1]);
 			Assert.Contains("ClassDBRightPanel/ClassName: \"KNIGHT'S BONUSES :\"", s[1]);
 			Assert.Contains("Stats/Stat3/Value: \"+30%\"", s[1]);
+		}
+	}
+}
+
+namespace Tests
+{
+	// Job 24 with a bought unit: the only test that runs the engine in this process (its statics are the game's), so it
+	// has its own collection. A new game reaches the premium shop; the test's own call marks the Dragoon bought.
+	[Collection("Engine in process")]
+	public class PremiumPurchaseInProcess
+	{
+		[Fact]
+		public void A_unit_marked_bought_through_the_store_stand_in_is_added_once()
+		{
+			UnityEngine.EngineHost.persistentDataPath = HostRun.NewSave();
+			UnityEngine.EngineHost.streamingAssetsPath = System.IO.Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets");
+			UnityEngine.EngineHost.SetSeed(1);
+			Host.SceneTable.Register();
+			UnityEngine.EngineHost.LoadFirstScene(Host.SceneTable.First);
+			UnityEngine.EngineHost.Frame();
+			string[] taps = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1", "tap Next", "wait 1",
+				"tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 3", "tap Premium", "wait 1", "tap PremiumDragoon", "wait 1" };
+			foreach (string t in taps)
+			{
+				string[] w = t.Split(' ');
+				if (w[0] == "wait") UnityEngine.EngineHost.RunSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+				else Assert.True(UnityEngine.EngineHost.Tap(w[1]), w[1]);
+			}
+			int before = PlayerManager.playerUnits.Count;
+			Unibiller.MarkPurchasedForTest("Premium_Unit_Dragoon");
+			UnityEngine.EngineHost.RunSeconds(1);
+			Assert.Equal(before + 1, PlayerManager.playerUnits.Count);
+			Assert.Equal("DRAGOON", PlayerManager.playerUnits[before].UnitName);
+			Unibiller.MarkPurchasedForTest("Premium_Unit_Dragoon");
+			UnityEngine.EngineHost.Tap("RestorePurchase");
+			UnityEngine.EngineHost.RunSeconds(1);
+			Assert.Equal(before + 1, PlayerManager.playerUnits.Count);
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Host
 
 		static partial void BuildUnitPanels(LobbyRefs r)
 		{
-			EngineHost.RegisterResource(PageIndicatorPrefab, () => Host.Build.Sprite("PageIndicator", null).gameObject);
+			EngineHost.RegisterResource(PageIndicatorPrefab, () => Host.Build.Sprite("PageIndicator", null, "ui_unitmanagement_page_idle").gameObject);
 			EngineHost.RegisterResource(TrainingDividerPrefab, () => Host.Build.Sprite("TrainingBarMeasurement", null).gameObject);
 
 			// The slots sit under LobbyCharControl: CharacterControl reaches it two levels up, RecruitmentListControl one
@@ -53,7 +53,7 @@ namespace Host
 				Slot(slots[i], r, recruitment, management);
 				CharacterControl c = slots[i].transform.Find("UnitSlot").GetComponent<CharacterControl>();
 				c.unitSlot5 = i + 1 < slots.Length ? slots[i + 1].transform.Find("UnitSlot").gameObject : null;
-				c.unlockGold = i == 3 ? 3000 : i == 4 ? 6000 : 0;
+				c.unlockGold = i == 3 ? 2000 : i == 4 ? 4000 : 0;
 			}
 
 			SettingsPanel(r);
@@ -182,7 +182,8 @@ namespace Host
 			list.unitStats = Host.Build.Make("UnitStats", panel);
 			foreach (string n in new string[] { "Strength", "Stamina", "Intelligence", "Agility" })
 				Host.Build.Label("Value", Host.Build.Make(n, list.unitStats));
-			list.recruit = UImageButton("Recruit", panel, "RECRUIT");
+			// Recruit sits with the profile, which hides when no recruit is left.
+			list.recruit = UImageButton("Recruit", list.unitProfile, "RECRUIT");
 			Host.Build.Label("Salary", list.recruit);
 			list.noUnits = Host.Build.Label("NoUnits", panel, "NO UNITS FOUND").gameObject;
 			UImageButton("Exit", panel);
@@ -214,7 +215,8 @@ namespace Host
 				row.AddComponent<RecruitmentUnitManager>();
 				GameObject details = Host.Build.Make("Details", row);
 				Host.Build.Sprite("Logo", details);
-				UImageButton("ToBattle", details);
+				// The party mark: its sprite shows at alpha 1 for a unit in the party.
+				UImageButton("ToBattle", details).transform.Find("Background").GetComponent<UISprite>().spriteName = m.battleSelectSprite;
 				Host.Build.Label("Name", details);
 				Host.Build.Label("Level", details);
 				GameObject stats = Host.Build.Make("Stats", details);
@@ -343,8 +345,8 @@ namespace Host
 		// Class advancement: the unit, one or two next classes (ChangeClassButton), the advance button with its kurestal cost.
 		static GameObject ClassAdvPanel(LobbyRefs r)
 		{
+			// Active when the scene loads: Populate reads what Awake caches, and its ShowPanel only moves the panel into view.
 			GameObject panel = UPanel("ClassAdv", r.panels);
-			panel.SetActive(false);
 			ClassAdvController c = panel.AddComponent<ClassAdvController>();
 			c.trainingManager = r.training;
 			c.genericAtlas = (UIAtlas)Resources.Load("Host/Atlas/Generic", typeof(UIAtlas));
