@@ -274,6 +274,8 @@ public class BattlethonPanel : BaseManager<BattlethonPanel> {
 				} else {
 					// init
 					this.CurrentState = State.Init;
+					// Back from a won match: the next match's number, and its strength set on the engage button.
+					OnClickButton(gameObject);
 				}
 				
 				// Reset the flag

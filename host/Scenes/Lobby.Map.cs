@@ -59,6 +59,9 @@ namespace Host
 			});
 			EngineHost.RegisterResource(DungeonPanelPrefab, MakeDungeonPanel);
 			EngineHost.RegisterResource(BattlethonPrefab, MakeBattlethonPanel);
+			// DungeonMap loads the dungeon's atlas and hands its material a texture.
+			for (int i = 1; i <= 7; i++)
+				RegisterAtlas("Atlas/Dungeon/Dungeon" + i + "Atlas");
 		}
 
 		static T Mgr<T>(LobbyRefs r) where T : Component
@@ -407,6 +410,8 @@ namespace Host
 		static void BuildDungeonMarkers(LobbyRefs r)
 		{
 			GameObject dungeons = Host.Build.Make("Dungeons", r.map);
+			// The dungeon atlas's material, which DungeonManager hands its texture on the return from a room.
+			Mgr<DungeonManager>(r).material = Host.Build.Material("DungeonAtlas");
 			DungeonInit.DungeonConditionToUnlock[] conditions = (DungeonInit.DungeonConditionToUnlock[])
 				System.Enum.GetValues(typeof(DungeonInit.DungeonConditionToUnlock));
 			for (int i = 0; i < conditions.Length; i++)
