@@ -1,0 +1,112 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests
+{
+	// Jobs 33, 32, 31 and 35 of shared/JOBS.md with a strong party built by play (tests/BattleRunPlay.cs): five
+	// level-10 units of the third class tier with the BATTLE facility tiers and the Warrior and Archer class upgrades.
+	// It wins every league match, so the Village and City leagues are passed by October 1810 and the Capital league by
+	// February 1811.
+	public class BattleRunTests
+	{
+		static string[] Play(params string[][] parts)
+		{
+			string output = HostRun.Run(HostRun.NewSave(), parts.SelectMany(p => p).ToArray());
+			Assert.DoesNotContain("[exception]", output);
+			return HostRun.Shows(output);
+		}
+
+		// The King's league match of June 1811 won, its popups closed.
+		static readonly string[] KingsMatch = { "tap OKButton/OK", "wait 35", "tap LeagueRanking/Exit", "wait 0.5",
+			"tap MonthlyReport/OK", "wait 0.5" };
+
+		// Job 33: aiding the Lancer is won in TKL2; back in the lobby the event is completed (TempEventLancerCompleted):
+		// EventLancerManager pays 2000 gold and 10 kurestal and hides the event's marker; the unique Lancer's notice
+		// follows.
+		[Fact]
+		public void The_Lancer_event_won_in_TKL2_is_completed_and_pays_its_reward()
+		{
+			string[] s = Play(BattleRunPlay.ToFebruary1811, new[] { "tap OKButton/OK", "wait 35", "tap LeagueRanking/Exit", "wait 0.5",
+				"tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "show", "tap LancerSpearmanButton", "wait 1",
+				"tap Lancer", "wait 2", "show", "wait 38", "show" });
+			Assert.Contains("Date/Month: \"02\"", s[0]);
+			Assert.Contains("Money/Gold: \"122450\"", s[0]);
+			Assert.Contains("Money/Kurestal: \"821\"", s[0]);
+			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[0]);
+			Assert.StartsWith("scene: TKL2", s[1]);
+			Assert.StartsWith("scene: OptimizedLobby", s[2]);
+			Assert.Contains("Money/Gold: \"124450\"", s[2]);
+			Assert.Contains("Money/Kurestal: \"831\"", s[2]);
+			Assert.DoesNotContain("Events/LancerSpearmanButton", s[2]);
+			Assert.Contains("Events/UniCharLancer [sprite]", s[2]);
+		}
+
+		// Job 32: the party sent alone as one level-10 archer (unit management) wins six battlethon matches, each return
+		// showing the next match, and loses the seventh; the panel pays by the streak of 6 (100 + 100 x 21 gold,
+		// 1 + 0.2 x 21 kurestal) and keeps the best record of 6 wins.
+		[Fact]
+		public void A_battlethon_streak_of_six_is_paid_after_the_loss_and_kept_as_the_best_record()
+		{
+			string[] engage = { "tap BattlethonEngage", "wait 30", "show" };
+			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "tap ManageUnitButton", "wait 1",
+				"tap ToBattle#2", "wait 0.3", "tap ToBattle#3", "wait 0.3", "tap ToBattle#4", "wait 0.3", "tap ToBattle#5", "wait 0.3",
+				"tap UnitManagement/Exit", "wait 1", "tap BattlethonButton", "wait 1", "show" },
+				Enumerable.Repeat(engage, 7).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
+			Assert.Contains("Unit2/Details/Name: \"Empty\"", s[0]);
+			Assert.Contains("Money/Gold: \"128450\"", s[0]);
+			Assert.Contains("Money/Kurestal: \"835\"", s[0]);
+			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[0]);
+			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[0]);
+			for (int i = 1; i <= 6; i++)
+				Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH " + (i + 1) + "\"", s[i]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/BattleCount/Value: \"6\"", s[7]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+2200\"", s[7]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+5\"", s[7]);
+			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 6 WINS\"", s[7]);
+			Assert.Contains("Money/Gold: \"130650\"", s[7]);
+			Assert.Contains("Money/Kurestal: \"840\"", s[7]);
+			Assert.DoesNotContain("Battlethon(Clone)", s[8]);
+		}
+
+		// Job 31: Dungeon1 opened after two leagues passed; its first room is fought from the panel (Explore, Fight) and
+		// won; back in the lobby DungeonManager pays the room (1000 gold, 5 kurestal) and the panel shows room 1
+		// explored and room 2 next.
+		[Fact]
+		public void A_dungeon_room_won_pays_its_reward_and_moves_on_to_the_next_room()
+		{
+			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "tap Dungeon1", "wait 1", "show",
+				"tap Explore", "wait 1", "show", "tap Fight", "wait 3", "show", "wait 37", "show" });
+			Assert.Contains("InitPanel/Title: \"CHAOS CAVERNS\"", s[0]);
+			Assert.Contains("InitPanel/Explore/Label: \"EXPLORE\"", s[0]);
+			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 1\"", s[1]);
+			Assert.Contains("ExploringPanel/GoldValue: \"+1000\"", s[1]);
+			Assert.Contains("ExploringPanel/KurestalValue: \"+5\"", s[1]);
+			Assert.Contains("Money/Gold: \"128450\"", s[1]);
+			Assert.StartsWith("scene: TKL2", s[2]);
+			Assert.StartsWith("scene: OptimizedLobby", s[3]);
+			Assert.Contains("ThreeRoom/Room1/RoomState [sprite] ui_dungeon_staging_levelchoose_explored", s[3]);
+			Assert.Contains("ThreeRoom/Room2/Graphic [sprite] ui_dungeon_staging_levelchoose_3selection_active", s[3]);
+			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 2\"", s[3]);
+			Assert.Contains("Money/Gold: \"129450\"", s[3]);
+			Assert.Contains("Money/Kurestal: \"840\"", s[3]);
+		}
+
+		// Job 35: after the won Village league (league > 1) the September 1810 monthly report offers Rate us; its button
+		// opens the store through OpenURL (the market link, then the web page, as RateUsManager has it) and thanks.
+		[Fact]
+		public void Rate_us_is_offered_after_a_won_league_and_opens_the_store_address()
+		{
+			string[] play = BattleRunPlay.ToFebruary1811.TakeWhile(c => c != "tap RateUs/Rate/NoThanks").ToArray();
+			string output = HostRun.Run(HostRun.NewSave(), play.Concat(new[] { "show", "tap RateUsButton", "wait 0.5", "show" }).ToArray());
+			string[] s = HostRun.Shows(output);
+			Assert.DoesNotContain("[exception]", output);
+			Assert.Contains("Date/Month: \"09\"", s[0]);
+			Assert.Contains("RateUs/Message: \"Please help support our indie team with", s[0]);
+			Assert.Contains("RateUs/Rate/RateUsButton [sprite]", s[0]);
+			Assert.Contains("[open-url] market://details?id=", output);
+			Assert.Contains("[open-url] https://play.google.com/store/apps/details?id=", output);
+			Assert.Contains("RateUs/Message: \"Thanks for Rating!\"", s[1]);
+			Assert.Contains("RateUs/Done/RateUsClose [sprite]", s[1]);
+		}
+	}
+}
