@@ -99,11 +99,12 @@ public enum UnitEnum
 	Serf,
 	Shinigami,
 	Sorcerer,
-	Swordsman,
 	TempBarbarian,
 	TempCrusader,
 	TempGuardian,
 	TempNinja,
 	TempSamurai,
 	TempSorcerer,
+	// The Warrior line's second class: the village lists offer Lancer from year 2, and GetName read it as no class.
+	Swordsman = Lancer,
 }

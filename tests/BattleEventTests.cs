@@ -42,6 +42,16 @@ namespace Tests
 			return all;
 		}
 
+		// On to 1811/6/1, the battlethon's month, the month's league match played.
+		static readonly string[] ToJune1811 = With(ToFebruary1811,
+			"wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK",
+			"wait 4.5", "tap LeagueAnnouncement/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit",
+			"wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5",
+			"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5",
+			"tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5",
+			"tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 0.5",
+			"tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5");
+
 		// Job 33: in month 2 of 1811 the Lancer or Spearman marker is on the map; it opens the event's window, and
 		// aiding the Lancer is fought in TKL2 against the Spearman's army. Two warriors lose to its five units, so
 		// back in the lobby the event is not completed: the marker stays and no reward is paid.
@@ -74,14 +84,7 @@ namespace Tests
 		[Fact]
 		public void A_battlethon_lost_at_the_first_match_pays_by_its_streak_of_zero()
 		{
-			string output = HostRun.Run(HostRun.NewSave(), With(ToFebruary1811,
-				"wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK",
-				"wait 4.5", "tap LeagueAnnouncement/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit",
-				"wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5",
-				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5",
-				"tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5",
-				"tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 0.5",
-				"tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
+			string output = HostRun.Run(HostRun.NewSave(), With(ToJune1811,
 				"show", "tap BattlethonButton", "wait 1", "show", "tap BattlethonEngage", "wait 2", "show", "wait 38", "show",
 				"tap Collect", "wait 1", "show"));
 			string[] s = HostRun.Shows(output);
@@ -103,6 +106,18 @@ namespace Tests
 			Assert.DoesNotContain("Battlethon(Clone)", s[4]);
 			Assert.DoesNotContain("BattlethonIcon/BattlethonButton", s[4]);
 			Assert.Contains("Money/Gold: \"9850\"", s[4]);
+		}
+
+		// Job 16 in year 2: the village list then offers the Lancer (UnitEnum.Lancer), which the recruitment list names
+		// and rates as the Warrior line's tier-2 class (it threw there while Swordsman had a value no list holds).
+		[Fact]
+		public void A_village_search_in_year_two_lists_a_lancer()
+		{
+			string output = HostRun.Run(HostRun.NewSave(), With(ToJune1811,
+				"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "show"));
+			Assert.DoesNotContain("[exception]", output);
+			Assert.Contains("RecruitmentList/UnitProfile/Profile/Class: \"LANCER\"", output);
+			Assert.Contains("RecruitmentList/UnitProfile/Profile/Level: \"LV 5\"", output);
 		}
 	}
 }
