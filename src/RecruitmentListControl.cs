@@ -1249,34 +1249,34 @@ public class RecruitmentListControl : MonoBehaviour
         switch (unitList[j].Id)
         {
             case (int)UnitEnum.Knight:
-            case (int)UnitEnum.Guardian:
+            case (int)UnitEnum.Royal_Knight:
             case (int)UnitEnum.Crusader:
             case (int)UnitEnum.TempGuardian:
             case (int)UnitEnum.TempCrusader:
-            case (int)UnitEnum.Paladin:
+            case (int)UnitEnum.RoyalGuard:
             case (int)UnitEnum.Ninja:
             case (int)UnitEnum.TempSamurai:
             case (int)UnitEnum.TempNinja:
-            case (int)UnitEnum.GunnerT3:
+            case (int)UnitEnum.AndroidGuy:
                 iIndex = 0;
                 break;
             case (int)UnitEnum.Warrior:
-            case (int)UnitEnum.Swordsman:
+            case (int)UnitEnum.Lancer:
             case (int)UnitEnum.Barbarian:
             case (int)UnitEnum.Spearman:
             case (int)UnitEnum.Berserker:
-            case (int)UnitEnum.Hidden_Lancer:
+            case (int)UnitEnum.ULancer:
             case (int)UnitEnum.TempBarbarian:
-            case (int)UnitEnum.Hidden_Spearman:
+            case (int)UnitEnum.USpearman:
             case (int)UnitEnum.Samurai:
             case (int)UnitEnum.Champion:
                 iIndex = 1;
                 break;
             case (int)UnitEnum.Thief:
             case (int)UnitEnum.Serf:
-            case (int)UnitEnum.Hidden_Thief:
+            case (int)UnitEnum.UThief:
             case (int)UnitEnum.Shinigami:
-            case (int)UnitEnum.Hidden_PhantomT3:
+            case (int)UnitEnum.Phantom:
                 iIndex = 2;
                 break;
             case (int)UnitEnum.Archer:
@@ -1284,24 +1284,24 @@ public class RecruitmentListControl : MonoBehaviour
             case (int)UnitEnum.Ranger:
             case (int)UnitEnum.Scout:
             case (int)UnitEnum.Gunner:
-            case (int)UnitEnum.Hidden_Hunter:
-            case (int)UnitEnum.Hidden_Ranger:
+            case (int)UnitEnum.UHunter:
+            case (int)UnitEnum.URanger:
             case (int)UnitEnum.JapaneseArcher:
             case (int)UnitEnum.Sniper:
-            case (int)UnitEnum.JavelineerT3:
+            case (int)UnitEnum.Javelineer:
             case (int)UnitEnum.Pureblood:
                 iIndex = 3;
                 break;
-            case (int)UnitEnum.Mage:
+            case (int)UnitEnum.Magician:
             case (int)UnitEnum.Wizard:
-            case (int)UnitEnum.Priest:
+            case (int)UnitEnum.Cleric:
             case (int)UnitEnum.Sorcerer:
             case (int)UnitEnum.Enchanter:
-            case (int)UnitEnum.Hidden_Sage:
-            case (int)UnitEnum.Hidden_Cleric:
+            case (int)UnitEnum.UEnchantress:
+            case (int)UnitEnum.UPriest:
             case (int)UnitEnum.Cardinal:
             case (int)UnitEnum.ClericT3:
-            case (int)UnitEnum.Battlemage:
+            case (int)UnitEnum.BattleMage:
             case (int)UnitEnum.TempSorcerer:
                 iIndex = 4;
                 break;
@@ -1414,7 +1414,7 @@ public class RecruitmentListControl : MonoBehaviour
     {
         int iUnitDetails = 0;
         
-        if (unitClassId == (int)UnitEnum.Knight || unitClassId == (int)UnitEnum.Guardian || unitClassId == (int)UnitEnum.Crusader)
+        if (unitClassId == (int)UnitEnum.Knight || unitClassId == (int)UnitEnum.Royal_Knight || unitClassId == (int)UnitEnum.Crusader)
         {
             // The nth unit of this class family in one search takes the nth entry of the place's
             // list. The counter is cleared only in Reset, so a search that finds more units of a
@@ -1446,7 +1446,7 @@ public class RecruitmentListControl : MonoBehaviour
 
             iKnight++;
         }
-		else if(unitClassId == (int)UnitEnum.Warrior || unitClassId == (int)UnitEnum.Swordsman || unitClassId == (int)UnitEnum.Barbarian ||
+		else if(unitClassId == (int)UnitEnum.Warrior || unitClassId == (int)UnitEnum.Lancer || unitClassId == (int)UnitEnum.Barbarian ||
             unitClassId == (int)UnitEnum.Spearman || unitClassId == (int)UnitEnum.Berserker)
 		{
             iUnitDetails = iWarrior;
@@ -1527,7 +1527,7 @@ public class RecruitmentListControl : MonoBehaviour
 
 			iArcher++;
 		}
-        else if (unitClassId == (int)UnitEnum.Mage || unitClassId == (int)UnitEnum.Wizard || unitClassId == (int)UnitEnum.Priest ||
+        else if (unitClassId == (int)UnitEnum.Magician || unitClassId == (int)UnitEnum.Wizard || unitClassId == (int)UnitEnum.Cleric ||
             unitClassId == (int)UnitEnum.Sorcerer || unitClassId == (int)UnitEnum.Enchanter)
 		{
             iUnitDetails = iMage;
@@ -1561,49 +1561,49 @@ public class RecruitmentListControl : MonoBehaviour
             switch (unitClassId)
             {
                 // For Lancer
-                case (int)UnitEnum.Hidden_Lancer:
+                case (int)UnitEnum.ULancer:
                     UnitDataRetrieve(uniqueLancerForest, 0);
                     strUnitDetailsAry = "uniqueLancerForest";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 //For Spearman
-                case (int)UnitEnum.Hidden_Spearman:
+                case (int)UnitEnum.USpearman:
                     UnitDataRetrieve(uniqueSpearmanForest, 0);
                     strUnitDetailsAry = "uniqueSpearmanForest";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Sage
-                case (int)UnitEnum.Hidden_Sage:
+                case (int)UnitEnum.UEnchantress:
                     UnitDataRetrieve(uniqueSageMountain, 0);
                     strUnitDetailsAry = "uniqueSageMountain";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Cleric
-                case (int)UnitEnum.Hidden_Cleric:
+                case (int)UnitEnum.UPriest:
                     UnitDataRetrieve(uniqueClericVillage, 0);
                     strUnitDetailsAry = "uniqueClericVillage";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Ranger
-                case (int)UnitEnum.Hidden_Ranger:
+                case (int)UnitEnum.URanger:
                     UnitDataRetrieve(uniqueRangerCity, 0);
                     strUnitDetailsAry = "uniqueRangerCity";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Hunter
-                case (int)UnitEnum.Hidden_Hunter:
+                case (int)UnitEnum.UHunter:
                     UnitDataRetrieve(uniqueHunterForest, 0);
                     strUnitDetailsAry = "uniqueHunterForest";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Thief
-                case (int)UnitEnum.Hidden_Thief:
+                case (int)UnitEnum.UThief:
                     UnitDataRetrieve(uniqueThiefCity, 0);
                     strUnitDetailsAry = "uniqueThiefCity";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Battle Mage
-                case (int)UnitEnum.Battlemage:
+                case (int)UnitEnum.BattleMage:
                     UnitDataRetrieve(uniqueBattleMageMountain, 0);
                     strUnitDetailsAry = "uniqueBattleMageMountain";
                     statsList = GetStats(iLevel, unitClassId);
@@ -1615,25 +1615,25 @@ public class RecruitmentListControl : MonoBehaviour
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Javelineer
-                case (int)UnitEnum.JavelineerT3:
+                case (int)UnitEnum.Javelineer:
                     UnitDataRetrieve(uniqueJavelineerMountain, 0);
                     strUnitDetailsAry = "uniqueJavelineerMountain";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Phantom
-                case (int)UnitEnum.Hidden_PhantomT3:
+                case (int)UnitEnum.Phantom:
                     UnitDataRetrieve(uniquePhantomForest, 0);
                     strUnitDetailsAry = "uniquePhantomForest";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Royal Guard
-                case (int)UnitEnum.Paladin:
+                case (int)UnitEnum.RoyalGuard:
                     UnitDataRetrieve(uniqueRoyalGuardCity, 0);
                     strUnitDetailsAry = "uniqueRoyalGuardCity";
                     statsList = GetStats(iLevel, unitClassId);
                     break;
                 // For Android
-                case (int)UnitEnum.GunnerT3:
+                case (int)UnitEnum.AndroidGuy:
                     UnitDataRetrieve(uniqueAndroidGuyCity, 0);
                     strUnitDetailsAry = "uniqueAndroidGuyCity";
                     statsList = GetStats(iLevel, unitClassId);
@@ -1736,7 +1736,7 @@ public class RecruitmentListControl : MonoBehaviour
     {
         string sName = "Knight";
         sName = _unitGenerator.GetClassType(id).ToString();
-        if (id == (int)UnitEnum.Battlemage)
+        if (id == (int)UnitEnum.BattleMage)
         {
             sName = ClassType.Knight.ToString();
         }
@@ -1815,25 +1815,25 @@ public class RecruitmentListControl : MonoBehaviour
             case (int)UnitEnum.Knight:
             case (int)UnitEnum.Warrior:
             case (int)UnitEnum.Archer:
-            case (int)UnitEnum.Mage:
+            case (int)UnitEnum.Magician:
                 iTr = 1;
                 break;
-            case (int)UnitEnum.Guardian:
-            case (int)UnitEnum.Swordsman:
+            case (int)UnitEnum.Royal_Knight:
+            case (int)UnitEnum.Lancer:
             case (int)UnitEnum.Spearman:
             case (int)UnitEnum.Thief:
             case (int)UnitEnum.Hunter:
             case (int)UnitEnum.Ranger:
             case (int)UnitEnum.Wizard:
-            case (int)UnitEnum.Priest:
+            case (int)UnitEnum.Cleric:
             case (int)UnitEnum.TempGuardian:
-            case (int)UnitEnum.Hidden_Lancer:
-            case (int)UnitEnum.Hidden_Spearman:
-            case (int)UnitEnum.Hidden_Thief:
-            case (int)UnitEnum.Hidden_Hunter:
-            case (int)UnitEnum.Hidden_Ranger:
-            case (int)UnitEnum.Hidden_Sage:
-            case (int)UnitEnum.Hidden_Cleric:
+            case (int)UnitEnum.ULancer:
+            case (int)UnitEnum.USpearman:
+            case (int)UnitEnum.UThief:
+            case (int)UnitEnum.UHunter:
+            case (int)UnitEnum.URanger:
+            case (int)UnitEnum.UEnchantress:
+            case (int)UnitEnum.UPriest:
                 iTr = 2;
                 break;
             case (int)UnitEnum.Crusader:
@@ -1852,17 +1852,17 @@ public class RecruitmentListControl : MonoBehaviour
             case (int)UnitEnum.Sniper:
             case (int)UnitEnum.Cardinal:
             case (int)UnitEnum.ClericT3:
-            case (int)UnitEnum.Battlemage:
+            case (int)UnitEnum.BattleMage:
             case (int)UnitEnum.Champion:
-            case (int)UnitEnum.JavelineerT3:
-            case (int)UnitEnum.Hidden_PhantomT3:
-            case (int)UnitEnum.Paladin:
+            case (int)UnitEnum.Javelineer:
+            case (int)UnitEnum.Phantom:
+            case (int)UnitEnum.RoyalGuard:
             case (int)UnitEnum.Ninja:
             case (int)UnitEnum.TempSorcerer:
             case (int)UnitEnum.TempSamurai:
             case (int)UnitEnum.TempNinja:
             case (int)UnitEnum.Pureblood:
-            case (int)UnitEnum.GunnerT3:
+            case (int)UnitEnum.AndroidGuy:
                 iTr = 3;
                 break;
         }
