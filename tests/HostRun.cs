@@ -24,8 +24,11 @@ namespace Tests
 			foreach (string o in options) psi.ArgumentList.Add(o);
 			psi.ArgumentList.Add("--save");
 			psi.ArgumentList.Add(save);
-			psi.ArgumentList.Add("--seed");
-			psi.ArgumentList.Add("1");
+			if (System.Array.IndexOf(options, "--seed") < 0)
+			{
+				psi.ArgumentList.Add("--seed");
+				psi.ArgumentList.Add("1");
+			}
 			psi.RedirectStandardInput = true;
 			psi.RedirectStandardOutput = true;
 			psi.RedirectStandardError = true;

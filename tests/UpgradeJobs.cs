@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Jobs 21, 22, 24, 25, 26 and 38 of shared/JOBS.md, from the start, as a player taps them (a new game on Hard, where
+	// Jobs 21, 22, 24, 25 and 38 of shared/JOBS.md (26 and the R key: ConquestJobs.cs), from the start, as a player taps them (a new game on Hard, where
 	// every lobby feature is open from the first month).
 	public class UpgradeJobs
 	{
@@ -103,19 +103,6 @@ namespace Tests
 			Assert.Contains("Title: \"ADMINISTRATION UPGRADED\"", s[1]);
 			Assert.Contains("Title: \"MASTER OF CLASSES\"", s[1]);
 			Assert.Contains("Categories/Upgrades/Background [sprite] ui_achievement_fulllist_categorybtn_selected_optimized", s[1]);
-		}
-
-		[Fact]
-		public void R_key_unlocks_every_class_and_a_card_shows_its_detail()
-		{
-			string[] s = Play("tap ClassDatabaseButton", "wait 1.5", "show", "tap ClassDB/Exit", "wait 1", "key R",
-				"tap ClassDatabaseButton", "wait 1.5", "tap ClassDBCard(Clone)", "wait 1", "show");
-			Assert.DoesNotContain("Percent: \"100%\"", s[0]);
-			Assert.Contains("ClassDBCard(Clone)/Enable/ClassName: \"KNIGHT\"", s[0]);
-			Assert.DoesNotContain("Enable/ClassName: \"WARRIOR\"", s[0]);
-			Assert.Contains("Progress/Percent: \"100%\"", s[1]);
-			Assert.Contains("ClassDBRightPanel/ClassName: \"KNIGHT'S BONUSES :\"", s[1]);
-			Assert.Contains("Stats/Stat3/Value: \"+30%\"", s[1]);
 		}
 	}
 }

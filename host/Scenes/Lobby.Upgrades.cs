@@ -488,13 +488,15 @@ namespace Host
 			ActiveGameObjectButton building = Opener("ClassDatabase", mapParent, db);
 			building.collider.enabled = false;
 			building.gameObject.AddComponent<ClassDatabaseBuilding>()._sprite = Host.Build.Make("Sprite", building.gameObject).AddComponent<UISlicedSprite>();
-			ActiveGameObjectButton mapButton = Opener("ClassDatabaseButton", r.topBar, db);
+			// The manager also hooks a map opener and a tutorial opener; no panel of this scene shows them, so they only exist.
+			GameObject mapButton = Host.Build.Make("ClassDBMapButton", mapParent);
+			mapButton.SetActive(false);
 			GameObject tutorialButton = Host.Build.Make("ClassDBTutorialButton", mapParent);
 			tutorialButton.SetActive(false);
 
 			ClassDatabaseManager manager = Manager<ClassDatabaseManager>(r);
 			manager.classDBInitButton = building;
-			manager.classDBMapInitButton = mapButton;
+			manager.classDBMapInitButton = mapButton.AddComponent<ActiveGameObjectButton>();
 			manager.classDBMapTutorialInitButton = tutorialButton.AddComponent<ActiveGameObjectButton>();
 			manager.classDBCloseButton = Close("Exit", db);
 			ObjectFactoryManager factory = r.factory != null ? r.factory : Manager<ObjectFactoryManager>(r);
