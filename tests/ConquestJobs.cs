@@ -90,5 +90,48 @@ namespace Tests
 			Assert.Contains("ClassDBRightPanel/ClassName: \"KNIGHT'S BONUSES :\"", s[5]);
 			Assert.Contains("Stats/Stat3/Value: \"+30%\"", s[5]);
 		}
+		// Seed 2 (with seed 1 the level-10 party loses Tevmont): group 2 held opens Gladery; the city taken, the market's
+		// door counts 28 days and opens: gold for crystals, crystals for gold with Golden Scale's FRIENDLY bonus, and a
+		// bundle beyond the gold held is refused.
+		[Fact]
+		public void The_black_market_opens_on_its_schedule_after_a_city_and_trades_both_ways_with_the_faction_bonus()
+		{
+			List<string> c = ThreeHeld();
+			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1" });
+			c.AddRange(Siege("Tevmont"));
+			c.AddRange(Siege("Hollorim"));
+			c.AddRange(new[] { "tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
+			c.AddRange(Siege("Gladery"));
+			c.AddRange(new[] { "tap OKButton/OK", "wait 0.5", "tap BlackMarketButton", "wait 1", "show", "wait 30", "tap OKButton/OK", "wait 30",
+				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 20", "tap BlackMarketButton", "wait 2", "show",
+				"tap Trade", "wait 2", "show", "tap CrystalForMoney", "wait 1", "tap Trade", "wait 2", "show",
+				"tap MoneyForCrystal", "wait 1", "tap Option5", "wait 1", "tap Trade", "wait 2", "show" });
+			string output = HostRun.Run(new[] { "--seed", "2" }, HostRun.NewSave(), c.ToArray());
+			string[] s = HostRun.Shows(output);
+			s = s.Skip(s.Length - 5).ToArray();
+			Assert.DoesNotContain("[exception]", output);
+			// Gladery held in month 5: the door stays shut.
+			Assert.Contains("Gladery/Icon [sprite] map_icon_settlement_city_idle", s[0]);
+			Assert.Contains("Date/Month: \"05\"", s[0]);
+			Assert.DoesNotContain("BlackMarket/Title", s[0]);
+			// Open in month 6: 1200 gold for a crystal.
+			Assert.Contains("Date/Month: \"06\"", s[1]);
+			Assert.Contains("BlackMarket/Title: \"BAZAAR\"", s[1]);
+			Assert.Contains("QuestDetails/QuestReputation: \"FRIENDLY\"", s[1]);
+			Assert.Contains("BlackMarket/TradeInValue: \"-1200\"", s[1]);
+			Assert.Contains("Money/Gold: \"46110\"", s[1]);
+			Assert.Contains("Money/Kurestal: \"987\"", s[1]);
+			Assert.Contains("Money/Gold: \"44910\"", s[2]);
+			Assert.Contains("Money/Kurestal: \"988\"", s[2]);
+			// 2 crystals for 1000 gold and Golden Scale's 10% (two steps at FRIENDLY).
+			Assert.Contains("BlackMarket/ReturnBonus: \"+100\"", s[3]);
+			Assert.Contains("BonusStar/Star1 [sprite] ui_blackMarket_star_white", s[3]);
+			Assert.Contains("Money/Gold: \"46010\"", s[3]);
+			Assert.Contains("Money/Kurestal: \"986\"", s[3]);
+			// 55000 gold is more than is held: refused.
+			Assert.Contains("BlackMarket/TradeInValue: \"-55000\"", s[4]);
+			Assert.Contains("Money/Gold: \"46010\"", s[4]);
+			Assert.Contains("Money/Kurestal: \"986\"", s[4]);
+		}
 	}
 }
