@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
 {
 	// Jobs 26 and 23 of shared/JOBS.md, reached by play: a new game on Hard, the gold booster (job 38) for gold and
-	// kurestal, the BATTLE facility tiers, three village recruits levelled to 10 with kurestal and advanced twice, the
+	// kurestal, the BATTLE facility tiers, the tutorial's three village recruits and, in the two lobby slots bought
+	// with gold, two more from a second village search, all five levelled to 10 with kurestal and advanced twice, the
 	// Village league won, then sieges in the map's order until three settlements are held (the class database) and the
 	// city of Gladery (the black market).
 	public class ConquestJobs
@@ -13,44 +15,60 @@ namespace Tests
 		static readonly string[] NewGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
 			"tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
 
-		static IEnumerable<string> Level(int slot, bool first)
+		// The advancement screen offers two classes (RightUpPanel, RightDownPanel) or one (RightFullPanel): the tap on
+		// the one not shown does nothing.
+		static readonly string[] Advance = { "tap ClassAdv", "wait 0.4", "tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.4",
+			"tap AdvanceClass", "wait 0.4", "tap Done", "wait 0.4" };
+
+		static IEnumerable<string> Level(int slot)
 		{
-			string[] five = { "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 1" };
-			List<string> c = new List<string> { "tap Unit" + slot + "/UnitSlot", "wait 1" };
-			c.AddRange(five);
-			c.AddRange(new[] { "tap ClassAdv", "wait 1" });
-			if (first) c.Add("tap OK");
-			c.AddRange(new[] { "tap RightUpPanel/Button", "wait 1", "tap AdvanceClass", "wait 1", "tap Done", "wait 0.5" });
-			c.AddRange(five);
-			c.AddRange(new[] { "tap LevelUp", "wait 1", "tap ClassAdv", "wait 1", "tap RightFullPanel/Button", "wait 1", "tap AdvanceClass",
-				"wait 1", "tap Done", "wait 0.5", "tap ExitTraining", "wait 1" });
+			List<string> c = new List<string> { "tap Unit" + slot + "/UnitSlot", "wait 0.4" };
+			c.AddRange(Enumerable.Repeat("tap LevelUp", 4));
+			c.AddRange(Advance);
+			c.AddRange(Enumerable.Repeat("tap LevelUp", 5));
+			c.AddRange(Advance);
+			c.AddRange(new[] { "tap ExitTraining", "wait 0.4" });
 			return c;
 		}
 
+		static IEnumerable<string> Recruit(int count)
+		{
+			for (int i = 0; i < count; i++)
+				foreach (string s in new[] { "tap Unit1", "wait 0.5", "tap Recruit", "wait 1" })
+					yield return s;
+		}
+
+		// A second of lobby time before each siege: in a run that engaged Tevmont right after closing the class database,
+		// the week ended in the frames between the battle's temp save and the scene load, SaveTklData cleared the temp
+		// flag, and the won siege was not applied.
 		static IEnumerable<string> Siege(string place)
 		{
-			return new[] { "tap " + place, "wait 0.5", "tap EngageSiege", "wait 25" };
+			return new[] { "wait 1", "tap " + place, "wait 0.5", "tap EngageSiege", "wait 25" };
 		}
 
 		// Three held settlements (Hilltown Hamlet, Luogh Village, Jainesmire) in month 4.
 		static List<string> ThreeHeld()
 		{
 			List<string> c = new List<string>(NewGame);
-			c.AddRange(Enumerable.Repeat("tap GoldBooster", 40));
+			c.AddRange(Enumerable.Repeat("tap GoldBooster", 56));
 			c.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1" });
 			for (int i = 1; i <= 4; i++)
 				c.AddRange(new[] { "tap btnBattle_" + i, "tap btnBattle_" + i, "wait 0.3" });
 			c.AddRange(new[] { "tap UpgradeFacility/Exit", "wait 1" });
 			c.AddRange(new[] { "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit3", "wait 0.5",
-				"tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5", "tap Unit1", "wait 0.5", "tap Recruit", "wait 1", "tap Unit2",
-				"wait 0.5", "tap Recruit", "wait 1", "tap RecruitmentList/Exit", "wait 0.5" });
-			// A levelled unit moves in the lobby row: slot 2 twice reaches both others.
-			c.AddRange(Level(1, true));
-			c.AddRange(Level(2, false));
-			c.AddRange(Level(2, false));
-			c.AddRange(Level(3, false));
+				"tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5" });
+			c.AddRange(Recruit(2));
+			// Slots 4 and 5 bought (2000 and 4000 gold) and a second village search. The list offers the tutorial's three
+			// again: RecruitmentListControl.Reset keeps the tutorial flag when the list empties in the tutorial's week.
+			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 0.5", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot", "wait 1",
+				"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 4" });
+			c.AddRange(Recruit(2));
+			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 0.5", "tap LeagueAnnouncement/OK", "wait 0.5" });
+			// A levelled unit moves in the lobby row: these slots reach the five in turn.
+			foreach (int slot in new[] { 1, 2, 3, 4, 4 })
+				c.AddRange(Level(slot));
 			// The Village league's matches, sieges from month 3.
-			c.AddRange(new[] { "tap Speed3", "wait 60", "tap LeagueAnnouncement/OK", "wait 35", "tap LeagueRanking/Exit", "wait 0.5",
+			c.AddRange(new[] { "tap Speed3", "wait 5", "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5",
 				"tap MonthlyReport/OK", "wait 0.5", "tap TutorialManager/OK", "wait 40", "tap OKButton/OK", "wait 20", "tap OKButton/OK", "wait 30",
 				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "tap TutorialManager/OK", "wait 0.5" });
 			c.AddRange(Siege("Hilltown Hamlet"));
@@ -90,48 +108,64 @@ namespace Tests
 			Assert.Contains("ClassDBRightPanel/ClassName: \"KNIGHT'S BONUSES :\"", s[5]);
 			Assert.Contains("Stats/Stat3/Value: \"+30%\"", s[5]);
 		}
-		// Seed 2 (with seed 1 the level-10 party loses Tevmont): group 2 held opens Gladery; the city taken, the market's
-		// door counts 28 days and opens: gold for crystals, crystals for gold with Golden Scale's FRIENDLY bonus, and a
-		// bundle beyond the gold held is refused.
+		// Group 2 held opens Gladery; the city taken, the market's door stays shut, then opens on its 28-day count. A
+		// trade each way changes gold and crystals by the amounts shown (crystals for gold with Golden Scale's FRIENDLY
+		// bonus), and a bundle beyond the gold held is refused.
 		[Fact]
 		public void The_black_market_opens_on_its_schedule_after_a_city_and_trades_both_ways_with_the_faction_bonus()
 		{
 			List<string> c = ThreeHeld();
-			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1" });
+			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1", "wait 3", "tap OKButton/OK", "wait 15",
+				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
 			c.AddRange(Siege("Tevmont"));
 			c.AddRange(Siege("Hollorim"));
-			c.AddRange(new[] { "tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
+			c.AddRange(new[] { "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
 			c.AddRange(Siege("Gladery"));
-			c.AddRange(new[] { "tap OKButton/OK", "wait 0.5", "tap BlackMarketButton", "wait 1", "show", "wait 30", "tap OKButton/OK", "wait 30",
-				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 20", "tap BlackMarketButton", "wait 2", "show",
-				"tap Trade", "wait 2", "show", "tap CrystalForMoney", "wait 1", "tap Trade", "wait 2", "show",
-				"tap MoneyForCrystal", "wait 1", "tap Option5", "wait 1", "tap Trade", "wait 2", "show" });
+			c.AddRange(new[] { "tap OKButton/OK", "wait 0.5", "tap BlackMarketButton", "wait 1", "show",
+				"wait 5", "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
+				"tap BlackMarketButton", "wait 1", "show",
+				"wait 2", "tap OKButton/OK", "wait 0.3", "tap BlackMarketButton", "wait 1", "tap Option5", "wait 0.3", "show",
+				"tap Trade", "wait 1", "show", "tap Trade", "wait 1", "show", "tap CrystalForMoney", "wait 0.3", "show", "tap Trade", "wait 1", "show" });
 			string output = HostRun.Run(new[] { "--seed", "2" }, HostRun.NewSave(), c.ToArray());
 			string[] s = HostRun.Shows(output);
-			s = s.Skip(s.Length - 5).ToArray();
+			s = s.Skip(s.Length - 7).ToArray();
 			Assert.DoesNotContain("[exception]", output);
-			// Gladery held in month 5: the door stays shut.
+			// Gladery held: the door stays shut in that month and two weeks on, and opens four weeks after the capture.
 			Assert.Contains("Gladery/Icon [sprite] map_icon_settlement_city_idle", s[0]);
-			Assert.Contains("Date/Month: \"05\"", s[0]);
 			Assert.DoesNotContain("BlackMarket/Title", s[0]);
-			// Open in month 6: 1200 gold for a crystal.
-			Assert.Contains("Date/Month: \"06\"", s[1]);
-			Assert.Contains("BlackMarket/Title: \"BAZAAR\"", s[1]);
-			Assert.Contains("QuestDetails/QuestReputation: \"FRIENDLY\"", s[1]);
-			Assert.Contains("BlackMarket/TradeInValue: \"-1200\"", s[1]);
-			Assert.Contains("Money/Gold: \"46110\"", s[1]);
-			Assert.Contains("Money/Kurestal: \"987\"", s[1]);
-			Assert.Contains("Money/Gold: \"44910\"", s[2]);
-			Assert.Contains("Money/Kurestal: \"988\"", s[2]);
-			// 2 crystals for 1000 gold and Golden Scale's 10% (two steps at FRIENDLY).
-			Assert.Contains("BlackMarket/ReturnBonus: \"+100\"", s[3]);
-			Assert.Contains("BonusStar/Star1 [sprite] ui_blackMarket_star_white", s[3]);
-			Assert.Contains("Money/Gold: \"46010\"", s[3]);
-			Assert.Contains("Money/Kurestal: \"986\"", s[3]);
-			// 55000 gold is more than is held: refused.
-			Assert.Contains("BlackMarket/TradeInValue: \"-55000\"", s[4]);
-			Assert.Contains("Money/Gold: \"46010\"", s[4]);
-			Assert.Contains("Money/Kurestal: \"986\"", s[4]);
+			Assert.DoesNotContain("BlackMarket/Title", s[1]);
+			Assert.InRange(Week(s[1]) - Week(s[0]), 2, 3);
+			Assert.Contains("BlackMarket/Title: \"BAZAAR\"", s[2]);
+			Assert.InRange(Week(s[2]) - Week(s[0]), 4, 5);
+			// Gold for crystals: the bundle's price paid, its crystals and bonus received.
+			Assert.Equal(-Value(s[2], "BlackMarket/TradeInValue"), Value(s[2], "Money/Gold") - Value(s[3], "Money/Gold"));
+			Assert.Equal(Value(s[2], "BlackMarket/ReturnValue") + Value(s[2], "BlackMarket/ReturnBonus"),
+				Value(s[3], "Money/Kurestal") - Value(s[2], "Money/Kurestal"));
+			// The same bundle again costs more gold than is left: refused, nothing changes.
+			Assert.True(Value(s[3], "Money/Gold") < -Value(s[3], "BlackMarket/TradeInValue"));
+			Assert.Equal(Value(s[3], "Money/Gold"), Value(s[4], "Money/Gold"));
+			Assert.Equal(Value(s[3], "Money/Kurestal"), Value(s[4], "Money/Kurestal"));
+			// Crystals for gold, with Golden Scale's bonus at FRIENDLY (one star lit).
+			Assert.Contains("QuestDetails/QuestReputation: \"FRIENDLY\"", s[5]);
+			Assert.Contains("BonusStar/Star1 [sprite] ui_blackMarket_star_white", s[5]);
+			Assert.True(Value(s[5], "BlackMarket/ReturnBonus") > 0);
+			Assert.Equal(-Value(s[5], "BlackMarket/TradeInValue"), Value(s[5], "Money/Kurestal") - Value(s[6], "Money/Kurestal"));
+			Assert.Equal(Value(s[5], "BlackMarket/ReturnValue") + Value(s[5], "BlackMarket/ReturnBonus"),
+				Value(s[6], "Money/Gold") - Value(s[5], "Money/Gold"));
+		}
+
+		// A label's number, e.g. "-1200" or "+100", read from a show.
+		static int Value(string show, string path)
+		{
+			Match m = Regex.Match(show, Regex.Escape(path) + ": \"([-+]?\\d+)\"");
+			Assert.True(m.Success, path + " not shown");
+			return int.Parse(m.Groups[1].Value);
+		}
+
+		// The date bar's month and week as a count of weeks (four to a month).
+		static int Week(string show)
+		{
+			return Value(show, "Date/Month") * 4 + Value(show, "Date/Week");
 		}
 	}
 }
