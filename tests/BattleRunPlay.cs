@@ -110,5 +110,20 @@ namespace Tests
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2",
 			"wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2",
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5" };
+
+		// Then: the King's league won (its last match in September 1811) and on to the first week of February 1812, the
+		// King's challenge on the map.
+		internal static readonly string[] ToFebruary1812 = {
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
+			"wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2",
+			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
+			"wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
+			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
+			"wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
+			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
+			"tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2",
+			"tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5" };
 	}
 }

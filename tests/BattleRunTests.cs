@@ -5,8 +5,8 @@ namespace Tests
 {
 	// Jobs 33, 32, 31 and 35 of shared/JOBS.md with a strong party built by play (tests/BattleRunPlay.cs): five
 	// level-10 units of the third class tier with the BATTLE facility tiers and the Warrior and Archer class upgrades.
-	// It wins every league match, so the Village and City leagues are passed by October 1810 and the Capital league by
-	// February 1811.
+	// It wins every league match, so the Village and City leagues are passed by October 1810, the Capital league by
+	// February 1811 and the King's league by September 1811.
 	public class BattleRunTests
 	{
 		static string[] Play(params string[][] parts)
@@ -39,6 +39,44 @@ namespace Tests
 			Assert.Contains("Money/Kurestal: \"831\"", s[2]);
 			Assert.DoesNotContain("Events/LancerSpearmanButton", s[2]);
 			Assert.Contains("Events/UniCharLancer [sprite]", s[2]);
+		}
+
+		// Job 33: the King's challenge of February 1812 (after the King's league) won in TKL2; back in the lobby
+		// (TempEventKingCompleted) the game is in endless mode and the King's window shows its after-battle step;
+		// Continue opens the end-game panel, whose rating counts up (GoldTweeningManager) to its rank and the helmet;
+		// closing it records the result as shown and opens the seventh dungeon (DungeonInit). The game loaded again
+		// from the same save stays in endless mode without the King's window.
+		[Fact]
+		public void The_Kings_challenge_won_ends_the_game_with_its_rating_and_endless_mode()
+		{
+			string save = HostRun.NewSave();
+			string output = HostRun.Run(save, new[] { BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, BattleRunPlay.ToFebruary1812,
+				new[] { "show", "tap KingsFight", "wait 1", "show", "tap ProceedKing", "wait 3", "show", "wait 40", "show",
+				"tap Continue", "wait 4", "show", "tap EndGame/Close", "wait 1", "show", "wait 2", "quit" } }.SelectMany(p => p).ToArray());
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			Assert.Contains("Date/Year: \"1812\"", s[0]);
+			Assert.Contains("Date/NextLeagueTop: \"CHALLENGE\"", s[0]);
+			Assert.Contains("Dungeon7/Icon [sprite] map_icon_dungeons_catacombs_u", s[0]);
+			Assert.Contains("KingNotification/BeforeBattle/ProceedKing [sprite]", s[1]);
+			Assert.StartsWith("scene: TKL2", s[2]);
+			Assert.StartsWith("scene: OptimizedLobby", s[3]);
+			Assert.Contains("Date/NextLeagueTop: \"ENDLESS\"", s[3]);
+			Assert.Contains("KingNotification/AfterBattle/Continue [sprite]", s[3]);
+			Assert.DoesNotContain("KingNotification", s[4]);
+			Assert.Contains("EndGame/Rating: \"1694\"", s[4]);
+			Assert.Contains("EndGame/Rank [sprite] ui_endgame_rank_d", s[4]);
+			Assert.Contains("EndGame/HelmetRadial [sprite]", s[4]);
+			Assert.DoesNotContain("EndGame/", s[5]);
+			Assert.Contains("Dungeon7/Icon [sprite] map_icon_dungeons_catacombs_i", s[5]);
+
+			output = HostRun.Run(save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 8", "show");
+			Assert.DoesNotContain("[exception]", output);
+			s = HostRun.Shows(output);
+			Assert.Contains("Date/NextLeagueTop: \"ENDLESS\"", s[0]);
+			Assert.DoesNotContain("KingNotification", s[0]);
+			Assert.DoesNotContain("EndGame/", s[0]);
+			Assert.Contains("Dungeon7/Icon [sprite] map_icon_dungeons_catacombs_i", s[0]);
 		}
 
 		// Job 32: the party sent alone as one level-10 archer (unit management) wins six battlethon matches, each return

@@ -29,6 +29,7 @@ namespace Host
 			BuildQuestPanels(r, root, cam);
 			BuildSettlements(r, root);
 			BuildLeaguePanels(r, root, cam);
+			BuildEndGame(r, root);
 			BuildDungeonMarkers(r);
 			BuildBattlethonIcon(r);
 			BuildEvents(r, root, cam);
@@ -406,6 +407,20 @@ namespace Host
 			return side;
 		}
 
+		// --- Job 33: the end-game panel after the King's challenge (EndGameControl), queued by the King's window and
+		// awaited by the seventh dungeon's marker; its rating counts up on a label (GoldTweeningManager).
+		static void BuildEndGame(LobbyRefs r, GameObject root)
+		{
+			GameObject panel = Panel("EndGame", root);
+			EndGameControl control = panel.AddComponent<EndGameControl>();
+			control.ratingLabel = Host.Build.Label("Rating", panel).gameObject.AddComponent<GoldTweeningManager>();
+			control.ratingSprite = Host.Build.Sprite("Rank", panel);
+			control.helmetRadial = Host.Build.Sprite("HelmetRadial", panel).gameObject;
+			control.closeButton = SpriteButton("Close", panel).AddComponent<GenericButton>();
+			panel.SetActive(false);
+			r.calendar.EndGame = panel;
+		}
+
 		// --- Job 31: dungeon markers on the map (DungeonInit, DungeonToolTipButton) and the dungeon panel prefab.
 		static void BuildDungeonMarkers(LobbyRefs r)
 		{
@@ -422,7 +437,7 @@ namespace Host
 				init.condition = conditions[i];
 				init.dungeonMapType = (DungeonMap.MapType)i;
 				init.saveLoadManager = r.saveLoad;
-				init.endGameControl = r.calendar.EndGame != null ? r.calendar.EndGame.GetComponent<EndGameControl>() : null;
+				init.endGameControl = r.calendar.EndGame.GetComponent<EndGameControl>();
 				init.completeKingNotification = Host.Build.Make("CompleteKing", marker);
 				marker.AddComponent<DungeonToolTipButton>().limitWidth = 300;
 			}
@@ -586,10 +601,10 @@ namespace Host
 			UniCharNotification = notice;
 
 			// The Lancer or Spearman choice and the King's challenge (EventLancerControl).
-			EventLancer = EventWindow("EventLancer", root, cam, EventLancerControl.eventType.LancerSpearman);
+			EventLancer = EventWindow("EventLancer", root, cam, EventLancerControl.eventType.LancerSpearman, r.calendar.EndGame);
 			SpriteButton("Lancer", EventLancer);
 			SpriteButton("Spearman", EventLancer);
-			KingNotification = EventWindow("KingNotification", root, cam, EventLancerControl.eventType.King);
+			KingNotification = EventWindow("KingNotification", root, cam, EventLancerControl.eventType.King, r.calendar.EndGame);
 			EventLancerControl king = KingNotification.GetComponent<EventLancerControl>();
 			GameObject before = Host.Build.Make("BeforeBattle", KingNotification);
 			SpriteButton("BackKing", before);
@@ -640,16 +655,14 @@ namespace Host
 			r.lobby.map.AddComponent<MapTweeningManager>().loadingController = r.root.GetComponentsInChildren<LoadingController>(true)[0];
 		}
 
-		static GameObject EventWindow(string name, GameObject root, GameObject cam, EventLancerControl.eventType type)
+		static GameObject EventWindow(string name, GameObject root, GameObject cam, EventLancerControl.eventType type, GameObject endGame)
 		{
 			GameObject window = Panel(name, root);
 			EventLancerControl control = window.AddComponent<EventLancerControl>();
 			control.eType = type;
 			control.cam = cam;
 			control.blockLayer = BlockLayer.First;
-			control.endGame = Host.Build.Make("EndGame", window);
-			control.endGame.AddComponent<InitPosition>();
-			control.endGame.SetActive(false);
+			control.endGame = endGame;
 			Host.Build.Make("Event", window).AddComponent<UITexture>();
 			Host.Build.Sprite("EventSprite", window);
 			SpriteButton("Exit", window);
