@@ -141,7 +141,7 @@ public class TklEvent : MonoBehaviour {
 			GetUISprite().spriteName = capturedIconName+"_idle";
 			IsEnabled=false;
 			
-			if(SiegeBuildingHelper.GetSiegeBuildingType(this.gameObject.name)==SiegeBuildingType.City) {
+			if(SiegeBuildingHelper.GetSiegeBuildingType(this.gameObject.name)==SiegeBuildingType.City && this.currentState!=EventState.IDLE) {
 				_captureCityCount++;
 			}
 			// Send out reward						

@@ -335,6 +335,8 @@ public class TklEventsManager : MonoBehaviour {
 	#endregion
 
 	public void LoadAndInit(bool isNewGame, bool isTempDataExist) {
+		// The held cities are counted again as the scene's settlements load.
+		TklEvent.GetInstance().ClearStatic();
 		LoadData(isNewGame, isTempDataExist);
 		Init(isTempDataExist);
 		

@@ -111,6 +111,35 @@ namespace Tests
 		// Group 2 held opens Gladery; the city taken, the market's door stays shut, then opens on its 28-day count. A
 		// trade each way changes gold and crystals by the amounts shown (crystals for gold with Golden Scale's FRIENDLY
 		// bonus), and a bundle beyond the gold held is refused.
+		// Job 33: Gladery, the first city held, brings the black market's map marker (EventUniqueCharManager) at once; it
+		// opens the Golden Scale bazaar. One city is not the two the Ranger needs: his marker stays off (the held city was
+		// counted again at each weekly reload and scene load).
+		[Fact]
+		public void The_first_city_held_brings_the_black_market_marker_and_not_the_ranger()
+		{
+			List<string> c = ThreeHeld();
+			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1", "wait 3", "tap OKButton/OK", "wait 15",
+				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
+			c.AddRange(Siege("Tevmont"));
+			c.AddRange(Siege("Hollorim"));
+			c.AddRange(new[] { "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
+			c.AddRange(Siege("Gladery"));
+			c.AddRange(new[] { "show", "tap OKButton/OK", "tap BlackMarketGoldenScale", "wait 0.5", "show", "tap BlackMarket/Exit",
+				"wait 3", "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "show" });
+			string output = HostRun.Run(new[] { "--seed", "2" }, HostRun.NewSave(), c.ToArray());
+			string[] s = HostRun.Shows(output);
+			s = s.Skip(s.Length - 3).ToArray();
+			Assert.DoesNotContain("[exception]", output);
+			Assert.Contains("Gladery/Icon [sprite] map_icon_settlement_city_idle", s[0]);
+			Assert.Contains("Map/Events/BlackMarketGoldenScale [sprite]", s[0]);
+			Assert.DoesNotContain("UniCharRanger", s[0]);
+			Assert.Contains("BlackMarket/Title: \"BAZAAR\"", s[1]);
+			Assert.Contains("BlackMarket/QuestDetails/QuestName: \"GOLDEN SCALE\"", s[1]);
+			// Weeks on, back from the next league match (a scene load), still no Ranger.
+			Assert.Contains("Gladery/Icon [sprite] map_icon_settlement_city_idle", s[2]);
+			Assert.DoesNotContain("UniCharRanger", s[2]);
+		}
+
 		[Fact]
 		public void The_black_market_opens_on_its_schedule_after_a_city_and_trades_both_ways_with_the_faction_bonus()
 		{

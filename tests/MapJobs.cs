@@ -244,6 +244,41 @@ namespace Tests
 			Assert.StartsWith("scene: TKL2", s[2]);
 		}
 
+		// Job 33: on Hard (every feature open from the start) the gold booster lifts the gold over 100000 and the Thief's
+		// marker shows (EventUniqueCharManager); its notice names the city; with ADMIN_2 bought a city search offers her
+		// first (RecruitmentControl id 26, unique, level 5); recruited, her salary is paid, she takes the first lobby slot
+		// and her marker leaves the map.
+		[Fact]
+		public void The_thief_shows_over_100000_gold_and_is_recruited_from_a_city_search()
+		{
+			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string> { "wait 10", "tap StartGame", "wait 2",
+				"tap GameSlot1", "wait 2", "tap Hard", "wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next",
+				"wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+			all.AddRange(System.Linq.Enumerable.Repeat("tap GoldBooster", 48));
+			all.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "tap btnAdmin_1",
+				"tap btnAdmin_1", "wait 0.3", "tap btnAdmin_2", "tap btnAdmin_2", "wait 0.3", "tap UpgradeFacility/Exit", "wait 0.5", "show",
+				"tap UniCharThief", "wait 0.5", "show", "tap UniCharNotification/OK", "wait 0.5", "tap RecruitButton", "wait 1", "tap City",
+				"tap City", "wait 10", "show", "tap Recruit", "wait 0.5", "tap TutorialManager/OK", "wait 0.5", "tap RecruitmentList/Exit",
+				"wait 4", "show" });
+			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			Assert.Contains("Money/Gold: \"118000\"", s[0]);
+			Assert.Contains("Map/Events/UniCharThief [sprite]", s[0]);
+			Assert.Contains("UniCharNotification/Location: \"CITY\"", s[1]);
+			Assert.Contains("UniCharNotification/Details: \"My sources tell me they have spotted the thief", s[1]);
+			Assert.Contains("RecruitmentList/Place: \"CITY\"", s[2]);
+			Assert.Contains("UnitProfile/Profile/Class: \"THIEF\"", s[2]);
+			Assert.Contains("UnitProfile/Profile/Rarity: \"UNIQUE\"", s[2]);
+			Assert.Contains("UnitProfile/Profile/Level: \"LV 5\"", s[2]);
+			Assert.Contains("Money/Gold: \"116000\"", s[2]);
+			string name = Regex.Match(s[2], "UnitProfile/Profile/Name: \"([A-Z]+)\"").Groups[1].Value;
+			int salary = int.Parse(Regex.Match(s[2], "UnitProfile/Recruit/Salary: \"(-\\d+)\"").Groups[1].Value);
+			Assert.Contains("Money/Gold: \"" + (116000 + salary) + "\"", s[3]);
+			Assert.Contains("Unit1/Details/Name: \"" + name + "\"", s[3]);
+			Assert.DoesNotContain("UniCharThief", s[3]);
+		}
+
 		[Fact]
 		public void A_new_game_plays_the_intro_movie_then_the_village_music()
 		{
