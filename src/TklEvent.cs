@@ -141,7 +141,7 @@ public class TklEvent : MonoBehaviour {
 			GetUISprite().spriteName = capturedIconName+"_idle";
 			IsEnabled=false;
 			
-			if(SiegeBuildingHelper.GetSiegeBuildingType(this.gameObject.name)==SiegeBuildingType.City && this.currentState!=EventState.IDLE) {
+			if(SiegeBuildingHelper.GetSiegeBuildingType(this.gameObject.name)==SiegeBuildingType.City && this.currentState!=EventState.IDLE && this.currentState!=EventState.SIEGE) {
 				_captureCityCount++;
 			}
 			// Send out reward						
@@ -178,6 +178,10 @@ public class TklEvent : MonoBehaviour {
 				BaseManager<CalendarManager>.Instance.OnDayPassed+=OnDayPassed;
 			}
 			
+			// A held city loaded while besieged counts as held; a defence (SIEGE to IDLE) does not count it again.
+			if(isLoadingData && this.currentState!=EventState.SIEGE && SiegeBuildingHelper.GetSiegeBuildingType(this.gameObject.name)==SiegeBuildingType.City) {
+				_captureCityCount++;
+			}
 			// Update the derived class siege data
 			siegeData=UpdateSiegeData(SiegeManager.Type.EnemySiege);
 			if(!isLoadingData) {
