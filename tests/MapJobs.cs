@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Jobs 15, 27, 29, 31, 34, 35 and 37 of shared/JOBS.md (the map area), from the start, as a player drives them.
+	// Jobs 15, 27, 29, 31, 33, 34, 35 and 37 of shared/JOBS.md (the map area), from the start, as a player drives them.
 	public class MapJobs
 	{
 		static readonly string[] NewGame =
@@ -179,14 +179,21 @@ namespace Tests
 			Assert.Contains("Siege/DisableSiege/DisableMsg: \"There aren't many days left till your next league battle.\"", s[1]);
 		}
 
+		// Job 34, the steps of the first months: each shows when its trigger fires, ends when the player does what it points
+		// at (or on OK), and is not shown again, also not in the continued slot.
 		[Fact]
-		public void The_quest_and_conquer_tutorial_steps_show_after_their_monthly_reports_and_a_settlement_tap_ends_the_second()
+		public void The_first_months_tutorial_steps_show_at_their_triggers_end_on_their_buttons_and_are_kept_as_shown()
 		{
 			// A show before the quest step's OK.
+			string save = HostRun.NewSave();
 			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string>(With(ToMarch));
 			all.Insert(all.IndexOf("tap TutorialManager/OK", NewGame.Length + 1), "show");
-			all.AddRange(new[] { "show", "tap Luogh Village", "wait 1", "show" });
-			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
+			all.AddRange(new[] { "show", "tap Luogh Village", "wait 1", "show", "tap CloseSiege", "wait 1", "wait 6", "tap ExitAnnouncement",
+				"wait 5", "tap OKButton/OK", "wait 30", "tap LeagueRanking/OK", "wait 1", "tap LeagueAward/OK", "wait 1", "tap MonthlyReport/OK",
+				"wait 1", "show", "tap AchievementButton", "wait 0.5", "show", "tap AchievementsPanel/Exit", "wait 0.5", "show",
+				"tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "show", "tap UpgradeFacility/Exit", "wait 0.5", "show",
+				"tap TutorialManager/OK", "wait 8", "show" });
+			string output = HostRun.Run(save, all.ToArray());
 			Assert.DoesNotContain("[exception]", output);
 			string[] s = HostRun.Shows(output);
 			// Month 2, after its report: the quest step.
@@ -199,6 +206,28 @@ namespace Tests
 			// Tapping a settlement, as the step says, ends it and opens the siege.
 			Assert.DoesNotContain("TutorialManager/", s[2]);
 			Assert.Contains("Siege/SiegeTitleValue: \"LUOGH VILLAGE\"", s[2]);
+			// Month 4, after the season's report: the Hall of Fame step; the achievements button ends it and opens the panel.
+			Assert.Contains("Date/Month: \"04\"", s[3]);
+			Assert.Contains("TutorialManager/Text: \"The [FF6600]Hall Of Fame[-] records", s[3]);
+			Assert.DoesNotContain("TutorialManager/", s[4]);
+			Assert.Contains("AchievementsPanel/Pages/SummaryPage/Title: \"HAMLET HERO\"", s[4]);
+			// The panel closed: the facilities step; the upgrade button and its facilities tab end it.
+			Assert.Contains("TutorialManager/Text: \"For a stronger and more versatile army", s[5]);
+			Assert.DoesNotContain("TutorialManager/", s[6]);
+			Assert.Contains("UpgradeFacility/btnBattle_1", s[6]);
+			// The facilities closed: the level-up step, which OK closes; the days run again.
+			Assert.Contains("TutorialManager/Text: \"Winning leagues and completing certain quests", s[7]);
+			Assert.DoesNotContain("TutorialManager/", s[8]);
+			Assert.DoesNotContain("Date/Week: \"01\"", s[8]);
+			// Continued: every step shown so far is kept as shown; none comes back.
+			output = HostRun.Run(save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 10", "show", "tap Speed3", "wait 20", "show");
+			Assert.DoesNotContain("[exception]", output);
+			s = HostRun.Shows(output);
+			Assert.StartsWith("scene: OptimizedLobby", s[s.Length - 2]);
+			Assert.DoesNotContain("TutorialManager/", s[s.Length - 2]);
+			Assert.DoesNotContain("TutorialManager/", s[s.Length - 1]);
+			foreach (string step in new[] { "Quest", "Siege", "Achievement", "UpFacilities", "LevelUp" })
+				Assert.Equal("1", Saved(save, "TutorialShown" + step));
 		}
 
 		// Months pass at the top speed, each match played (and lost) and each popup tapped through, n times.
@@ -277,6 +306,79 @@ namespace Tests
 			Assert.Contains("Money/Gold: \"" + (116000 + salary) + "\"", s[3]);
 			Assert.Contains("Unit1/Details/Name: \"" + name + "\"", s[3]);
 			Assert.DoesNotContain("UniCharThief", s[3]);
+		}
+
+		// Job 33: the strong party of tests/BattleRunPlay.cs wins the Royal Contingent's two story quests of February and
+		// March 1810 (160 and 180 reputation: Respected) and the Village and City leagues; back from the City league's last
+		// match in September (odd month, league above City, no other marker) the quest event is on the map. Its page is the
+		// Royal Contingent's event quest; engaged and won, it pays 5000 gold, 50 kurestal and 150 reputation and leaves.
+		[Fact]
+		public void A_quest_event_shows_on_the_map_at_Respected_reputation_and_is_fought_from_its_page()
+		{
+			string[] play = BattleRunPlay.ToFebruary1811;
+			// The first match won and its report closed: February 1810.
+			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string>(play);
+			all.RemoveRange(System.Array.IndexOf(play, "tap Speed3") + 12, play.Length - System.Array.IndexOf(play, "tap Speed3") - 12);
+			all.AddRange(new[] { "tap TutorialManager/OK", "wait 0.5", "tap QuestButton", "wait 0.5", "tap RoyalContingent", "wait 0.5",
+				"tap Speed1", "wait 0.1", "tap Engage", "wait 12", "tap Speed3", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2",
+				"tap TutorialManager/OK", "wait 0.5", "wait 2", "tap OKButton/OK", "wait 10", "tap LeagueRanking/Exit", "wait 0.5",
+				"tap MonthlyReport/OK", "wait 1.5", "tap TutorialManager/OK", "wait 0.5", "tap QuestButton", "wait 0.5",
+				"tap RoyalContingent", "wait 0.5", "tap Engage", "wait 14" });
+			for (int i = 0; i < 6; i++)
+				all.AddRange(new[] { "wait 2", "wait 2", "tap LeagueAnnouncement/OK", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
+					"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5",
+					"tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "tap RateUs/Rate/NoThanks", "tap TutorialManager/OK",
+					"wait 0.5" });
+			all.AddRange(new[] { "show", "tap QuestEvent", "wait 0.5", "show", "tap Engage", "wait 15", "show", "tap QuestButton", "wait 0.5",
+				"tap RoyalContingent", "wait 0.5", "show" });
+			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			string[] last = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(s, s.Length - 4));
+			Assert.Contains("Date/Month: \"09\"", last[0]);
+			Assert.Contains("Money/Gold: \"160250\"", last[0]);
+			Assert.Contains("Money/Kurestal: \"1486\"", last[0]);
+			Assert.Contains("Map/Events/QuestEvent [sprite]", last[0]);
+			Assert.Contains("QuestSelection/FactionName: \"THE ROYAL CONTINGENT\"", last[1]);
+			Assert.Contains("QuestSelection/General: \"SECURE THE PERIMETER\"", last[1]);
+			Assert.Contains("QuestSelection/Reputation/ReputationIcon [sprite] ui_quest_questselection_reputation_respected", last[1]);
+			Assert.Contains("QuestSelection/Gold: \"+5000\"", last[1]);
+			Assert.Contains("QuestSelection/Kurestal: \"+50\"", last[1]);
+			// Won: three days on, paid, and the marker gone.
+			Assert.StartsWith("scene: OptimizedLobby", last[2]);
+			Assert.Contains("Date/Week: \"03\"", last[2]);
+			Assert.Contains("Money/Gold: \"165250\"", last[2]);
+			Assert.Contains("Money/Kurestal: \"1536\"", last[2]);
+			Assert.DoesNotContain("QuestEvent", last[2]);
+			Assert.Contains("QuestSelection/Reputation/ReputationPoints: \"(150/600)\"", last[3]);
+		}
+
+		// Job 33: three league matches lost in a row (no recruit) bring the Cleric's marker in April 1810; his notice sends
+		// the player to the villages, where a search offers him first (unique, level 5); recruited, his salary is paid, he
+		// takes the first lobby slot and the marker leaves.
+		[Fact]
+		public void The_cleric_shows_after_three_losses_in_a_row_and_is_recruited_from_a_village_search()
+		{
+			System.Collections.Generic.List<string> all = Months(18);
+			all.AddRange(new[] { "show", "tap UniCharCleric", "wait 0.5", "show", "tap UniCharNotification/OK", "wait 0.5" });
+			all.AddRange(System.Linq.Enumerable.Repeat("tap GoldBooster", 8));
+			all.AddRange(new[] { "wait 0.5", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "show", "tap Recruit",
+				"wait 0.5", "tap TutorialManager/OK", "wait 0.5", "tap RecruitmentList/Exit", "wait 2", "show" });
+			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
+			Assert.DoesNotContain("[exception]", output);
+			string[] s = HostRun.Shows(output);
+			Assert.Contains("Date/Month: \"04\"", s[0]);
+			Assert.Contains("Map/Events/UniCharCleric [sprite]", s[0]);
+			Assert.Contains("UniCharNotification/Location: \"VILLAGE\"", s[1]);
+			Assert.Contains("UniCharNotification/Details: \"Do not be discouraged by your losses. The Cleric Corthello", s[1]);
+			Assert.Contains("RecruitmentList/Units/Unit1/Name: \"CORTHELLO\"", s[2]);
+			Assert.Contains("UnitProfile/Profile/Rarity: \"UNIQUE\"", s[2]);
+			Assert.Contains("UnitProfile/Profile/Level: \"LV 5\"", s[2]);
+			int gold = int.Parse(Regex.Match(s[2], "Money/Gold: \"(\\d+)\"").Groups[1].Value);
+			int salary = int.Parse(Regex.Match(s[2], "UnitProfile/Recruit/Salary: \"(-\\d+)\"").Groups[1].Value);
+			Assert.Contains("Money/Gold: \"" + (gold + salary) + "\"", s[3]);
+			Assert.Contains("Unit1/Details/Name: \"CORTHELLO\"", s[3]);
+			Assert.DoesNotContain("UniCharCleric", s[3]);
 		}
 
 		[Fact]
