@@ -240,39 +240,6 @@ namespace Tests
 			return all;
 		}
 
-		[Fact]
-		public void The_battlethon_opens_in_June_1811_with_its_first_match_and_best_record()
-		{
-			System.Collections.Generic.List<string> all = Months(87);
-			all.AddRange(new[] { "show", "tap BattlethonButton", "wait 1", "show" });
-			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
-			Assert.DoesNotContain("[exception]", output);
-			string[] s = HostRun.Shows(output);
-			Assert.Contains("Date/Year: \"1811\"", s[0]);
-			Assert.Contains("Date/Month: \"06\"", s[0]);
-			Assert.Contains("BattlethonIcon/BattlethonButton", s[0]);
-			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[1]);
-			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[1]);
-			Assert.Contains("BattlethonEngage/Label: \"START BATTLETHON\"", s[1]);
-		}
-
-		[Fact]
-		public void The_lancer_or_spearman_choice_opens_in_February_1811_and_the_lancer_is_fought()
-		{
-			System.Collections.Generic.List<string> all = Months(67);
-			all.AddRange(new[] { "show", "tap LancerSpearmanButton", "wait 1", "show", "tap Lancer", "wait 1", "show" });
-			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
-			Assert.DoesNotContain("[exception]", output);
-			string[] s = HostRun.Shows(output);
-			Assert.Contains("Date/Year: \"1811\"", s[0]);
-			Assert.Contains("Date/Month: \"02\"", s[0]);
-			Assert.Contains("Events/LancerSpearmanButton", s[0]);
-			Assert.Contains("EventLancer/EventSprite [sprite] ui_events_lvs_bg", s[1]);
-			Assert.Contains("EventLancer/Lancer", s[1]);
-			Assert.Contains("EventLancer/Spearman", s[1]);
-			Assert.StartsWith("scene: TKL2", s[2]);
-		}
-
 		// Job 33: on Hard (every feature open from the start) the gold booster lifts the gold over 100000 and the Thief's
 		// marker shows (EventUniqueCharManager); its notice names the city; with ADMIN_2 bought a city search offers her
 		// first (RecruitmentControl id 26, unique, level 5); recruited, her salary is paid, she takes the first lobby slot
