@@ -12,8 +12,7 @@ namespace Tests
 	// city of Gladery (the black market).
 	public class ConquestJobs
 	{
-		static readonly string[] NewGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
-			"tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+		static readonly string[] NewGame = HostRun.NewHardGame;
 
 		// The advancement screen offers two classes (RightUpPanel, RightDownPanel) or one (RightFullPanel): the tap on
 		// the one not shown does nothing.

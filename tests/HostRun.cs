@@ -7,6 +7,10 @@ namespace Tests
 	// Runs the built host program as a player would: commands on standard input, the screen read from standard output.
 	static class HostRun
 	{
+		// A new game on Hard in the first slot, flag 3, team "Lions", its first tutorial step closed.
+		public static readonly string[] NewHardGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
+			"tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+
 		public static string NewSave()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "host-test-" + Guid.NewGuid().ToString("N"));

@@ -9,8 +9,7 @@ namespace Tests
 	public class UnitJobs
 	{
 		// A new game; OK closes the first tutorial step.
-		static readonly string[] NewGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
-			"tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+		static readonly string[] NewGame = HostRun.NewHardGame;
 
 		// Then a search in the village (500 gold, 3 days) and the first recruit hired.
 		static readonly string[] Hired = NewGame.Concat(new[] { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 6",
