@@ -140,15 +140,7 @@ public class AchievementManager : BaseManager<AchievementManager>
 			return;
 		}
 
-		string prefsAch = string.Empty;
-		if (isTemp)
-		{
-			prefsAch = _prefsName.GetTempAchManagerSave();
-		}
-		else
-		{
-			prefsAch = _prefsName.GetAchManagerSave();
-		}
+		string prefsAch = GetPrefsAch(isTemp);
 
 		foreach (AchievementModel achModel in achievements.Values)
 		{
@@ -158,21 +150,18 @@ public class AchievementManager : BaseManager<AchievementManager>
 
 	public void SaveData(bool isTemp)
 	{
-		string prefsAch = string.Empty;
-		if (isTemp)
-		{
-			prefsAch = _prefsName.GetTempAchManagerSave();
-		}
-		else
-		{
-			prefsAch = _prefsName.GetAchManagerSave();
-		}
+		string prefsAch = GetPrefsAch(isTemp);
 
 		foreach (AchievementModel achModel in achievements.Values)
 		{
 			PreviewLabs.PlayerPrefs.SetString(prefsAch + achModel.achievementName, 
 				achModel.count.ToString(CultureInfo.InvariantCulture) + "/" + achModel.achievedOrder.ToString());
 		}
+	}
+
+	private string GetPrefsAch(bool isTemp)
+	{
+		return isTemp ? _prefsName.GetTempAchManagerSave() : _prefsName.GetAchManagerSave();
 	}
 
 	/// <summary>
@@ -187,7 +176,6 @@ public class AchievementManager : BaseManager<AchievementManager>
 		string[] strSplit = progress.Split('/');
 		achModel.count = float.Parse(strSplit[0], CultureInfo.InvariantCulture);
 		achModel.achievedOrder = int.Parse(strSplit[1]);
-		achModel.isAchieved = achModel.achievedOrder > 0;
 	}
 
 	/// <summary>
@@ -205,7 +193,6 @@ public class AchievementManager : BaseManager<AchievementManager>
 		achModel.count += count;
 		if (achModel.count >= achModel.targetCount)
 		{
-			achModel.isAchieved = true;
 			achModel.achievedOrder = GetLastAchievedOrder() + 1;
 			if (OnAchievementAchieved != null)
 			{

@@ -12,12 +12,19 @@ public class AchievementModel
 
 	public float count;
 	public float targetCount;
-	public bool isAchieved;
 	/// <summary>
 	/// 1 for the first achievement unlocked in the game, 2 for the next, and so on; 0 while not
 	/// achieved. The recent medals are the highest numbers.
 	/// </summary>
 	public int achievedOrder;
+
+	public bool isAchieved
+	{
+		get
+		{
+			return achievedOrder > 0;
+		}
+	}
 
 	public AchievementModel(string achievementName, string achievementDisplayName, string achievementDescription, int achievementPoint, float targetCount)
 	{
@@ -28,8 +35,5 @@ public class AchievementModel
 		this.targetCount = targetCount;
 		// The store id is the game's own id.
 		this.androidAchId = achievementName;
-		this.count = 0;
-		this.isAchieved = false;
-		this.achievedOrder = 0;
 	}
 }

@@ -7,18 +7,11 @@ public class BattleCount : MonoBehaviour {
 
 	public UILabel label;
 
-	private int _battleCountValue;
-
 	public int BattleCountValue
 	{
-		get
-		{
-			return _battleCountValue;
-		}
 		set
 		{
-			_battleCountValue = value;
-			label.text = _battleCountValue.ToString();
+			label.text = value.ToString();
 		}
 	}
 }

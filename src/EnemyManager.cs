@@ -15,10 +15,6 @@ public class EnemyManager
 	/// </summary>
 	public static List<Unit> enemyBattleUnits = new List<Unit>();
 
-	public EnemyManager()
-	{
-	}
-
 	/// <summary>
 	/// Created on first use, so field initialisers and Start methods can both take it.
 	/// </summary>

@@ -46,7 +46,7 @@ public class PremiumManager
 			}
 		}
 
-		pUnitList.Add(new PremiumUnit(productIdEnum.ToString(), 
+		pUnitList.Add(new PremiumUnit(productId, 
 		                              productId, 
 		                              unitId, 
 		                              unitInfo.displayName, 

@@ -21,10 +21,6 @@ public class UnitGenerator
 	private int kingBonusStats = 40;
 	private int kingKnightBonusStats = 20;
 
-	public UnitGenerator()
-	{
-	}
-
 	public static UnitGenerator Instance
 	{
 		get
@@ -227,7 +223,6 @@ public class UnitGenerator
 			case ClassType.Warrior:
 				return new int[] { 4, 3, 1, 2 };
 			case ClassType.Thief:
-				return new int[] { 3, 2, 1, 4 };
 			case ClassType.Archer:
 				return new int[] { 3, 2, 1, 4 };
 			default:
