@@ -263,7 +263,6 @@ namespace UnityEngine
 		static HttpClient client;
 		static readonly List<Task<string>> sent = new List<Task<string>>();
 		string m_Text;
-		string m_Error;
 		bool m_Done;
 		Task<string> m_Task;
 
@@ -279,7 +278,7 @@ namespace UnityEngine
 			}
 			string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
 			try { m_Text = File.ReadAllText(path); }
-			catch (Exception e) { m_Error = e.Message; m_Text = ""; }
+			catch (Exception) { m_Text = ""; }
 			m_Done = true;
 		}
 
@@ -309,12 +308,7 @@ namespace UnityEngine
 			{
 				if (!m_Done && m_Task != null && m_Task.IsCompleted)
 				{
-					if (m_Task.IsFaulted || m_Task.IsCanceled)
-					{
-						Exception e = m_Task.Exception != null ? m_Task.Exception.GetBaseException() : null;
-						m_Error = e != null ? e.Message : "Request timed out";
-						m_Text = "";
-					}
+					if (m_Task.IsFaulted || m_Task.IsCanceled) m_Text = "";
 					else m_Text = m_Task.Result;
 					m_Done = true;
 				}
@@ -323,8 +317,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { return isDone ? m_Text : ""; } }
-
-		internal string error { get { return isDone ? m_Error : null; } }
 
 		public void Dispose() { }
 	}

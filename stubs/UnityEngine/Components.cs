@@ -80,9 +80,7 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		internal bool m_Playing;
-
-		public void Play() { m_Playing = true; }
+		public void Play() { }
 	}
 
 	public sealed class Rigidbody : Component
@@ -120,8 +118,6 @@ namespace UnityEngine
 	{
 		internal Color[] m_Pixels;
 		internal TextureFormat m_Format = TextureFormat.ARGB32;
-
-		internal Texture2D() { }
 
 		public Texture2D(int width, int height)
 		{

@@ -222,18 +222,12 @@ namespace UnityEngine
 
 		internal static void Seed(int seed) { rng = new System.Random(seed); }
 
-		// int overload: max exclusive (with max < min: from min down to max, max exclusive).
+		// max exclusive (with max < min: from min down to max, max exclusive).
 		public static int Range(int min, int max)
 		{
 			if (max == min) return min;
 			if (max < min) return rng.Next(max + 1, min + 1);
 			return rng.Next(min, max);
-		}
-
-		// float overload: both ends inclusive.
-		public static float Range(float min, float max)
-		{
-			return min + (float)rng.NextDouble() * (max - min);
 		}
 	}
 }

@@ -10,7 +10,6 @@ public class AudioObject : RegisteredComponent
 {
 	private string id;
 	private float time;
-	internal float volume;
 	internal float delay;
 	internal bool isMusic;
 	internal bool paused;
@@ -34,7 +33,6 @@ public class AudioObject : RegisteredComponent
 	internal void Init(string audioID, float volume, float delay, float startTime, bool isMusic)
 	{
 		this.id = audioID;
-		this.volume = volume;
 		this.delay = delay;
 		this.time = startTime;
 		this.isMusic = isMusic;

@@ -152,14 +152,6 @@ public class UIInput : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-
 	/// <summary>
 	/// Cells in a line before the next line starts; 0 puts every cell in one line.
 	/// </summary>
@@ -201,9 +193,7 @@ public class UIGrid : MonoBehaviour
 			if (!child.gameObject.activeSelf) continue;
 
 			float z = child.localPosition.z;
-			child.localPosition = (arrangement == Arrangement.Horizontal)
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
+			child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
 
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
