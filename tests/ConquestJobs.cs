@@ -82,6 +82,19 @@ namespace Tests
 			return c;
 		}
 
+		// On from three held: the rest of group 2 (Tevmont, Hollorim), which opens Gladery, and Gladery taken.
+		static List<string> GladeryTaken()
+		{
+			List<string> c = ThreeHeld();
+			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1", "wait 3", "tap OKButton/OK", "wait 15",
+				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
+			c.AddRange(Siege("Tevmont"));
+			c.AddRange(Siege("Hollorim"));
+			c.AddRange(new[] { "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
+			c.AddRange(Siege("Gladery"));
+			return c;
+		}
+
 		[Fact]
 		public void The_class_database_opens_at_three_held_settlements_with_its_grid_percentage_and_card()
 		{
@@ -116,13 +129,7 @@ namespace Tests
 		[Fact]
 		public void The_first_city_held_brings_the_black_market_marker_and_not_the_ranger()
 		{
-			List<string> c = ThreeHeld();
-			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1", "wait 3", "tap OKButton/OK", "wait 15",
-				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
-			c.AddRange(Siege("Tevmont"));
-			c.AddRange(Siege("Hollorim"));
-			c.AddRange(new[] { "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
-			c.AddRange(Siege("Gladery"));
+			List<string> c = GladeryTaken();
 			c.AddRange(new[] { "show", "tap OKButton/OK", "tap BlackMarketGoldenScale", "wait 0.5", "show", "tap BlackMarket/Exit",
 				"wait 3", "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "show" });
 			string output = HostRun.Run(new[] { "--seed", "2" }, HostRun.NewSave(), c.ToArray());
@@ -142,13 +149,7 @@ namespace Tests
 		[Fact]
 		public void The_black_market_opens_on_its_schedule_after_a_city_and_trades_both_ways_with_the_faction_bonus()
 		{
-			List<string> c = ThreeHeld();
-			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1", "wait 3", "tap OKButton/OK", "wait 15",
-				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
-			c.AddRange(Siege("Tevmont"));
-			c.AddRange(Siege("Hollorim"));
-			c.AddRange(new[] { "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
-			c.AddRange(Siege("Gladery"));
+			List<string> c = GladeryTaken();
 			c.AddRange(new[] { "tap OKButton/OK", "wait 0.5", "tap BlackMarketButton", "wait 1", "show",
 				"wait 5", "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
 				"tap BlackMarketButton", "wait 1", "show",

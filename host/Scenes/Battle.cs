@@ -64,17 +64,8 @@ namespace Host
 			battle.unitSpacing = 60f;
 
 			// The loading curtain: it opens once the units are on the field and closes before the lobby.
-			GameObject curtain = Host.Build.Make("LoadingController", root);
-			LoadingController loading = curtain.AddComponent<LoadingController>();
+			LoadingController loading = StartMenuScene.Curtain(root).GetComponent<LoadingController>();
 			loading.runOnStart = false;
-			UISprite dimSprite = Host.Build.Sprite("Dim", curtain);
-			dimSprite.gameObject.AddComponent<BoxCollider>();
-			TweenAlpha dim = Host.Build.Tween<TweenAlpha>(dimSprite.gameObject);
-			dim.from = 1f;
-			dim.to = 0f;
-			loading.dim = dim;
-			loading.tweeners = new UITweener[] { Wall("WallTop", curtain, 400f), Wall("WallBottom", curtain, -400f) };
-			loading.material = Host.Build.Material("LoadingWall");
 
 			// Pause on focus loss: the message with its close button over a dim background.
 			GameObject pause = Host.Build.Make("PauseGameManager", root);
@@ -100,16 +91,6 @@ namespace Host
 			music.audioController = Host.Build.AudioControllerAsset();
 			music.controller = loading;
 			music.initMusicName = "TKL War";
-		}
-
-		static UITweener Wall(string name, GameObject parent, float y)
-		{
-			GameObject wall = Host.Build.Make(name, parent);
-			wall.AddComponent<UISprite>();
-			TweenPosition t = Host.Build.Tween<TweenPosition>(wall);
-			t.from = Vector3.zero;
-			t.to = new Vector3(0f, y, 0f);
-			return t;
 		}
 	}
 }
