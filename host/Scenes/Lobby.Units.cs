@@ -59,14 +59,6 @@ namespace Host
 			SettingsPanel(r);
 		}
 
-		static GameObject UPanel(string name, GameObject parent)
-		{
-			GameObject go = Host.Build.Make(name, parent);
-			go.AddComponent<UIPanel>();
-			go.AddComponent<InitPosition>();
-			return go;
-		}
-
 		// A button the code raycasts by name, with the UIImageButton and Background sprite its sprite swaps use.
 		static GameObject UImageButton(string name, GameObject parent, string label = null)
 		{
@@ -110,7 +102,7 @@ namespace Host
 		// Recruitment: four places (tap one, tap it again to pay and search) and the exit.
 		static GameObject RecruitmentPanel(LobbyRefs r)
 		{
-			GameObject panel = UPanel("Recruitment", r.panels);
+			GameObject panel = Panel("Recruitment", r.panels);
 			RecruitmentManager m = panel.AddComponent<RecruitmentManager>();
 			m.cam = r.cam;
 			m.recruitment = panel;
@@ -194,7 +186,7 @@ namespace Host
 		// Unit management: seven rows of the roster a page, paging, the party toggle, the profile and the dismissal.
 		static GameObject UnitManagementPanel(LobbyRefs r, GameObject menu, GameObject chars)
 		{
-			GameObject panel = UPanel("UnitManagement", r.panels);
+			GameObject panel = Panel("UnitManagement", r.panels);
 			UnitManagementManager m = panel.AddComponent<UnitManagementManager>();
 			m.pageIndicator = ((GameObject)Resources.Load(PageIndicatorPrefab, typeof(GameObject))).transform;
 			m.pageParent = Host.Build.Make("Pages", panel);
@@ -229,7 +221,7 @@ namespace Host
 			UImageButton("Previous", panel);
 			UImageButton("Exit", panel);
 
-			GameObject dismiss = UPanel("UnitDismiss", r.panels);
+			GameObject dismiss = Panel("UnitDismiss", r.panels);
 			UnitDismissControl d = dismiss.AddComponent<UnitDismissControl>();
 			d.cam = r.cam;
 			Host.Build.Label("Title", dismiss, "DISMISS UNIT?");
@@ -346,7 +338,7 @@ namespace Host
 		static GameObject ClassAdvPanel(LobbyRefs r)
 		{
 			// Active when the scene loads: Populate reads what Awake caches, and its ShowPanel only moves the panel into view.
-			GameObject panel = UPanel("ClassAdv", r.panels);
+			GameObject panel = Panel("ClassAdv", r.panels);
 			ClassAdvController c = panel.AddComponent<ClassAdvController>();
 			c.trainingManager = r.training;
 			c.genericAtlas = (UIAtlas)Resources.Load("Host/Atlas/Generic", typeof(UIAtlas));
@@ -416,7 +408,7 @@ namespace Host
 		// The settings panel: a mute toggle and a volume dial for music and for sound.
 		static void SettingsPanel(LobbyRefs r)
 		{
-			GameObject panel = UPanel("Settings", r.panels);
+			GameObject panel = Panel("Settings", r.panels);
 			SettingsAudio(panel, "Music", AudioButton.Type.Music, AudioSlider.Type.Music);
 			SettingsAudio(panel, "Sound", AudioButton.Type.Sound, AudioSlider.Type.Sound);
 			GameObject close = Host.Build.Button("CloseSettings", panel);
