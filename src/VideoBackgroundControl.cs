@@ -51,6 +51,12 @@ public class VideoBackgroundControl : MonoBehaviour
 	public void OnOpeningAnimationDone(GameObject go)
 	{
 		loadingController.OnOpeningAnimationDone -= OnOpeningAnimationDone;
+		// The movie and its dim come with a new game only (CalendarManager.Initialization).
+		if(!BaseManager<CalendarManager>.Instance.isPlayVideo)
+		{
+			CompleteTweeningA();
+			return;
+		}
 
 		// Blocks until the movie finishes or is cancelled by a tap, so the tween below starts only
 		// afterwards.

@@ -351,12 +351,18 @@ namespace Tests
 		[Fact]
 		public void A_new_game_plays_the_intro_movie_then_the_village_music()
 		{
-			string output = HostRun.Run(HostRun.NewSave(), With("show"));
+			string save = HostRun.NewSave();
+			string output = HostRun.Run(save, With("tap TutorialManager/OK", "wait 8", "show"));
 			Assert.Contains("[movie] TKL2Intro.mp4", output);
 			Assert.DoesNotContain("[exception]", output);
 			string[] s = HostRun.Shows(output);
 			Assert.StartsWith("scene: OptimizedLobby", s[s.Length - 1]);
 			Assert.Contains("music: TKL Village", s[s.Length - 1]);
+			// A continued slot opens the lobby with its music and no movie or dim.
+			output = HostRun.Run(save, Continue[0], Continue[1], Continue[2], Continue[3], Continue[4], "show");
+			Assert.DoesNotContain("[movie]", output);
+			Assert.DoesNotContain("VideoBackground", output);
+			Assert.Contains("music: TKL Village", output);
 		}
 
 		[Fact]
