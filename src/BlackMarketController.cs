@@ -6,19 +6,19 @@ public class BlackMarketController : MonoBehaviour
     public int interval = 28;
 
     /// <summary>
-    /// The counters are static, so they are shared by every instance and kept when the scene
-    /// reloads.
+    /// The counters and the state are static, so they are shared by every instance and kept when
+    /// the scene reloads.
     /// </summary>
     private static int currentDuration = 0;
     private static int currentInterval = 0;
 
-    private State state;
+    private static State state;
 
     private TklEvent[] tklEvents;
 
     void Start()
     {
-        GetComponent<UIButton>().isEnabled = false;
+        GetComponent<UIButton>().isEnabled = state == State.Available;
 
         tklEvents = FindObjectsOfType(typeof(TklEvent)) as TklEvent[];
 
@@ -120,7 +120,7 @@ public class BlackMarketController : MonoBehaviour
                 break;
         }
 
-        this.state = state;
+        BlackMarketController.state = state;
     }
 
     public enum State

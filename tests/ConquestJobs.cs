@@ -120,9 +120,9 @@ namespace Tests
 			Assert.Contains("ClassDBRightPanel/ClassName: \"KNIGHT'S BONUSES :\"", s[5]);
 			Assert.Contains("Stats/Stat3/Value: \"+30%\"", s[5]);
 		}
-		// Group 2 held opens Gladery; the city taken, the market's door stays shut, then opens on its 28-day count. A
-		// trade each way changes gold and crystals by the amounts shown (crystals for gold with Golden Scale's FRIENDLY
-		// bonus), and a bundle beyond the gold held is refused.
+		// Group 2 held opens Gladery; the city taken, the market's door stays shut, then opens on its 28-day count and
+		// stays open through a battle fought in its window. A trade each way changes gold and crystals by the amounts
+		// shown (crystals for gold with Golden Scale's FRIENDLY bonus), and a bundle beyond the gold held is refused.
 		// Job 33: Gladery, the first city held, brings the black market's map marker (EventUniqueCharManager) at once; it
 		// opens the Golden Scale bazaar. One city is not the two the Ranger needs: his marker stays off (the held city was
 		// counted again at each weekly reload and scene load).
@@ -153,7 +153,8 @@ namespace Tests
 			c.AddRange(new[] { "tap OKButton/OK", "wait 0.5", "tap BlackMarketButton", "wait 1", "show",
 				"wait 5", "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
 				"tap BlackMarketButton", "wait 1", "show",
-				"wait 2", "tap OKButton/OK", "wait 0.3", "tap BlackMarketButton", "wait 1", "tap Option5", "wait 0.3", "show",
+				"wait 0.5", "tap Kettsford Village", "wait 0.5", "tap EngageSiege", "wait 12",
+				"tap OKButton/OK", "wait 0.3", "tap BlackMarketButton", "wait 1", "tap Option5", "wait 0.3", "show",
 				"tap Trade", "wait 1", "show", "tap Trade", "wait 1", "show", "tap CrystalForMoney", "wait 0.3", "show", "tap Trade", "wait 1", "show" });
 			string output = HostRun.Run(new[] { "--seed", "2" }, HostRun.NewSave(), c.ToArray());
 			string[] s = HostRun.Shows(output);
@@ -164,6 +165,8 @@ namespace Tests
 			Assert.DoesNotContain("BlackMarket/Title", s[0]);
 			Assert.DoesNotContain("BlackMarket/Title", s[1]);
 			Assert.InRange(Week(s[1]) - Week(s[0]), 2, 3);
+			// A siege of Kettsford fought inside the open window: back in the lobby, the door is still open.
+			Assert.Contains("Kettsford Village/Icon [sprite] map_icon_settlement_village_idle", s[2]);
 			Assert.Contains("BlackMarket/Title: \"BAZAAR\"", s[2]);
 			Assert.InRange(Week(s[2]) - Week(s[0]), 4, 5);
 			// Gold for crystals: the bundle's price paid, its crystals and bonus received.
