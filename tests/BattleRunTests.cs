@@ -106,27 +106,37 @@ namespace Tests
 			Assert.DoesNotContain("Battlethon(Clone)", s[8]);
 		}
 
-		// Job 31: Dungeon1 opened after two leagues passed; its first room is fought from the panel (Explore, Fight) and
-		// won; back in the lobby DungeonManager pays the room (1000 gold, 5 kurestal) and the panel shows room 1
-		// explored and room 2 next.
+		// Job 31: Dungeon1 opened after two leagues passed (its panel hidden until opened, the top bar's NEXT LEAGUE kept
+		// while a match is declared); its first room is fought from the panel (Explore, Fight) and won; back in the lobby
+		// DungeonManager pays the room (1000 gold, 5 kurestal) and the panel shows room 1 explored and room 2 next. The two
+		// other rooms won, the dungeon is conquered: DungeonAchListener counts D1, its notice shows, and the achievements
+		// panel lists its medal, lit, among the recent ones.
 		[Fact]
-		public void A_dungeon_room_won_pays_its_reward_and_moves_on_to_the_next_room()
+		public void A_dungeon_room_won_pays_its_reward_and_moves_on_to_the_next_room_and_the_cleared_dungeon_lights_its_medal()
 		{
-			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "tap Dungeon1", "wait 1", "show",
-				"tap Explore", "wait 1", "show", "tap Fight", "wait 3", "show", "wait 37", "show" });
-			Assert.Contains("InitPanel/Title: \"CHAOS CAVERNS\"", s[0]);
-			Assert.Contains("InitPanel/Explore/Label: \"EXPLORE\"", s[0]);
-			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 1\"", s[1]);
-			Assert.Contains("ExploringPanel/GoldValue: \"+1000\"", s[1]);
-			Assert.Contains("ExploringPanel/KurestalValue: \"+5\"", s[1]);
-			Assert.Contains("Money/Gold: \"128450\"", s[1]);
-			Assert.StartsWith("scene: TKL2", s[2]);
-			Assert.StartsWith("scene: OptimizedLobby", s[3]);
-			Assert.Contains("ThreeRoom/Room1/RoomState [sprite] ui_dungeon_staging_levelchoose_explored", s[3]);
-			Assert.Contains("ThreeRoom/Room2/Graphic [sprite] ui_dungeon_staging_levelchoose_3selection_active", s[3]);
-			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 2\"", s[3]);
-			Assert.Contains("Money/Gold: \"129450\"", s[3]);
-			Assert.Contains("Money/Kurestal: \"840\"", s[3]);
+			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "show", "tap Dungeon1", "wait 1",
+				"show", "tap Explore", "wait 1", "show", "tap Fight", "wait 3", "show", "wait 37", "show", "tap Fight", "wait 40", "tap Fight",
+				"wait 12", "show", "tap CloseDungeon", "wait 1", "tap AchievementButton", "wait 1", "show" });
+			Assert.DoesNotContain("DungeonPanel(Clone)", s[0]);
+			Assert.DoesNotContain("Panels/ClassAdv/", s[0]);
+			Assert.Contains("Date/NextLeagueTop: \"NEXT LEAGUE\"", s[0]);
+			Assert.Contains("InitPanel/Title: \"CHAOS CAVERNS\"", s[1]);
+			Assert.Contains("InitPanel/Explore/Label: \"EXPLORE\"", s[1]);
+			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 1\"", s[2]);
+			Assert.Contains("ExploringPanel/GoldValue: \"+1000\"", s[2]);
+			Assert.Contains("ExploringPanel/KurestalValue: \"+5\"", s[2]);
+			Assert.Contains("Money/Gold: \"128450\"", s[2]);
+			Assert.StartsWith("scene: TKL2", s[3]);
+			Assert.StartsWith("scene: OptimizedLobby", s[4]);
+			Assert.Contains("ThreeRoom/Room1/RoomState [sprite] ui_dungeon_staging_levelchoose_explored", s[4]);
+			Assert.Contains("ThreeRoom/Room2/Graphic [sprite] ui_dungeon_staging_levelchoose_3selection_active", s[4]);
+			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 2\"", s[4]);
+			Assert.Contains("Money/Gold: \"129450\"", s[4]);
+			Assert.Contains("Money/Kurestal: \"840\"", s[4]);
+			Assert.Contains("InitPanel/Conquered: \"CONQUERED\"", s[5]);
+			Assert.Contains("AchievementNotification/AchName: \"DUNGEON 1 CLEARED\"", s[5]);
+			Assert.Contains("SummaryPage/Recent1/Medal [sprite] ui_achievements_medals_dungeon_01_bg\n", s[6]);
+			Assert.Contains("SummaryPage/Recent1/Name: \"DUNGEON 1 CLEARED\"", s[6]);
 		}
 
 		// Job 35: after the won Village league (league > 1) the September 1810 monthly report offers Rate us; its button

@@ -448,8 +448,11 @@ namespace Host
 
 		static Object MakeDungeonPanel()
 		{
+			// Active when added, so that DungeonPanel.Awake makes it the instance; it hides itself on its first Start
+			// (PopupPanel) until PanelManager shows it.
 			GameObject go = new GameObject("DungeonPanel");
 			go.AddComponent<UIPanel>();
+			go.AddComponent<PopupPanel>();
 			DungeonPanel panel = go.AddComponent<DungeonPanel>();
 			panel.dungeonHeaderTitle = Host.Build.Label("Header", go);
 			GameObject close = SpriteButton("CloseDungeon", go);

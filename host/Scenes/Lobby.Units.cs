@@ -337,8 +337,10 @@ namespace Host
 		// Class advancement: the unit, one or two next classes (ChangeClassButton), the advance button with its kurestal cost.
 		static GameObject ClassAdvPanel(LobbyRefs r)
 		{
-			// Active when the scene loads: Populate reads what Awake caches, and its ShowPanel only moves the panel into view.
+			// Active when the scene loads, so that Awake caches what Populate reads; it hides itself on its first Start
+			// (PopupPanel), and Populate's ShowPanel activates it.
 			GameObject panel = Panel("ClassAdv", r.panels);
+			panel.AddComponent<PopupPanel>();
 			ClassAdvController c = panel.AddComponent<ClassAdvController>();
 			c.trainingManager = r.training;
 			c.genericAtlas = (UIAtlas)Resources.Load("Host/Atlas/Generic", typeof(UIAtlas));

@@ -217,7 +217,8 @@ namespace Host
 			dateDisplay[3] = bar.gameObject;
 			dateDisplay[4] = Host.Build.Label("NextLeague", date).gameObject;
 			dateDisplay[5] = Host.Build.Label("Day", date).gameObject;
-			dateDisplay[6] = Host.Build.Label("NextLeagueTop", date).gameObject;
+			// Its own text stays while a match is declared (CalendarManager writes it only for TBA, CHALLENGE and ENDLESS).
+			dateDisplay[6] = Host.Build.Label("NextLeagueTop", date, "NEXT LEAGUE").gameObject;
 
 			// The speed buttons (a checkbox each; the checked one is found by the speed in its name).
 			GameObject speed = Host.Build.Make("GameSpeed", r.topBar);
@@ -305,7 +306,8 @@ namespace Host
 			unique._questGolden = golden;
 			unique._questBlades = blades;
 			unique._questShadow = shadow;
-			M<DungeonManager>(r);
+			// DungeonAchListener counts the D1-D7 medals from the dungeon progress that DungeonManager reports.
+			M<DungeonManager>(r).gameObject.AddComponent<DungeonAchListener>();
 			M<BattlethonManager>(r);
 			M<EventLancerManager>(r);
 
