@@ -275,10 +275,11 @@ namespace Tests
 			Assert.DoesNotContain("UniCharThief", s[3]);
 		}
 
-		// Job 33: the strong party of tests/BattleRunPlay.cs wins the Royal Contingent's two story quests of February and
-		// March 1810 (160 and 180 reputation: Respected) and the Village and City leagues; back from the City league's last
-		// match in September (odd month, league above City, no other marker) the quest event is on the map. Its page is the
-		// Royal Contingent's event quest; engaged and won, it pays 5000 gold, 50 kurestal and 150 reputation and leaves.
+		// Job 33: the party of tests/BattleRunPlay.cs as it stands in February 1810 (level 10, second class tier: the third
+		// needs BATTLE_4, bought in April) wins the Royal Contingent's two story quests of February and March 1810 (160 and
+		// 180 reputation: Respected) and the Village and City leagues; back from the City league's last match in September
+		// (odd month, league above City, no other marker) the quest event is on the map. Its page is the Royal Contingent's
+		// event quest; engaged and won, it pays 5000 gold, 50 kurestal and 150 reputation and leaves.
 		[Fact]
 		public void A_quest_event_shows_on_the_map_at_Respected_reputation_and_is_fought_from_its_page()
 		{
@@ -304,7 +305,7 @@ namespace Tests
 			string[] last = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(s, s.Length - 4));
 			Assert.Contains("Date/Month: \"09\"", last[0]);
 			Assert.Contains("Money/Gold: \"160250\"", last[0]);
-			Assert.Contains("Money/Kurestal: \"1486\"", last[0]);
+			Assert.Contains("Money/Kurestal: \"1736\"", last[0]);
 			Assert.Contains("Map/Events/QuestEvent [sprite]", last[0]);
 			Assert.Contains("QuestSelection/FactionName: \"THE ROYAL CONTINGENT\"", last[1]);
 			Assert.Contains("QuestSelection/General: \"SECURE THE PERIMETER\"", last[1]);
@@ -315,7 +316,7 @@ namespace Tests
 			Assert.StartsWith("scene: OptimizedLobby", last[2]);
 			Assert.Contains("Date/Week: \"03\"", last[2]);
 			Assert.Contains("Money/Gold: \"165250\"", last[2]);
-			Assert.Contains("Money/Kurestal: \"1536\"", last[2]);
+			Assert.Contains("Money/Kurestal: \"1786\"", last[2]);
 			Assert.DoesNotContain("QuestEvent", last[2]);
 			Assert.Contains("QuestSelection/Reputation/ReputationPoints: \"(150/600)\"", last[3]);
 		}

@@ -135,14 +135,23 @@ namespace Tests
 		}
 
 		// Kurestal for four level-ups (10+20+30+40) and the advancement (20) comes from the gold booster (job 38, eight
-		// taps).
+		// taps); the notice of the next tier's upgrade stays off the final panel. Sixteen more taps pay five level-ups
+		// (50+...+90) and the gold of the BATTLE tiers. At level 10, without BATTLE_4, the notice lies over the third tier's
+		// class and takes the tap: the class is not chosen and nothing is paid. With BATTLE_4 bought it is taken (50).
 		[Fact]
-		public void A_unit_levelled_to_5_with_kurestal_advances_its_class()
+		public void A_unit_levelled_to_5_with_kurestal_advances_its_class_and_to_the_third_tier_only_with_BATTLE_4()
 		{
 			string[] boost = Enumerable.Repeat("tap GoldBooster", 8).ToArray();
-			string[] s = Play(HostRun.NewSave(), Hired.Concat(boost).ToArray(), "wait 1", "tap Unit1/UnitSlot", "wait 1",
+			string[] thirdTier = { "wait 1", "tap ClassAdv", "wait 1", "tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 1",
+				"tap AdvanceClass", "wait 1", "show" };
+			string[] s = Play(HostRun.NewSave(), Hired.Concat(boost).ToArray(), new[] { "wait 1", "tap Unit1/UnitSlot", "wait 1",
 				"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 1", "show", "tap ClassAdv", "wait 1", "tap OK",
-				"tap RightUpPanel/Button", "wait 1", "show", "tap AdvanceClass", "wait 1", "show", "tap Done", "tap ExitTraining", "wait 1", "show");
+				"tap RightUpPanel/Button", "wait 1", "show", "tap AdvanceClass", "wait 1", "show", "tap Done", "tap ExitTraining", "wait 1", "show" }
+				.Concat(boost).Concat(boost).Concat(new[] { "wait 1", "tap Unit1/UnitSlot", "wait 1" }).Concat(Enumerable.Repeat("tap LevelUp", 5))
+				.Concat(thirdTier).Concat(new[] { "tap ClassAdv/Exit", "wait 1", "tap ExitTraining", "wait 1", "tap UpgradeButton", "wait 1",
+				"tap btnUpgradeFacility", "wait 1" }).Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { "tap btnBattle_" + i, "tap btnBattle_" + i,
+				"wait 0.3" })).Concat(new[] { "tap UpgradeFacility/Exit", "wait 1", "tap TutorialManager/OK", "wait 0.5", "tap Unit1/UnitSlot" })
+				.Concat(thirdTier).ToArray());
 			Assert.Contains("Training/Level: \"5\"", s[0]);
 			Assert.Contains("Money/Kurestal: \"400\"", s[0]);
 			string next = Line(s[1], "Panels/ClassAdv/RightUpPanel/ClassName").Split('"')[1];
@@ -150,7 +159,17 @@ namespace Tests
 			Assert.Contains("ClassAdv/ClassName: \"" + next + "\"", s[2]);
 			Assert.Contains("Training/UnitClass: \"" + next + "\"", s[2]);
 			Assert.Contains("Money/Kurestal: \"380\"", s[2]);
+			Assert.DoesNotContain("REQUIRES UPGRADE", s[2]);
 			Assert.Contains("Unit1/Details/Level: \"LV 5\"", s[3]);
+			string third = Line(s[4], "Panels/ClassAdv/RightFullPanel/ClassName").Split('"')[1];
+			Assert.Contains("ClassAdv/DisablePanel/Message3: \"REQUIRES UPGRADE\"", s[4]);
+			Assert.Contains("RightFullPanel/Button/Background [sprite] ui_classadv_upgradebox_idle", s[4]);
+			Assert.DoesNotContain("ClassAdv/AdvanceClass/Cost", s[4]);
+			Assert.Contains("Training/UnitClass: \"" + next + "\"", s[4]);
+			Assert.Contains("Money/Kurestal: \"1030\"", s[4]);
+			Assert.Contains("ClassAdv/ClassName: \"" + third + "\"", s[5]);
+			Assert.Contains("Training/UnitClass: \"" + third + "\"", s[5]);
+			Assert.Contains("Money/Kurestal: \"980\"", s[5]);
 		}
 
 		[Fact]

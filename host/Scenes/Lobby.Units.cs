@@ -350,11 +350,6 @@ namespace Host
 			c.classIconSprite = Host.Build.Sprite("ClassIcon", panel);
 			c.classIconBackground = Host.Build.Sprite("ClassIconBackground", panel);
 			c.avatarSprite = Host.Build.Sprite("Avatar", panel);
-			c.messageLabel = Host.Build.Label("Message", panel);
-			c.messageLabel2 = Host.Build.Label("Message2", panel);
-			c.messageLabel3 = Host.Build.Label("Message3", panel);
-			c.messageLabel4 = Host.Build.Label("Message4", panel);
-			c.messageLabel5 = Host.Build.Label("Message5", panel);
 
 			c.smallClassIcons = new UISprite[3];
 			ChangeClassButton[] choices = new ChangeClassButton[3];
@@ -374,6 +369,8 @@ namespace Host
 				ccb.description = Host.Build.Make("Description", b);
 				ccb.descriptionText = Host.Build.Label("Text", ccb.description);
 				choices[i] = ccb;
+				// On the right: the one class in the middle, or two, one above the other.
+				sidePanels[i].transform.localPosition = new Vector3(200f, i == 0 ? 0f : i == 1 ? 100f : -100f, 0f);
 			}
 			c.rightFullPanel = sidePanels[0];
 			c.rightUpPanel = sidePanels[1];
@@ -382,7 +379,16 @@ namespace Host
 			c.finalClassNameLabel = Host.Build.Label("FinalClassName", c.rightFullAdvPanel);
 			c.finalClassNameDescription = Host.Build.Label("Description", c.rightFullAdvPanel);
 			c.finalClassIcon = Host.Build.Sprite("FinalClassIcon", c.rightFullAdvPanel);
-			c.disablePanel = Host.Build.Make("DisablePanel", panel);
+			// The notice that an advancement is out of reach (the level, or BATTLE_4 for a third tier), with its messages: it
+			// lies over the choices, in front of them, and takes a tap aimed at them.
+			c.disablePanel = Host.Build.Button("DisablePanel", panel);
+			c.messageLabel = Host.Build.Label("Message", c.disablePanel);
+			c.messageLabel2 = Host.Build.Label("Message2", c.disablePanel);
+			c.messageLabel3 = Host.Build.Label("Message3", c.disablePanel);
+			c.messageLabel4 = Host.Build.Label("Message4", c.disablePanel);
+			c.messageLabel5 = Host.Build.Label("Message5", c.disablePanel);
+			c.disablePanel.transform.localPosition = new Vector3(200f, 0f, -1f);
+			c.disablePanel.GetComponent<BoxCollider>().size = new Vector3(300f, 300f, 1f);
 
 			GameObject adv = Host.Build.Button("AdvanceClass", panel);
 			adv.AddComponent<UIPanel>();
@@ -398,12 +404,13 @@ namespace Host
 			a.classAdvEffect.SetActive(false);
 			c.advanceClassButton = a;
 
-			// Done closes the panel.
+			// Done closes the panel after an advancement (Populate disables it until then); Exit closes it without one.
 			GameObject done = Host.Build.Button("Done", panel);
 			done.AddComponent<UIButton>();
 			c.doneLabel = Host.Build.Label("Label", done, "DONE");
 			done.AddComponent<ClosePopup>().root = panel;
 			c.doneButton = done;
+			Host.Build.Button("Exit", panel).AddComponent<ClosePopup>().root = panel;
 			return panel;
 		}
 

@@ -110,15 +110,18 @@ namespace UnityEngine
 			return Cast(ray, out hitInfo, distance, layerMask);
 		}
 
-		// The ray hits the pointer's target while it is active with an enabled collider, lies on a layer
-		// of the mask, and lies within the distance of the ray's origin (the camera).
+		// The ray goes into the screen (+z) through the pointer's target and hits the first collider on its way: the
+		// target's, unless another collider lies over it (see Over). The collider hit is active and enabled, lies on a
+		// layer of the mask, and lies within the distance of the ray's origin (the camera).
 		static bool Cast(Ray ray, out RaycastHit hit, float distance, int layerMask)
 		{
 			hit = new RaycastHit();
 			GameObject go = Input.pointerTarget;
-			if (go == null || !go.activeInHierarchy || (layerMask & (1 << go.m_Layer)) == 0) return false;
+			if (go == null || !go.activeInHierarchy) return false;
 			Collider c = go.GetComponent<Collider>();
 			if (c == null || !c.enabled) return false;
+			c = Over(c, layerMask);
+			if ((layerMask & (1 << c.m_GameObject.m_Layer)) == 0) return false;
 			Vector3 p = c.bounds.center;
 			if (Vector3.Distance(ray.m_Origin, p) > distance) return false;
 			hit.m_Collider = c;
@@ -126,6 +129,26 @@ namespace UnityEngine
 			float k = 1f / (Screen.height * 0.5f);
 			hit.m_Point = p + new Vector3((Input.pointer.x - Screen.width * 0.5f) * k, (Input.pointer.y - Screen.height * 0.5f) * k, 0f);
 			return true;
+		}
+
+		// The nearest collider of the mask's layers that lies over the target: nearer the camera, its box holding the
+		// target's box and larger. The scene table gives most buttons no size (a unit box at their parent's centre), so
+		// those do not cover one another; an area that the table sizes, such as a panel laid over others, does.
+		static Collider Over(Collider target, int layerMask)
+		{
+			Bounds t = target.bounds;
+			Collider top = target;
+			float near = t.center.z - t.extents.z;
+			foreach (Collider o in Engine.colliders)
+			{
+				if (!o.m_Enabled || o.m_Destroyed || !o.m_GameObject.activeInHierarchy || (layerMask & (1 << o.m_GameObject.m_Layer)) == 0) continue;
+				Bounds b = o.bounds;
+				if (b.center.z - b.extents.z >= near || b.extents.x * b.extents.y <= t.extents.x * t.extents.y) continue;
+				if (Math.Abs(t.center.x - b.center.x) + t.extents.x > b.extents.x || Math.Abs(t.center.y - b.center.y) + t.extents.y > b.extents.y) continue;
+				top = o;
+				near = b.center.z - b.extents.z;
+			}
+			return top;
 		}
 
 		// Trigger pairs that overlapped after the last test.
