@@ -6,6 +6,8 @@ using UnityEngine;
 /// EndTutorialFor... ends its own step only: it records the step as shown and ends the
 /// tutorial mode (CalendarManager.isTutorialOn). A shown step is tutorial mode: the buttons that
 /// a step points at call its EndTutorialFor... only while CalendarManager.isTutorialOn is set.
+/// The pointers that a step's panel shows with it, and the recruitment bar's pulse, start and
+/// stop with the step.
 /// </summary>
 public class TutorialManager : MonoBehaviour {
 
@@ -59,6 +61,7 @@ public class TutorialManager : MonoBehaviour {
 	{
 		if(tutorialType != shownType)
 		{
+			EndStep(shownType);
 			ShowStep();
 		}
 	}
@@ -68,6 +71,32 @@ public class TutorialManager : MonoBehaviour {
 		shownType = tutorialType;
 		BaseManager<CalendarManager>.Instance.isTutorialOn = true;
 		tutorialLabel.text = TrainingSpriteEnum.GetInstance().TutorialDetails[(int)tutorialType];
+		if(tutorialType == TutorialType.RecruitmentProgress)
+		{
+			RecruitmentControl.instance.recruitmentBar.GetComponent<RecruitmentBarControl>().OnTutorial();
+		}
+	}
+
+	void EndStep(TutorialType step)
+	{
+		switch(step)
+		{
+		case TutorialType.RecruitmentProgress:
+			RecruitmentControl.instance.recruitmentBar.GetComponent<RecruitmentBarControl>().EndTutorial();
+			break;
+		case TutorialType.RecruitmentResult:
+			RecruitmentListControl.instance.EndTutorial();
+			break;
+		case TutorialType.TPIntro:
+			TrainingManager.instance.EndTutorial();
+			break;
+		case TutorialType.TPLow:
+			TrainingManager.instance.EndTutorialLowTP();
+			break;
+		case TutorialType.ClassAdvancement:
+			TrainingManager.instance.EndTutorialClassAdv();
+			break;
+		}
 	}
 
 	/// <summary>
@@ -77,6 +106,7 @@ public class TutorialManager : MonoBehaviour {
 	{
 		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
 		Time.timeScale = 1;
+		EndStep(tutorialType);
 		gameObject.SetActive(false);
 	}
 
@@ -125,6 +155,10 @@ public class TutorialManager : MonoBehaviour {
 		if(EndTutorialFor(TutorialType.UnitUpgrades))
 		{
 			TutorialDataManager.GetInstance().isTutorialUpClassShown = true;
+			// The button opens no panel in this step, and its ClosePopup left the block and the
+			// stopped days to that panel.
+			BaseManager<BlockInputControllerV2>.Instance.BackToNormal();
+			Time.timeScale = 1;
 		}
 	}
 
@@ -147,8 +181,9 @@ public class TutorialManager : MonoBehaviour {
 		}
 
 		// The panel that the step pointed at is opening and sets the time scale itself (a siege
-		// popup stops the days).
+		// popup stops the days); the unit-upgrades step has none.
 		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
+		EndStep(step);
 		gameObject.SetActive(false);
 		return true;
 	}
