@@ -100,11 +100,13 @@ public class TutorialManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Closing a step ends tutorial mode and lets the days run again, as the game's popups do.
+	/// Closing a step ends tutorial mode and lets the days run again, as the game's popups do. The
+	/// first step asks for a search: tutorial mode goes on into it (RecruitmentManager), and the
+	/// RecruitmentProgress step that the search shows ends it.
 	/// </summary>
 	void OnClickButton(GameObject go)
 	{
-		BaseManager<CalendarManager>.Instance.isTutorialOn = false;
+		BaseManager<CalendarManager>.Instance.isTutorialOn = tutorialType == TutorialType.GameObjective;
 		Time.timeScale = 1;
 		EndStep(tutorialType);
 		gameObject.SetActive(false);

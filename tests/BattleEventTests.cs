@@ -1,23 +1,27 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests
 {
-	// Jobs 33 and 32 of shared/JOBS.md, a year into a game: a new game on Normal with two warriors (as in BattleTests)
-	// plays every league match at Speed3 and taps each popup away; the City league's matches are lost, so the party
-	// stays at two level-1 warriors.
+	// Jobs 33 and 32 of shared/JOBS.md, a year into a game: a new game on Normal with two warriors (the tutorial's
+	// warrior twice, the first levelled once with the gold booster's kurestal, as in BattleTests) plays every league
+	// match at Speed3 and taps each popup away; the City league's matches are lost, so the party stays at levels 2 and 1.
 	public class BattleEventTests
 	{
 		// From the start to 1811/2/1, the Lancer or Spearman event's month, the month's league match played.
 		static readonly string[] ToFebruary1811 = {
 			"wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Normal", "wait 1", "tap PlayerFlagButton3",
 			"tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1",
-			"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit3", "wait 0.5", "tap Recruit",
-			"wait 1", "tap TutorialManager/OK", "wait 0.5", "tap RecruitmentList/Exit", "tap Speed3", "wait 10",
+			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
+			"tap GoldBooster", "tap GoldBooster",
+			"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit2", "wait 0.5", "tap Recruit",
+			"wait 1", "tap TutorialManager/OK", "wait 0.5", "tap RecruitmentList/Exit", "wait 0.5", "tap Unit1/UnitSlot", "wait 1",
+			"tap LevelUp", "tap ExitTraining", "wait 0.5", "tap Speed3", "wait 10",
 			"tap LeagueAnnouncement/OK", "wait 5", "tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5",
 			"tap MonthlyReport/OK", "wait 0.5", "tap TutorialManager/OK", "wait 6", "tap OKButton/OK", "wait 4",
 			"tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
 			"tap TutorialManager/OK", "wait 0.5", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7",
-			"tap Unit1", "wait 0.5", "tap Recruit", "wait 1", "tap RecruitmentList/Exit", "wait 6.5", "tap OKButton/OK",
+			"tap Unit2", "wait 0.5", "tap Recruit", "wait 1", "tap RecruitmentList/Exit", "wait 6.5", "tap OKButton/OK",
 			"wait 4", "tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
 			"tap MonthlyReport/OK", "wait 2.5", "tap TutorialManager/OK", "wait 4.5", "tap LeagueAnnouncement/OK", "wait 4.5",
 			"tap OKButton/OK", "wait 10.5", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5",
@@ -66,15 +70,15 @@ namespace Tests
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("Date/Year: \"1811\"", s[0]);
 			Assert.Contains("Date/Month: \"02\"", s[0]);
-			Assert.Contains("Money/Gold: \"8250\"", s[0]);
+			Assert.Contains("Money/Gold: \"27650\"", s[0]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[0]);
 			Assert.Contains("EventLancer/EventSprite [sprite] ui_events_lvs_bg", s[1]);
 			Assert.Contains("EventLancer/Lancer [sprite]", s[1]);
 			Assert.Contains("EventLancer/Spearman [sprite]", s[1]);
 			Assert.StartsWith("scene: TKL2", s[2]);
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
-			Assert.Contains("Money/Gold: \"8250\"", s[3]);
-			Assert.Contains("Money/Kurestal: \"81\"", s[3]);
+			Assert.Contains("Money/Gold: \"27650\"", s[3]);
+			Assert.Contains("Money/Kurestal: \"571\"", s[3]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[3]);
 		}
 
@@ -91,7 +95,7 @@ namespace Tests
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("Date/Month: \"06\"", s[0]);
 			Assert.Contains("BattlethonIcon/BattlethonButton [sprite]", s[0]);
-			Assert.Contains("Money/Gold: \"9850\"", s[0]);
+			Assert.Contains("Money/Gold: \"29250\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[1]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[1]);
 			Assert.Contains("BattlethonEngage/Label: \"START BATTLETHON\"", s[1]);
@@ -105,16 +109,20 @@ namespace Tests
 			Assert.Contains("Battlethon(Clone)/LostBar/Collect [sprite]", s[3]);
 			Assert.DoesNotContain("Battlethon(Clone)", s[4]);
 			Assert.DoesNotContain("BattlethonIcon/BattlethonButton", s[4]);
-			Assert.Contains("Money/Gold: \"9850\"", s[4]);
+			Assert.Contains("Money/Gold: \"29250\"", s[4]);
 		}
 
-		// Job 16 in year 2: the village list then offers the Lancer (UnitEnum.Lancer), which the recruitment list names
-		// and rates as the Warrior line's tier-2 class (it threw there while Swordsman had a value no list holds).
+		// Job 16 in year 2: the village lists offer tier-2 classes; the third search of the summer (July) offers the Lancer
+		// (UnitEnum.Lancer), which the recruitment list names and rates as the Warrior line's tier-2 class (it threw there
+		// while Swordsman had a value no list holds).
 		[Fact]
 		public void A_village_search_in_year_two_lists_a_lancer()
 		{
-			string output = HostRun.Run(HostRun.NewSave(), With(ToJune1811,
-				"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "show"));
+			string[] search = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7" };
+			string[] on = { "tap RecruitmentList/Exit", "wait 2.5", "tap OKButton/OK", "tap LeagueRanking/Exit", "tap MonthlyReport/OK",
+				"tap LeagueAnnouncement/OK", "tap LeagueAward/OK" };
+			string output = HostRun.Run(HostRun.NewSave(), ToJune1811.Concat(Enumerable.Repeat(search.Concat(on), 5).SelectMany(c => c))
+				.Concat(search).Concat(new[] { "tap Unit3", "wait 0.5", "show" }).ToArray());
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("RecruitmentList/UnitProfile/Profile/Class: \"LANCER\"", output);
 			Assert.Contains("RecruitmentList/UnitProfile/Profile/Level: \"LV 5\"", output);

@@ -1,7 +1,8 @@
 namespace Tests
 {
 	// The play of tests/BattleRunTests.cs, recorded from a player's run (seed 1): a new game on Normal; the gold booster
-	// (job 38) eight taps at a time; the Unit4 and Unit5 slots bought; two village searches and five recruits; each unit
+	// (job 38) eight taps at a time; two village searches, both offering the tutorial's three (the first list is emptied
+	// in the tutorial's week), and five recruits, the Unit4 and Unit5 slots bought between them; each unit
 	// levelled to 10 with kurestal and advanced at 5 and at 10; at Speed3 every popup tapped away as it comes; in April
 	// 1810 the four BATTLE facility tiers and the Warrior and Archer class upgrades (option A) bought.
 	static class BattleRunPlay
@@ -12,17 +13,18 @@ namespace Tests
 			"wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Normal", "wait 1", "tap PlayerFlagButton3",
 			"tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
-			"tap GoldBooster", "tap GoldBooster", "wait 1", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot", "wait 1",
+			"tap GoldBooster", "tap GoldBooster", "wait 1",
 			"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Recruit", "wait 0.5",
 			"tap TutorialManager/OK", "wait 0.5", "tap Recruit", "wait 0.5", "tap Recruit", "wait 0.5",
-			"tap RecruitmentList/Exit", "wait 1", "tap TutorialManager/OK", "wait 0.5", "tap RecruitButton", "wait 1",
+			"tap RecruitmentList/Exit", "wait 1", "tap TutorialManager/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot",
+			"wait 1", "tap RecruitButton", "wait 1",
 			"tap Village", "tap Village", "wait 7", "tap Recruit", "wait 0.5", "tap Recruit", "wait 0.5",
 			"tap RecruitmentList/Exit", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "wait 1", "tap Unit1/UnitSlot", "wait 1", "tap LevelUp", "tap LevelUp",
-			"tap LevelUp", "tap LevelUp", "wait 1", "tap ClassAdv", "wait 1", "tap OK", "tap RightUpPanel/Button", "wait 1",
+			"tap LevelUp", "tap LevelUp", "wait 1", "tap ClassAdv", "wait 1", "tap OK", "tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 1",
 			"tap AdvanceClass", "wait 1", "tap Done", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
@@ -30,7 +32,7 @@ namespace Tests
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap LevelUp",
 			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 0.1", "tap ClassAdv", "wait 0.3",
-			"tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done", "wait 0.3", "tap ExitTraining",
+			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done", "wait 0.3", "tap ExitTraining",
 			"wait 0.3", "tap Unit2/UnitSlot", "wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp",
 			"wait 0.1", "tap ClassAdv", "wait 0.3", "tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2",
 			"tap AdvanceClass", "wait 0.3", "tap Done", "wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp",
@@ -114,13 +116,13 @@ namespace Tests
 		// Then: the King's league won (its last match in September 1811) and on to the first week of February 1812, the
 		// King's challenge on the map.
 		internal static readonly string[] ToFebruary1812 = {
-			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
+			"wait 2", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
 			"wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2",
-			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
 			"wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
-			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
 			"wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
-			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
 			"tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5",
 			"wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2",
 			"tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5",

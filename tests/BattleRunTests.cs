@@ -30,12 +30,12 @@ namespace Tests
 				"tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "show", "tap LancerSpearmanButton", "wait 1",
 				"tap Lancer", "wait 2", "show", "wait 38", "show" });
 			Assert.Contains("Date/Month: \"02\"", s[0]);
-			Assert.Contains("Money/Gold: \"122450\"", s[0]);
+			Assert.Contains("Money/Gold: \"121550\"", s[0]);
 			Assert.Contains("Money/Kurestal: \"821\"", s[0]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[0]);
 			Assert.StartsWith("scene: TKL2", s[1]);
 			Assert.StartsWith("scene: OptimizedLobby", s[2]);
-			Assert.Contains("Money/Gold: \"124450\"", s[2]);
+			Assert.Contains("Money/Gold: \"123550\"", s[2]);
 			Assert.Contains("Money/Kurestal: \"831\"", s[2]);
 			Assert.DoesNotContain("Events/LancerSpearmanButton", s[2]);
 			Assert.Contains("Events/UniCharLancer [sprite]", s[2]);
@@ -79,31 +79,31 @@ namespace Tests
 			Assert.Contains("Dungeon7/Icon [sprite] map_icon_dungeons_catacombs_i", s[0]);
 		}
 
-		// Job 32: the party sent alone as one level-10 archer (unit management) wins six battlethon matches, each return
-		// showing the next match, and loses the seventh; the panel pays by the streak of 6 (100 + 100 x 21 gold,
-		// 1 + 0.2 x 21 kurestal) and keeps the best record of 6 wins.
+		// Job 32: the party sent alone as one level-10 archer (unit management) wins four battlethon matches, each return
+		// showing the next match, and loses the fifth; the panel pays by the streak of 4 (100 + 100 x 10 gold,
+		// 1 + 0.2 x 10 kurestal) and keeps the best record of 4 wins.
 		[Fact]
-		public void A_battlethon_streak_of_six_is_paid_after_the_loss_and_kept_as_the_best_record()
+		public void A_battlethon_streak_of_four_is_paid_after_the_loss_and_kept_as_the_best_record()
 		{
 			string[] engage = { "tap BattlethonEngage", "wait 30", "show" };
 			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "tap ManageUnitButton", "wait 1",
 				"tap ToBattle#2", "wait 0.3", "tap ToBattle#3", "wait 0.3", "tap ToBattle#4", "wait 0.3", "tap ToBattle#5", "wait 0.3",
 				"tap UnitManagement/Exit", "wait 1", "tap BattlethonButton", "wait 1", "show" },
-				Enumerable.Repeat(engage, 7).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
+				Enumerable.Repeat(engage, 5).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
 			Assert.Contains("Unit2/Details/Name: \"Empty\"", s[0]);
-			Assert.Contains("Money/Gold: \"128450\"", s[0]);
+			Assert.Contains("Money/Gold: \"127550\"", s[0]);
 			Assert.Contains("Money/Kurestal: \"835\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[0]);
-			for (int i = 1; i <= 6; i++)
+			for (int i = 1; i <= 4; i++)
 				Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH " + (i + 1) + "\"", s[i]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/BattleCount/Value: \"6\"", s[7]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+2200\"", s[7]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+5\"", s[7]);
-			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 6 WINS\"", s[7]);
-			Assert.Contains("Money/Gold: \"130650\"", s[7]);
-			Assert.Contains("Money/Kurestal: \"840\"", s[7]);
-			Assert.DoesNotContain("Battlethon(Clone)", s[8]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/BattleCount/Value: \"4\"", s[5]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+1100\"", s[5]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+3\"", s[5]);
+			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 4 WINS\"", s[5]);
+			Assert.Contains("Money/Gold: \"128650\"", s[5]);
+			Assert.Contains("Money/Kurestal: \"838\"", s[5]);
+			Assert.DoesNotContain("Battlethon(Clone)", s[6]);
 		}
 
 		// Job 31: Dungeon1 opened after two leagues passed; its first room is fought from the panel (Explore, Fight) and
@@ -119,13 +119,13 @@ namespace Tests
 			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 1\"", s[1]);
 			Assert.Contains("ExploringPanel/GoldValue: \"+1000\"", s[1]);
 			Assert.Contains("ExploringPanel/KurestalValue: \"+5\"", s[1]);
-			Assert.Contains("Money/Gold: \"128450\"", s[1]);
+			Assert.Contains("Money/Gold: \"127550\"", s[1]);
 			Assert.StartsWith("scene: TKL2", s[2]);
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
 			Assert.Contains("ThreeRoom/Room1/RoomState [sprite] ui_dungeon_staging_levelchoose_explored", s[3]);
 			Assert.Contains("ThreeRoom/Room2/Graphic [sprite] ui_dungeon_staging_levelchoose_3selection_active", s[3]);
 			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 2\"", s[3]);
-			Assert.Contains("Money/Gold: \"129450\"", s[3]);
+			Assert.Contains("Money/Gold: \"128550\"", s[3]);
 			Assert.Contains("Money/Kurestal: \"840\"", s[3]);
 		}
 

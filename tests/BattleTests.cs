@@ -33,7 +33,8 @@ namespace Tests
 			Assert.Contains("Date/Month: \"02\"", s[2]);
 		}
 
-		// Jobs 27 and 30: on Normal a warrior recruit wins the league's first match; in month 2 the Royal Contingent's
+		// Jobs 27 and 30: on Normal the tutorial's warrior, levelled twice with the gold booster's kurestal (job 38), wins
+		// the league's first match (level 1, it loses, as the tutorial's three do); in month 2 the Royal Contingent's
 		// first story quest is open; "Engage" fights it in TKL2, and back in the lobby the quest's 3 battle days have
 		// passed, its gold is paid, the quest is gone from the board and the party is as it was.
 		[Fact]
@@ -41,9 +42,11 @@ namespace Tests
 		{
 			string output = HostRun.Run(HostRun.NewSave(), "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Normal",
 				"wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1",
-				"tap Next", "wait 8", "tap OK", "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village",
-				"wait 7", "tap Unit3", "wait 0.5", "tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5",
-				"tap RecruitmentList/Exit", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5",
+				"tap Next", "wait 8", "tap OK", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
+				"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap RecruitButton", "wait 1", "tap Village",
+				"tap Village", "wait 7", "tap Unit2", "wait 0.5", "tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5",
+				"tap RecruitmentList/Exit", "wait 0.5", "tap Unit1/UnitSlot", "wait 1", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
+				"wait 0.5", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5",
 				"tap OKButton/OK", "wait 30", "show", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK",
 				"wait 0.5", "tap QuestButton", "wait 0.5", "show", "tap RoyalContingent", "wait 0.5", "show",
 				"tap Speed1", "wait 0.1", "tap Engage", "wait 11.5", "show", "tap QuestButton", "wait 0.5", "show");
@@ -52,10 +55,10 @@ namespace Tests
 			// The league match: the warrior wins it.
 			Assert.Contains("Row1/Name: \"LIONS\"", s[0]);
 			Assert.Contains("Row1/Win: \"1\"", s[0]);
-			Assert.Contains("Unit1/Details/Name: \"GASPAR\"", s[0]);
+			Assert.Contains("Unit1/Details/Name: \"GALVARIO\"", s[0]);
 			// The board in month 2: the Royal Contingent (Friendly) offers its first story quest.
 			Assert.Contains("RoyalContingent/Info/OpenQuests: \"1\"", s[1]);
-			Assert.Contains("Money/Gold: \"1250\"", s[1]);
+			Assert.Contains("Money/Gold: \"20950\"", s[1]);
 			Assert.Contains("NextLeague: \"28 Days\"", s[1]);
 			Assert.Contains("QuestSelection/General: \"A MYSTERIOUS SEARCH\"", s[2]);
 			Assert.Contains("QuestSelection/Gold: \"+500\"", s[2]);
@@ -63,13 +66,14 @@ namespace Tests
 			// Back from the won quest: 3 days later, 500 gold more, the same unit at the same level.
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
 			Assert.Contains("NextLeague: \"25 Days\"", s[3]);
-			Assert.Contains("Money/Gold: \"1750\"", s[3]);
-			Assert.Contains("Unit1/Details/Name: \"GASPAR\"", s[3]);
-			Assert.Contains("Unit1/Details/Level: \"LV 1\"", s[3]);
+			Assert.Contains("Money/Gold: \"21450\"", s[3]);
+			Assert.Contains("Unit1/Details/Name: \"GALVARIO\"", s[3]);
+			Assert.Contains("Unit1/Details/Level: \"LV 3\"", s[3]);
 			Assert.Contains("RoyalContingent/Info/OpenQuests: \"0\"", s[4]);
 		}
 
-		// Jobs 29 and 28: the warrior wins the Village league's three matches (a second warrior recruited in month 3);
+		// Jobs 29 and 28: the warrior (as above) wins the Village league's three matches (a second warrior recruited in
+		// month 3);
 		// at the season's end LeagueRewardManager pays first place's gold and kurestal and promotes to the City league.
 		// In month 4 the two-unit party lays siege to Hilltown Hamlet from its popup, wins, and the settlement is held
 		// (its captured icon) with its reward paid after the siege's cost.
@@ -78,13 +82,15 @@ namespace Tests
 		{
 			string output = HostRun.Run(HostRun.NewSave(), "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2",
 				"tap Normal", "wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next",
-				"wait 1", "tap Next", "wait 8", "tap OK", "wait 1", "tap RecruitButton", "wait 1", "tap Village",
-				"tap Village", "wait 7", "tap Unit3", "wait 0.5", "tap Recruit", "wait 1", "tap TutorialManager/OK",
-				"wait 0.5", "tap RecruitmentList/Exit", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5",
+				"wait 1", "tap Next", "wait 8", "tap OK", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
+				"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap RecruitButton", "wait 1",
+				"tap Village", "tap Village", "wait 7", "tap Unit2", "wait 0.5", "tap Recruit", "wait 1", "tap TutorialManager/OK",
+				"wait 0.5", "tap RecruitmentList/Exit", "wait 0.5", "tap Unit1/UnitSlot", "wait 1", "tap LevelUp", "tap LevelUp",
+				"tap ExitTraining", "wait 0.5", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5",
 				"tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
 				"tap TutorialManager/OK", "wait 6", "tap OKButton/OK", "wait 4", "tap OKButton/OK", "wait 30",
 				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "tap TutorialManager/OK",
-				"wait 0.5", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit1", "wait 0.5",
+				"wait 0.5", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit2", "wait 0.5",
 				"tap Recruit", "wait 1", "tap RecruitmentList/Exit", "wait 0.5", "wait 6", "tap OKButton/OK", "wait 4",
 				"tap OKButton/OK", "wait 30", "show", "tap LeagueRanking/Exit", "wait 0.5", "show", "tap LeagueAward/OK",
 				"wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "tap Hilltown Hamlet", "wait 0.5", "show",
@@ -94,20 +100,20 @@ namespace Tests
 			Assert.Contains("Row1/Name: \"LIONS\"", s[0]);
 			Assert.Contains("Row1/Win: \"3\"", s[0]);
 			Assert.Contains("NextLeague: \"TBA\"", s[0]);
-			// First place: 2000 gold and 30 kurestal (0 gold before the last match, which paid 250), the City league next.
+			// First place: 2000 gold and 30 kurestal (19400 gold before the last match, which paid 250), the City league next.
 			Assert.Contains("LeagueAward/Rank: \"FIRST\"", s[1]);
 			Assert.Contains("LeagueAward/Gold: \"+2000\"", s[1]);
 			Assert.Contains("LeagueAward/NextLeague: \"CITY LEAGUE\"", s[1]);
-			Assert.Contains("Money/Gold: \"2250\"", s[1]);
-			Assert.Contains("Money/Kurestal: \"30\"", s[1]);
-			// The siege popup of an open village, then the won siege: the village is held, 320 paid and 500 gained.
+			Assert.Contains("Money/Gold: \"21650\"", s[1]);
+			Assert.Contains("Money/Kurestal: \"500\"", s[1]);
+			// The siege popup of an open village, then the won siege: the village is held, 340 paid and 500 gained.
 			Assert.Contains("Siege/SiegeTitleValue: \"HILLTOWN HAMLET\"", s[2]);
-			Assert.Contains("Siege/SiegeCostValue: \"-320\"", s[2]);
+			Assert.Contains("Siege/SiegeCostValue: \"-340\"", s[2]);
 			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_av", s[2]);
-			Assert.Contains("Money/Gold: \"2650\"", s[2]);
+			Assert.Contains("Money/Gold: \"22050\"", s[2]);
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
 			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_idle", s[3]);
-			Assert.Contains("Money/Gold: \"2830\"", s[3]);
+			Assert.Contains("Money/Gold: \"22210\"", s[3]);
 		}
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
 	// Jobs 26 and 23 of shared/JOBS.md, reached by play: a new game on Hard, the gold booster (job 38) for gold and
-	// kurestal, the BATTLE facility tiers, the tutorial's three village recruits and, in the two lobby slots bought
+	// kurestal, the tutorial's three village recruits, the BATTLE facility tiers and, in the two lobby slots bought
 	// with gold, two more from a second village search, all five levelled to 10 with kurestal and advanced twice, the
 	// Village league won, then sieges in the map's order until three settlements are held (the class database) and the
 	// city of Gladery (the black market).
@@ -50,17 +50,17 @@ namespace Tests
 		{
 			List<string> c = new List<string>(NewGame);
 			c.AddRange(Enumerable.Repeat("tap GoldBooster", 56));
-			c.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1" });
-			for (int i = 1; i <= 4; i++)
-				c.AddRange(new[] { "tap btnBattle_" + i, "tap btnBattle_" + i, "wait 0.3" });
-			c.AddRange(new[] { "tap UpgradeFacility/Exit", "wait 1" });
 			c.AddRange(new[] { "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit3", "wait 0.5",
 				"tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5" });
 			c.AddRange(Recruit(2));
-			// Slots 4 and 5 bought (2000 and 4000 gold) and a second village search. The list offers the tutorial's three
-			// again: RecruitmentListControl.Reset keeps the tutorial flag when the list empties in the tutorial's week.
-			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 0.5", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot", "wait 1",
-				"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 4" });
+			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1" });
+			for (int i = 1; i <= 4; i++)
+				c.AddRange(new[] { "tap btnBattle_" + i, "tap btnBattle_" + i, "wait 0.3" });
+			// Slots 4 and 5 bought (2000 and 4000 gold), the unit-upgrades step closed, and a second village search. The list
+			// offers the tutorial's three again: RecruitmentListControl.Reset keeps the tutorial flag when the list empties in
+			// the tutorial's week.
+			c.AddRange(new[] { "tap UpgradeFacility/Exit", "wait 0.5", "tap TutorialManager/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 1",
+				"tap Unit5/UnitSlot", "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 4" });
 			c.AddRange(Recruit(2));
 			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 0.5", "tap LeagueAnnouncement/OK", "wait 0.5" });
 			// A levelled unit moves in the lobby row: these slots reach the five in turn.

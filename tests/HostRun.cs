@@ -7,9 +7,15 @@ namespace Tests
 	// Runs the built host program as a player would: commands on standard input, the screen read from standard output.
 	static class HostRun
 	{
-		// A new game on Hard in the first slot, flag 3, team "Lions", its first tutorial step closed.
+		// A new game on Hard in the first slot, flag 3, team "Lions", its first tutorial step closed (tutorial mode goes on
+		// until the recruitment tutorial's search).
 		public static readonly string[] NewHardGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
 			"tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+
+		// The recruitment tutorial that the first step's OK leads into (until it, the lobby is in tutorial mode): a village
+		// search (500 gold), its progress step closed, and its list, which comes with the results step, closed.
+		public static readonly string[] TutorialSearch = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 1",
+			"tap TutorialManager/OK", "wait 5", "tap TutorialManager/OK", "tap RecruitmentList/Exit", "wait 0.5" };
 
 		public static string NewSave()
 		{

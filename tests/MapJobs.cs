@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -180,22 +181,39 @@ namespace Tests
 		}
 
 		// Job 34, the steps of the first months: each shows when its trigger fires, ends when the player does what it points
-		// at (or on OK), and is not shown again, also not in the continued slot.
+		// at (or on OK), and is not shown again, also not in the continued slot. The first step's OK leads into the
+		// recruitment tutorial (tutorial mode until its search); the unit-upgrades step, whose button opens no panel, leaves
+		// the lobby tappable and the days running.
 		[Fact]
 		public void The_first_months_tutorial_steps_show_at_their_triggers_end_on_their_buttons_and_are_kept_as_shown()
 		{
-			// A show before the quest step's OK.
 			string save = HostRun.NewSave();
 			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string>(With(ToMarch));
-			all.Insert(all.IndexOf("tap TutorialManager/OK", NewGame.Length + 1), "show");
+			string[] recruitment = { "tap RecruitButton", "wait 1.5", "show", "tap Village", "tap Village", "wait 1", "show",
+				"tap TutorialManager/OK", "wait 5.5", "show", "tap TutorialManager/OK", "wait 0.5", "show", "tap RecruitmentList/Exit", "wait 0.5" };
+			all.InsertRange(NewGame.Length + 1, recruitment);
+			// A show before the quest step's OK.
+			all.Insert(all.IndexOf("tap TutorialManager/OK", NewGame.Length + 1 + recruitment.Length), "show");
 			all.AddRange(new[] { "show", "tap Luogh Village", "wait 1", "show", "tap CloseSiege", "wait 1", "wait 6", "tap ExitAnnouncement",
 				"wait 5", "tap OKButton/OK", "wait 30", "tap LeagueRanking/OK", "wait 1", "tap LeagueAward/OK", "wait 1", "tap MonthlyReport/OK",
 				"wait 1", "show", "tap AchievementButton", "wait 0.5", "show", "tap AchievementsPanel/Exit", "wait 0.5", "show",
-				"tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "show", "tap UpgradeFacility/Exit", "wait 0.5", "show",
-				"tap TutorialManager/OK", "wait 8", "show" });
+				"tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "show", "tap btnBattle_1", "tap btnBattle_1", "wait 0.5",
+				"tap UpgradeFacility/Exit", "wait 0.5", "show", "tap UpgradeButton", "wait 0.5", "tap btnUpgradeUnit", "wait 2", "show",
+				"wait 7", "show" });
 			string output = HostRun.Run(save, all.ToArray());
 			Assert.DoesNotContain("[exception]", output);
+			Assert.DoesNotContain("[error]", output);
 			string[] s = HostRun.Shows(output);
+			// The search's window points at a place; the search shows the progress step; the list comes with the results
+			// step and its pointer, which goes with the step's OK.
+			Assert.Contains("Recruitment/TutorialPointer [sprite]", s[0]);
+			Assert.Contains("TutorialManager/Text: \"It takes awhile for the recruitment results", s[1]);
+			Assert.Contains("RecruitmentList/TutorialPointerParent/TutorialPointerRecResult [sprite]", s[2]);
+			Assert.Contains("TutorialManager/Text: \"The recruitment results are in.", s[2]);
+			Assert.Contains("RecruitmentList/Place: \"VILLAGE\"", s[3]);
+			Assert.DoesNotContain("TutorialPointerRecResult", s[3]);
+			Assert.DoesNotContain("TutorialManager/", s[3]);
+			s = s.Skip(4).ToArray();
 			// Month 2, after its report: the quest step.
 			Assert.Contains("Date/Month: \"02\"", s[0]);
 			Assert.Contains("TutorialManager/Text: \"Since you have time before the next match", s[0]);
@@ -215,10 +233,15 @@ namespace Tests
 			Assert.Contains("TutorialManager/Text: \"For a stronger and more versatile army", s[5]);
 			Assert.DoesNotContain("TutorialManager/", s[6]);
 			Assert.Contains("UpgradeFacility/btnBattle_1", s[6]);
-			// The facilities closed: the level-up step, which OK closes; the days run again.
-			Assert.Contains("TutorialManager/Text: \"Winning leagues and completing certain quests", s[7]);
+			// BATTLE_1 bought and the facilities closed: the unit-upgrades step; its button gives 10 kurestal and ends it,
+			// and the lobby is tappable again with the days running.
+			Assert.Contains("TutorialManager/Text: \"[FF6600]Unit upgrades[-] have been unlocked", s[7]);
+			Assert.Contains("Money/Kurestal: \"10\"", s[7]);
 			Assert.DoesNotContain("TutorialManager/", s[8]);
-			Assert.DoesNotContain("Date/Week: \"01\"", s[8]);
+			Assert.Contains("Money/Kurestal: \"20\"", s[8]);
+			Assert.DoesNotContain("BlockInput1", s[8]);
+			System.Func<string, int> week = show => int.Parse(Regex.Match(show, "Date/Week: \"(\\d+)\"").Groups[1].Value);
+			Assert.Equal(week(s[8]) + 1, week(s[9]));
 			// Continued: every step shown so far is kept as shown; none comes back.
 			output = HostRun.Run(save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 10", "show", "tap Speed3", "wait 20", "show");
 			Assert.DoesNotContain("[exception]", output);
@@ -226,7 +249,7 @@ namespace Tests
 			Assert.StartsWith("scene: OptimizedLobby", s[s.Length - 2]);
 			Assert.DoesNotContain("TutorialManager/", s[s.Length - 2]);
 			Assert.DoesNotContain("TutorialManager/", s[s.Length - 1]);
-			foreach (string step in new[] { "Quest", "Siege", "Achievement", "UpFacilities", "LevelUp" })
+			foreach (string step in new[] { "Quest", "Siege", "Achievement", "UpFacilities", "UpClass" })
 				Assert.Equal("1", Saved(save, "TutorialShown" + step));
 		}
 
@@ -242,24 +265,26 @@ namespace Tests
 
 		// Job 33: on Hard (every feature open from the start) the gold booster lifts the gold over 100000 and the Thief's
 		// marker shows (EventUniqueCharManager); its notice names the city; with ADMIN_2 bought a city search offers her
-		// first (RecruitmentControl id 26, unique, level 5); recruited, her salary is paid, she takes the first lobby slot
-		// and her marker leaves the map.
+		// first (RecruitmentControl id 26, unique, level 5); recruited, her salary is paid, she takes a lobby slot (a fourth is
+		// bought for her) and her marker leaves the map.
 		[Fact]
 		public void The_thief_shows_over_100000_gold_and_is_recruited_from_a_city_search()
 		{
-			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string> { "wait 10", "tap StartGame", "wait 2",
-				"tap GameSlot1", "wait 2", "tap Hard", "wait 1", "tap PlayerFlagButton3", "tap Next", "wait 1", "tap Input", "type Lions", "tap Next",
-				"wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string>(HostRun.NewHardGame);
 			all.AddRange(System.Linq.Enumerable.Repeat("tap GoldBooster", 48));
-			all.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "tap btnAdmin_1",
-				"tap btnAdmin_1", "wait 0.3", "tap btnAdmin_2", "tap btnAdmin_2", "wait 0.3", "tap UpgradeFacility/Exit", "wait 0.5", "show",
+			// The tutorial's village search; its three recruits are hired in the first week (a list emptied later keeps the
+			// tutorial's recruits for the next search).
+			all.AddRange(new[] { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 1", "tap TutorialManager/OK",
+				"wait 1", "tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "tap btnAdmin_1",
+				"tap btnAdmin_1", "wait 0.3", "tap btnAdmin_2", "tap btnAdmin_2", "wait 0.3", "tap UpgradeFacility/Exit", "wait 0.5",
+				"tap Unit4/UnitSlot", "wait 1", "show", "wait 3", "tap TutorialManager/OK", "tap Recruit", "tap Recruit", "tap Recruit",
+				"wait 0.5", "tap RecruitmentList/Exit", "wait 0.5",
 				"tap UniCharThief", "wait 0.5", "show", "tap UniCharNotification/OK", "wait 0.5", "tap RecruitButton", "wait 1", "tap City",
-				"tap City", "wait 10", "show", "tap Recruit", "wait 0.5", "tap TutorialManager/OK", "wait 0.5", "tap RecruitmentList/Exit",
-				"wait 4", "show" });
+				"tap City", "wait 10", "show", "tap Recruit", "wait 0.5", "tap RecruitmentList/Exit", "wait 4", "show" });
 			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
 			Assert.DoesNotContain("[exception]", output);
 			string[] s = HostRun.Shows(output);
-			Assert.Contains("Money/Gold: \"118000\"", s[0]);
+			Assert.Contains("Money/Gold: \"115500\"", s[0]);
 			Assert.Contains("Map/Events/UniCharThief [sprite]", s[0]);
 			Assert.Contains("UniCharNotification/Location: \"CITY\"", s[1]);
 			Assert.Contains("UniCharNotification/Details: \"My sources tell me they have spotted the thief", s[1]);
@@ -267,11 +292,11 @@ namespace Tests
 			Assert.Contains("UnitProfile/Profile/Class: \"THIEF\"", s[2]);
 			Assert.Contains("UnitProfile/Profile/Rarity: \"UNIQUE\"", s[2]);
 			Assert.Contains("UnitProfile/Profile/Level: \"LV 5\"", s[2]);
-			Assert.Contains("Money/Gold: \"116000\"", s[2]);
+			Assert.Contains("Money/Gold: \"109000\"", s[2]);
 			string name = Regex.Match(s[2], "UnitProfile/Profile/Name: \"([A-Z]+)\"").Groups[1].Value;
 			int salary = int.Parse(Regex.Match(s[2], "UnitProfile/Recruit/Salary: \"(-\\d+)\"").Groups[1].Value);
-			Assert.Contains("Money/Gold: \"" + (116000 + salary) + "\"", s[3]);
-			Assert.Contains("Unit1/Details/Name: \"" + name + "\"", s[3]);
+			Assert.Contains("Money/Gold: \"" + (109000 + salary) + "\"", s[3]);
+			Assert.Matches("LobbyCharControl/Unit\\d/Details/Name: \"" + name + "\"", s[3]);
 			Assert.DoesNotContain("UniCharThief", s[3]);
 		}
 
@@ -303,7 +328,7 @@ namespace Tests
 			string[] s = HostRun.Shows(output);
 			string[] last = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(s, s.Length - 4));
 			Assert.Contains("Date/Month: \"09\"", last[0]);
-			Assert.Contains("Money/Gold: \"160250\"", last[0]);
+			Assert.Contains("Money/Gold: \"159350\"", last[0]);
 			Assert.Contains("Money/Kurestal: \"1486\"", last[0]);
 			Assert.Contains("Map/Events/QuestEvent [sprite]", last[0]);
 			Assert.Contains("QuestSelection/FactionName: \"THE ROYAL CONTINGENT\"", last[1]);
@@ -314,7 +339,7 @@ namespace Tests
 			// Won: three days on, paid, and the marker gone.
 			Assert.StartsWith("scene: OptimizedLobby", last[2]);
 			Assert.Contains("Date/Week: \"03\"", last[2]);
-			Assert.Contains("Money/Gold: \"165250\"", last[2]);
+			Assert.Contains("Money/Gold: \"164350\"", last[2]);
 			Assert.Contains("Money/Kurestal: \"1536\"", last[2]);
 			Assert.DoesNotContain("QuestEvent", last[2]);
 			Assert.Contains("QuestSelection/Reputation/ReputationPoints: \"(150/600)\"", last[3]);

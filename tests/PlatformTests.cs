@@ -55,6 +55,7 @@ namespace Tests
 			File.WriteAllText(Path.Combine(save, "PlayerPrefs.txt"), "i\tYOUR_LEADERBOARD_ID_1\t250\n");
 			List<string> taps = new List<string> { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
 				"tap Next", "wait 1", "tap Next", "wait 1", "tap Next", "wait 8", "show", "tap OK", "wait 3" };
+			taps.AddRange(HostRun.TutorialSearch);
 			// The gold booster three times over (22500 gold) buys the four Admin tiers, which reach U1.
 			taps.AddRange(Enumerable.Repeat("tap GoldBooster", 24));
 			taps.AddRange(new[] { "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1" });

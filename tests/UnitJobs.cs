@@ -11,7 +11,7 @@ namespace Tests
 		// A new game; OK closes the first tutorial step.
 		static readonly string[] NewGame = HostRun.NewHardGame;
 
-		// Then a search in the village (500 gold, 3 days) and the first recruit hired.
+		// Then the tutorial's search in the village (500 gold, 3 days) and the first recruit hired.
 		static readonly string[] Hired = NewGame.Concat(new[] { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 6",
 			"tap OK", "tap Recruit", "wait 1", "tap Exit", "wait 1" }).ToArray();
 
@@ -28,14 +28,15 @@ namespace Tests
 		[Fact]
 		public void An_empty_slot_opens_recruitment_and_a_locked_slot_is_bought_with_gold_or_refused()
 		{
-			string[] s = Play(HostRun.NewSave(), NewGame, "tap Unit1/UnitSlot", "wait 1", "show", "tap Exit", "wait 1",
-				"tap Unit4/UnitSlot", "wait 1", "show", "tap Unit5/UnitSlot", "wait 1", "show");
+			// Once the tutorial search's list has gone (its seven days).
+			string[] s = Play(HostRun.NewSave(), NewGame.Concat(HostRun.TutorialSearch).ToArray(), "wait 7", "tap Unit1/UnitSlot", "wait 1",
+				"show", "tap Exit", "wait 1", "tap Unit4/UnitSlot", "wait 1", "show", "tap Unit5/UnitSlot", "wait 1", "show");
 			Assert.Contains("Recruitment/Place1/Village/Label: \"VILLAGE\"", s[0]);
 			Assert.Contains("Unit4/Unlock: \"-2000\"", s[0]);
-			Assert.Contains("Money/Gold: \"500\"", s[1]);
+			Assert.Contains("Money/Gold: \"0\"", s[1]);
 			Assert.Contains("Unit4/Details/Name: \"Empty\"", s[1]);
 			Assert.DoesNotContain("Unit4/Unlock", s[1]);
-			Assert.Contains("Money/Gold: \"500\"", s[2]);
+			Assert.Contains("Money/Gold: \"0\"", s[2]);
 			Assert.Contains("Unit5/Unlock: \"-4000\"", s[2]);
 		}
 
@@ -83,15 +84,15 @@ namespace Tests
 			Assert.Contains("Training/UnitName: \"" + name + "\"", s[2]);
 		}
 
-		// Nine units (two more searches): gold from the booster (job 38, eight taps).
+		// Nine units (three searches): gold from the booster (job 38, eight taps). The tutorial's three are hired in the first
+		// week: a list emptied in the second keeps the tutorial's recruits for the next search (RecruitmentListControl.Reset).
 		[Fact]
 		public void Unit_management_pages_the_roster_moves_units_in_and_out_of_the_party_and_dismisses()
 		{
 			string[] search = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 6", "tap Recruit", "tap Recruit", "tap Recruit",
 				"wait 1", "tap Exit", "wait 1" };
-			string[] play = Hired.Concat(Enumerable.Repeat("tap GoldBooster", 8)).Concat(new[] { "wait 1", "tap RecruitButton", "wait 1",
-				"tap Recruit", "tap Recruit", "wait 1", "tap Exit", "wait 1" }).Concat(search).Concat(new[] { "tap LeagueAnnouncement/OK", "wait 1" })
-				.Concat(search).ToArray();
+			string[] play = NewGame.Concat(Enumerable.Repeat("tap GoldBooster", 8)).Concat(search.Take(5)).Concat(new[] { "tap OK" })
+				.Concat(search.Skip(5)).Concat(search).Concat(new[] { "wait 3", "tap LeagueAnnouncement/OK", "wait 1" }).Concat(search).ToArray();
 			string[] s = Play(HostRun.NewSave(), play, "tap ManageUnitButton", "wait 1", "show", "tap Next", "wait 1", "show",
 				"tap Previous", "wait 1", "tap ToBattle#4", "wait 1", "show", "tap ToBattle#1", "wait 1", "show", "tap ToBattle#4", "wait 1", "show",
 				"tap Dismiss#2", "wait 1", "show", "tap Yes", "wait 1", "show",
@@ -103,11 +104,11 @@ namespace Tests
 			Assert.Contains("PageIndicator(Clone) [sprite] ui_unitmanagement_page_current", s[1]);
 			// The party is full: the fourth unit stays out.
 			Assert.Contains("LabelSlotAvailability/Label: \"3/3\"", s[2]);
-			Assert.DoesNotContain("LobbyCharControl/Unit1/Details/Name: \"" + names[3] + "\"", s[2]);
+			Assert.DoesNotMatch("LobbyCharControl/Unit\\d/Details/Name: \"" + names[3] + "\"", s[2]);
 			Assert.Contains("LabelSlotAvailability/Label: \"2/3\"", s[3]);
 			Assert.Contains("Unit3/Details/Name: \"Empty\"", s[3]);
 			Assert.Contains("LabelSlotAvailability/Label: \"3/3\"", s[4]);
-			Assert.Contains("LobbyCharControl/Unit1/Details/Name: \"" + names[3] + "\"", s[4]);
+			Assert.Matches("LobbyCharControl/Unit\\d/Details/Name: \"" + names[3] + "\"", s[4]);
 			Assert.Contains("UnitDismiss/UnitName: \"LV1. " + names[1], s[5]);
 			Assert.DoesNotContain("UnitManager/Details/Name: \"" + names[1] + "\"", s[6]);
 			Assert.Contains("LabelSlotAvailability/Label: \"2/3\"", s[6]);

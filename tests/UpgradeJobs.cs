@@ -5,11 +5,11 @@ using Xunit;
 namespace Tests
 {
 	// Jobs 21, 22, 24, 25 and 38 of shared/JOBS.md (26 and the R key: ConquestJobs.cs), from the start, as a player taps them (a new game on Hard, where
-	// every lobby feature is open from the first month).
+	// every lobby feature is open from the first month, after its recruitment tutorial).
 	public class UpgradeJobs
 	{
-		static readonly string[] NewGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
-			"tap Next", "wait 1", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 3" };
+		static readonly string[] NewGame = new[] { "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Hard", "wait 1",
+			"tap Next", "wait 1", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 3" }.Concat(HostRun.TutorialSearch).ToArray();
 
 		static string[] Play(params string[] more)
 		{
@@ -31,12 +31,12 @@ namespace Tests
 			Assert.Contains("Money/TP: \"15/15\"", s[0]);
 			Assert.Contains("Selection/Upgraded [sprite]", s[1]);
 			Assert.Contains("btnTraining_2/icon [sprite] ui_upgfac_upgtier_train2_i", s[1]);
-			Assert.Contains("Money/Gold: \"1000\"", s[1]);
+			Assert.Contains("Money/Gold: \"500\"", s[1]);
 			Assert.Contains("Money/TP: \"15/18\"", s[1]);
-			// 1000 gold does not buy the 1500 of Far Reach.
+			// 500 gold does not buy the 1500 of Far Reach.
 			Assert.Contains("Selection/Title: \"FAR REACH\"", s[2]);
 			Assert.Contains("BuyUpgrade [sprite] ui_upgfac_upgfacbtn_unav", s[2]);
-			Assert.Contains("Money/Gold: \"1000\"", s[2]);
+			Assert.Contains("Money/Gold: \"500\"", s[2]);
 		}
 
 		[Fact]
@@ -51,10 +51,10 @@ namespace Tests
 				taps.AddRange(new[] { "tap btnAdmin_" + i, "tap btnAdmin_" + i, "wait 0.3" });
 			taps.AddRange(new[] { "wait 0.5", "show" });
 			string[] s = Play(taps.ToArray());
-			Assert.Contains("Money/Gold: \"2500\"", s[0]);
-			Assert.Contains("Money/Gold: \"22500\"", s[1]);
+			Assert.Contains("Money/Gold: \"2000\"", s[0]);
+			Assert.Contains("Money/Gold: \"22000\"", s[1]);
 			Assert.Contains("Money/Kurestal: \"500\"", s[1]);
-			Assert.Contains("Money/Gold: \"16000\"", s[2]);
+			Assert.Contains("Money/Gold: \"15500\"", s[2]);
 			Assert.Contains("AchievementNotification/AchName: \"ADMINISTRATION UPGRADED\"", s[2]);
 		}
 
