@@ -1,10 +1,11 @@
 namespace Tests
 {
 	// The play of tests/BattleRunTests.cs, recorded from a player's run (seed 1): a new game on Normal; the gold booster
-	// (job 38) eight taps at a time; the Unit4 and Unit5 slots bought; two village searches and five recruits; each unit
-	// levelled to 10 with kurestal and advanced at 5 (the second archer to the lower class); at Speed3 every popup tapped
-	// away as it comes; in April 1810 the four BATTLE facility tiers and the Warrior and Archer class upgrades (option A)
-	// bought, then the five units advanced to the third tier, which BATTLE_4 opens (a slot moves as its unit advances).
+	// (job 38) eight taps at a time; two village searches, both offering the tutorial's three (the first list is emptied
+	// in the tutorial's week), and five recruits, the Unit4 and Unit5 slots bought between them; each unit levelled to 10
+	// with kurestal and advanced at 5 (the second archer to the lower class); at Speed3 every popup tapped away as it
+	// comes; in April 1810 the four BATTLE facility tiers and the Warrior and Archer class upgrades (option A) bought, then
+	// the five units advanced to the third tier, which BATTLE_4 opens (a slot moves as its unit advances).
 	static class BattleRunPlay
 	{
 		// From the start to the first week of February 1811, the Capital league's last match announced (the Village and
@@ -13,17 +14,18 @@ namespace Tests
 			"wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Normal", "wait 1", "tap PlayerFlagButton3",
 			"tap Next", "wait 1", "tap Input", "type Lions", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
-			"tap GoldBooster", "tap GoldBooster", "wait 1", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot", "wait 1",
+			"tap GoldBooster", "tap GoldBooster", "wait 1",
 			"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Recruit", "wait 0.5",
 			"tap TutorialManager/OK", "wait 0.5", "tap Recruit", "wait 0.5", "tap Recruit", "wait 0.5",
-			"tap RecruitmentList/Exit", "wait 1", "tap TutorialManager/OK", "wait 0.5", "tap RecruitButton", "wait 1",
+			"tap RecruitmentList/Exit", "wait 1", "tap TutorialManager/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot",
+			"wait 1", "tap RecruitButton", "wait 1",
 			"tap Village", "tap Village", "wait 7", "tap Recruit", "wait 0.5", "tap Recruit", "wait 0.5",
 			"tap RecruitmentList/Exit", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "wait 1", "tap Unit1/UnitSlot", "wait 1", "tap LevelUp", "tap LevelUp",
-			"tap LevelUp", "tap LevelUp", "wait 1", "tap ClassAdv", "wait 1", "tap OK", "tap RightUpPanel/Button", "wait 1",
+			"tap LevelUp", "tap LevelUp", "wait 1", "tap ClassAdv", "wait 1", "tap OK", "tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 1",
 			"tap AdvanceClass", "wait 1", "tap Done", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
@@ -108,22 +110,22 @@ namespace Tests
 			"tap OKButton/OK", "wait 35", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
 			"tap MonthlyReport/OK", "wait 0.5", "tap LancerSpearmanButton", "wait 1", "tap Lancer", "wait 40", "wait 20",
 			"wait 2", "tap LeagueAnnouncement/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2",
-			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
 			"wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
-			"wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2",
+			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2",
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2",
-			"wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2",
+			"wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2",
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5" };
 
 		// Then: the King's league won (its last match in September 1811) and on to the first week of February 1812, the
 		// King's challenge on the map.
 		internal static readonly string[] ToFebruary1812 = {
-			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
+			"wait 2", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
 			"wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2",
-			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
-			"wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2",
-			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5",
-			"wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
+			"wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
+			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "wait 2",
+			"wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
 			"wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
 			"tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5",
 			"wait 2", "wait 2", "wait 2", "wait 2", "tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2",
