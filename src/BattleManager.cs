@@ -38,7 +38,8 @@ public class BattleManager : BaseManager<BattleManager>
 	public float maxKnockBackRight = 400;
 	/// <summary>
 	/// Distance from the centre to the first unit of each side, and between units of one side.
-	/// The party is sorted front to back (melee classes first), so index 0 stands at the front.
+	/// The party is sorted front to back (melee classes first), so index 0 stands at the front. A
+	/// second battalion of five stands on the first one's places, inside the knockback limits.
 	/// </summary>
 	public float frontLinePosX = 150;
 	public float unitSpacing = 60;
@@ -102,7 +103,7 @@ public class BattleManager : BaseManager<BattleManager>
 		{
 			Unit unit = units[i];
 			int battleId = (i % battalionSize) + 1;
-			float posX = (frontLinePosX + (unitSpacing * i)) * direction;
+			float posX = (frontLinePosX + (unitSpacing * (i % battalionSize))) * direction;
 
 			GameObject go = Instantiate(unitTemplate, new Vector3(posX, templatePosition.y, templatePosition.z), Quaternion.Euler(0, isPlayer ? 0 : 180, 0)) as GameObject;
 			go.name = (isPlayer ? playerTag : enemyTag) + battleId.ToString();

@@ -112,16 +112,16 @@ namespace Tests
 			Assert.Contains("Money/Gold: \"29250\"", s[4]);
 		}
 
-		// Job 16 in year 2: the village lists offer tier-2 classes; the third search of the summer (July) offers the Lancer
-		// (UnitEnum.Lancer), which the recruitment list names and rates as the Warrior line's tier-2 class (it threw there
-		// while Swordsman had a value no list holds).
+		// Job 16 in year 2: the village lists offer tier-2 classes; the second search of the summer (June's third week) offers
+		// the Lancer (UnitEnum.Lancer), which the recruitment list names and rates as the Warrior line's tier-2 class (it threw
+		// there while Swordsman had a value no list holds).
 		[Fact]
 		public void A_village_search_in_year_two_lists_a_lancer()
 		{
 			string[] search = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7" };
 			string[] on = { "tap RecruitmentList/Exit", "wait 2.5", "tap OKButton/OK", "tap LeagueRanking/Exit", "tap MonthlyReport/OK",
 				"tap LeagueAnnouncement/OK", "tap LeagueAward/OK" };
-			string output = HostRun.Run(HostRun.NewSave(), ToJune1811.Concat(Enumerable.Repeat(search.Concat(on), 5).SelectMany(c => c))
+			string output = HostRun.Run(HostRun.NewSave(), ToJune1811.Concat(search).Concat(on)
 				.Concat(search).Concat(new[] { "tap Unit3", "wait 0.5", "show" }).ToArray());
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("RecruitmentList/UnitProfile/Profile/Class: \"LANCER\"", output);

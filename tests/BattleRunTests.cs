@@ -16,9 +16,9 @@ namespace Tests
 			return HostRun.Shows(output);
 		}
 
-		// The King's league match of June 1811 won, its popups closed.
-		static readonly string[] KingsMatch = { "tap OKButton/OK", "wait 35", "tap LeagueRanking/Exit", "wait 0.5",
-			"tap MonthlyReport/OK", "wait 0.5" };
+		// The King's league match of June 1811, which the last tap of ToJune1811 starts, won and its popups closed (another
+		// tap on TO BATTLE while the curtain closes would queue the general's five units a second time).
+		static readonly string[] KingsMatch = { "wait 35", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" };
 
 		// Job 33: aiding the Lancer is won in TKL2; back in the lobby the event is completed (TempEventLancerCompleted):
 		// EventLancerManager pays 2000 gold and 10 kurestal and hides the event's marker; the unique Lancer's notice
@@ -79,31 +79,31 @@ namespace Tests
 			Assert.Contains("Dungeon7/Icon [sprite] map_icon_dungeons_catacombs_i", s[0]);
 		}
 
-		// Job 32: the party sent alone as one level-10 archer (unit management) wins four battlethon matches, each return
-		// showing the next match, and loses the fifth; the panel pays by the streak of 4 (100 + 100 x 10 gold,
-		// 1 + 0.2 x 10 kurestal) and keeps the best record of 4 wins.
+		// Job 32: the party sent alone as one level-10 archer (unit management) wins five battlethon matches, each return
+		// showing the next match, and loses the sixth; the panel pays by the streak of 5 (100 + 100 x 15 gold,
+		// 1 + 0.2 x 15 kurestal) and keeps the best record of 5 wins.
 		[Fact]
-		public void A_battlethon_streak_of_four_is_paid_after_the_loss_and_kept_as_the_best_record()
+		public void A_battlethon_streak_of_five_is_paid_after_the_loss_and_kept_as_the_best_record()
 		{
 			string[] engage = { "tap BattlethonEngage", "wait 30", "show" };
 			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "tap ManageUnitButton", "wait 1",
 				"tap ToBattle#2", "wait 0.3", "tap ToBattle#3", "wait 0.3", "tap ToBattle#4", "wait 0.3", "tap ToBattle#5", "wait 0.3",
 				"tap UnitManagement/Exit", "wait 1", "tap BattlethonButton", "wait 1", "show" },
-				Enumerable.Repeat(engage, 5).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
+				Enumerable.Repeat(engage, 6).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
 			Assert.Contains("Unit2/Details/Name: \"Empty\"", s[0]);
 			Assert.Contains("Money/Gold: \"127550\"", s[0]);
 			Assert.Contains("Money/Kurestal: \"835\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[0]);
-			for (int i = 1; i <= 4; i++)
+			for (int i = 1; i <= 5; i++)
 				Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH " + (i + 1) + "\"", s[i]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/BattleCount/Value: \"4\"", s[5]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+1100\"", s[5]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+3\"", s[5]);
-			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 4 WINS\"", s[5]);
-			Assert.Contains("Money/Gold: \"128650\"", s[5]);
-			Assert.Contains("Money/Kurestal: \"838\"", s[5]);
-			Assert.DoesNotContain("Battlethon(Clone)", s[6]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/BattleCount/Value: \"5\"", s[6]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+1600\"", s[6]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+4\"", s[6]);
+			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 5 WINS\"", s[6]);
+			Assert.Contains("Money/Gold: \"129150\"", s[6]);
+			Assert.Contains("Money/Kurestal: \"839\"", s[6]);
+			Assert.DoesNotContain("Battlethon(Clone)", s[7]);
 		}
 
 		// Job 31: Dungeon1 opened after two leagues passed (its panel hidden until opened, the top bar's NEXT LEAGUE kept
