@@ -2455,9 +2455,9 @@ public class RecruitmentListControl : MonoBehaviour
 		unitSalary.Clear();
 		unitDialogue.Clear();
 
-        // On this single tutorial date, the tutorial flag is kept so tutorial units can still be
-        // generated.
-        if (!BaseManager<CalendarManager>.Instance.GetDateWithoutDays().Equals("1810 1 2"))
+        // On this single tutorial date, the tutorial flag is kept until the tutorial's list has been
+        // shown (with its results step), so tutorial units can still be generated.
+        if (!BaseManager<CalendarManager>.Instance.GetDateWithoutDays().Equals("1810 1 2") || TutorialDataManager.GetInstance().isTutorialRectResultShown)
         {
             isGenTutorialUnits = RecruitmentControl.isGenTutorialUnits = false;
         }

@@ -100,14 +100,18 @@ public class TutorialManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Closing a step ends tutorial mode and lets the days run again, as the game's popups do. The
-	/// first step asks for a search: tutorial mode goes on into it (RecruitmentManager), and the
-	/// RecruitmentProgress step that the search shows ends it.
+	/// Closing a step ends tutorial mode and lets the days run again, as the game's popups do; the
+	/// steps shown over a panel that stops the days (the recruitment list, the training window)
+	/// leave them to its close. The first step asks for a search: tutorial mode goes on into it
+	/// (RecruitmentManager), and the RecruitmentProgress step that the search shows ends it.
 	/// </summary>
 	void OnClickButton(GameObject go)
 	{
 		BaseManager<CalendarManager>.Instance.isTutorialOn = tutorialType == TutorialType.GameObjective;
-		Time.timeScale = 1;
+		if(tutorialType != TutorialType.RecruitmentResult && tutorialType != TutorialType.TPLow && tutorialType != TutorialType.ClassAdvancement)
+		{
+			Time.timeScale = 1;
+		}
 		EndStep(tutorialType);
 		gameObject.SetActive(false);
 	}

@@ -1,11 +1,11 @@
-using System.Linq;
 using Xunit;
 
 namespace Tests
 {
 	// Jobs 33 and 32 of shared/JOBS.md, a year into a game: a new game on Normal with two warriors (the tutorial's
-	// warrior twice, the first levelled once with the gold booster's kurestal, as in BattleTests) plays every league
-	// match at Speed3 and taps each popup away; the City league's matches are lost, so the party stays at levels 2 and 1.
+	// warrior, levelled once with the gold booster's kurestal, and a village one recruited in month 3, as in BattleTests)
+	// plays every league match at Speed3 and taps each popup away; the City league's matches are lost, so the party stays
+	// at levels 2 and 1.
 	public class BattleEventTests
 	{
 		// From the start to 1811/2/1, the Lancer or Spearman event's month, the month's league match played.
@@ -46,14 +46,17 @@ namespace Tests
 			return all;
 		}
 
-		// On to 1811/6/1, the battlethon's month, the month's league match played.
-		static readonly string[] ToJune1811 = With(ToFebruary1811,
+		// On to May 1811's third week, the month's league match played and the week's announcement closed.
+		static readonly string[] ToMay1811 = With(ToFebruary1811,
 			"wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK",
-			"wait 4.5", "tap LeagueAnnouncement/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit",
+			"wait 4.5", "tap LeagueAnnouncement/OK", "wait 4.5", "tap OKButton/OK", "wait 9.5", "tap LeagueRanking/Exit",
 			"wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5",
 			"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5",
 			"tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5",
-			"tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 0.5",
+			"tap OKButton/OK");
+
+		// On to 1811/6/1, the battlethon's month, the month's league match played.
+		static readonly string[] ToJune1811 = With(ToMay1811, "wait 4.5", "tap OKButton/OK", "wait 0.5",
 			"tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5");
 
 		// Job 33: in month 2 of 1811 the Lancer or Spearman marker is on the map; it opens the event's window, and
@@ -63,21 +66,21 @@ namespace Tests
 		public void The_Lancer_event_is_fought_in_TKL2_and_a_loss_leaves_it_open()
 		{
 			string output = HostRun.Run(HostRun.NewSave(), With(ToFebruary1811,
-				"wait 7.5", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK",
+				"wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK",
 				"wait 1.5",
 				"show", "tap LancerSpearmanButton", "wait 1", "show", "tap Lancer", "wait 2", "show", "wait 30", "show"));
 			string[] s = HostRun.Shows(output);
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("Date/Year: \"1811\"", s[0]);
 			Assert.Contains("Date/Month: \"02\"", s[0]);
-			Assert.Contains("Money/Gold: \"27650\"", s[0]);
+			Assert.Contains("Money/Gold: \"27950\"", s[0]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[0]);
 			Assert.Contains("EventLancer/EventSprite [sprite] ui_events_lvs_bg", s[1]);
 			Assert.Contains("EventLancer/Lancer [sprite]", s[1]);
 			Assert.Contains("EventLancer/Spearman [sprite]", s[1]);
 			Assert.StartsWith("scene: TKL2", s[2]);
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
-			Assert.Contains("Money/Gold: \"27650\"", s[3]);
+			Assert.Contains("Money/Gold: \"27950\"", s[3]);
 			Assert.Contains("Money/Kurestal: \"571\"", s[3]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[3]);
 		}
@@ -95,7 +98,7 @@ namespace Tests
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("Date/Month: \"06\"", s[0]);
 			Assert.Contains("BattlethonIcon/BattlethonButton [sprite]", s[0]);
-			Assert.Contains("Money/Gold: \"29250\"", s[0]);
+			Assert.Contains("Money/Gold: \"29550\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[1]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[1]);
 			Assert.Contains("BattlethonEngage/Label: \"START BATTLETHON\"", s[1]);
@@ -109,20 +112,17 @@ namespace Tests
 			Assert.Contains("Battlethon(Clone)/LostBar/Collect [sprite]", s[3]);
 			Assert.DoesNotContain("Battlethon(Clone)", s[4]);
 			Assert.DoesNotContain("BattlethonIcon/BattlethonButton", s[4]);
-			Assert.Contains("Money/Gold: \"29250\"", s[4]);
+			Assert.Contains("Money/Gold: \"29550\"", s[4]);
 		}
 
-		// Job 16 in year 2: the village lists offer tier-2 classes; the second search of the summer (June's third week) offers
-		// the Lancer (UnitEnum.Lancer), which the recruitment list names and rates as the Warrior line's tier-2 class (it threw
-		// there while Swordsman had a value no list holds).
+		// Job 16 in year 2: the village lists offer tier-2 classes; a search in May's third week offers the Lancer
+		// (UnitEnum.Lancer), which the recruitment list names and rates as the Warrior line's tier-2 class (it threw there
+		// while Swordsman had a value no list holds).
 		[Fact]
 		public void A_village_search_in_year_two_lists_a_lancer()
 		{
-			string[] search = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7" };
-			string[] on = { "tap RecruitmentList/Exit", "wait 2.5", "tap OKButton/OK", "tap LeagueRanking/Exit", "tap MonthlyReport/OK",
-				"tap LeagueAnnouncement/OK", "tap LeagueAward/OK" };
-			string output = HostRun.Run(HostRun.NewSave(), ToJune1811.Concat(search).Concat(on)
-				.Concat(search).Concat(new[] { "tap Unit3", "wait 0.5", "show" }).ToArray());
+			string output = HostRun.Run(HostRun.NewSave(), With(ToMay1811, "tap RecruitButton", "wait 1", "tap Village", "tap Village",
+				"wait 7", "tap Unit1", "wait 0.5", "show"));
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("RecruitmentList/UnitProfile/Profile/Class: \"LANCER\"", output);
 			Assert.Contains("RecruitmentList/UnitProfile/Profile/Level: \"LV 5\"", output);

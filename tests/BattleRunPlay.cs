@@ -1,11 +1,13 @@
 namespace Tests
 {
 	// The play of tests/BattleRunTests.cs, recorded from a player's run (seed 1): a new game on Normal; the gold booster
-	// (job 38) eight taps at a time; two village searches, both offering the tutorial's three (the first list is emptied
-	// in the tutorial's week), and five recruits, the Unit4 and Unit5 slots bought between them; each unit levelled to 10
-	// with kurestal and advanced at 5 (the second archer to the lower class); at Speed3 every popup tapped away as it
-	// comes; in April 1810 the four BATTLE facility tiers and the Warrior and Archer class upgrades (option A) bought, then
-	// the five units advanced to the third tier, which BATTLE_4 opens (a slot moves as its unit advances).
+	// (job 38) eight taps at a time; two village searches and five recruits, the Unit4 and Unit5 slots bought between
+	// them: the tutorial's three (archer, warrior, knight), then two of the three village warriors that the second search
+	// offers (the Village league's announcement, which comes during the search, tapped away first; the second of the list,
+	// then the first); each unit levelled to 10 with kurestal and advanced at 5 to the upper class; at Speed3 every popup
+	// tapped away as it comes; in April 1810 the four BATTLE facility tiers and the Warrior and Archer class upgrades
+	// (option A) bought, then the five units advanced to the third tier, which BATTLE_4 opens (the City league's
+	// announcement, which comes meanwhile, tapped away before the fourth): a paladin, three berserkers and a sentinel.
 	static class BattleRunPlay
 	{
 		// From the start to the first week of February 1811, the Capital league's last match announced (the Village and
@@ -17,9 +19,10 @@ namespace Tests
 			"tap GoldBooster", "tap GoldBooster", "wait 1",
 			"tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Recruit", "wait 0.5",
 			"tap TutorialManager/OK", "wait 0.5", "tap Recruit", "wait 0.5", "tap Recruit", "wait 0.5",
-			"tap RecruitmentList/Exit", "wait 1", "tap TutorialManager/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot",
+			"tap RecruitmentList/Exit", "wait 2.5", "tap TutorialManager/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 1", "tap Unit5/UnitSlot",
 			"wait 1", "tap RecruitButton", "wait 1",
-			"tap Village", "tap Village", "wait 7", "tap Recruit", "wait 0.5", "tap Recruit", "wait 0.5",
+			"tap Village", "tap Village", "wait 7", "tap LeagueAnnouncement/OK", "wait 1.5", "tap Unit2", "wait 0.5", "tap Recruit",
+			"wait 0.5", "tap Recruit", "wait 0.5",
 			"tap RecruitmentList/Exit", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
@@ -42,9 +45,9 @@ namespace Tests
 			"tap LevelUp", "tap ExitTraining", "wait 0.3", "tap Unit4/UnitSlot", "wait 0.3", "tap LevelUp", "tap LevelUp",
 			"tap LevelUp", "tap LevelUp", "wait 0.1", "tap ClassAdv", "wait 0.3", "tap RightUpPanel/Button",
 			"tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done", "wait 0.3", "tap LevelUp",
-			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining", "wait 0.3", "tap Unit4/UnitSlot",
+			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining", "wait 0.3", "tap Unit5/UnitSlot",
 			"wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 0.1", "tap ClassAdv", "wait 0.3",
-			"tap RightDownPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
+			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
 			"wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
 			"wait 0.3", "tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "tap btnBattle_1",
 			"tap btnBattle_1", "wait 0.3", "tap btnBattle_2", "tap btnBattle_2", "wait 0.3", "tap btnBattle_3",
@@ -79,11 +82,11 @@ namespace Tests
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
 			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap Unit3/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap Unit4/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
+			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap LeagueAnnouncement/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap Unit4/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
+			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap Unit5/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "wait 2", "tap LeagueAnnouncement/OK", "wait 0.5", "wait 2", "wait 2",
+			"wait 0.3", "tap ExitTraining", "wait 0.1", "wait 2", "wait 2", "wait 2",
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5",
 			"tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5",

@@ -30,12 +30,12 @@ namespace Tests
 				"tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "show", "tap LancerSpearmanButton", "wait 1",
 				"tap Lancer", "wait 2", "show", "wait 38", "show" });
 			Assert.Contains("Date/Month: \"02\"", s[0]);
-			Assert.Contains("Money/Gold: \"121550\"", s[0]);
+			Assert.Contains("Money/Gold: \"121850\"", s[0]);
 			Assert.Contains("Money/Kurestal: \"821\"", s[0]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[0]);
 			Assert.StartsWith("scene: TKL2", s[1]);
 			Assert.StartsWith("scene: OptimizedLobby", s[2]);
-			Assert.Contains("Money/Gold: \"123550\"", s[2]);
+			Assert.Contains("Money/Gold: \"123850\"", s[2]);
 			Assert.Contains("Money/Kurestal: \"831\"", s[2]);
 			Assert.DoesNotContain("Events/LancerSpearmanButton", s[2]);
 			Assert.Contains("Events/UniCharLancer [sprite]", s[2]);
@@ -91,7 +91,7 @@ namespace Tests
 				"tap UnitManagement/Exit", "wait 1", "tap BattlethonButton", "wait 1", "show" },
 				Enumerable.Repeat(engage, 6).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
 			Assert.Contains("Unit2/Details/Name: \"Empty\"", s[0]);
-			Assert.Contains("Money/Gold: \"127550\"", s[0]);
+			Assert.Contains("Money/Gold: \"127850\"", s[0]);
 			Assert.Contains("Money/Kurestal: \"835\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[0]);
@@ -101,7 +101,7 @@ namespace Tests
 			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+1600\"", s[6]);
 			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+4\"", s[6]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 5 WINS\"", s[6]);
-			Assert.Contains("Money/Gold: \"129150\"", s[6]);
+			Assert.Contains("Money/Gold: \"129450\"", s[6]);
 			Assert.Contains("Money/Kurestal: \"839\"", s[6]);
 			Assert.DoesNotContain("Battlethon(Clone)", s[7]);
 		}
@@ -110,13 +110,14 @@ namespace Tests
 		// while a match is declared); its first room is fought from the panel (Explore, Fight) and won; back in the lobby
 		// DungeonManager pays the room (1000 gold, 5 kurestal) and the panel shows room 1 explored and room 2 next. The two
 		// other rooms won, the dungeon is conquered: DungeonAchListener counts D1, its notice shows, and the achievements
-		// panel lists its medal, lit, among the recent ones.
+		// panel lists its medal, lit, among the recent ones (once the King's league match announced meanwhile, which shows
+		// when the panel closes, is tapped away).
 		[Fact]
 		public void A_dungeon_room_won_pays_its_reward_and_moves_on_to_the_next_room_and_the_cleared_dungeon_lights_its_medal()
 		{
 			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "show", "tap Dungeon1", "wait 1",
 				"show", "tap Explore", "wait 1", "show", "tap Fight", "wait 3", "show", "wait 37", "show", "tap Fight", "wait 40", "tap Fight",
-				"wait 13.5", "show", "tap CloseDungeon", "wait 1", "tap AchievementButton", "wait 1", "show" });
+				"wait 13.5", "show", "tap CloseDungeon", "wait 1", "tap OKButton/OK", "wait 0.5", "tap AchievementButton", "wait 1", "show" });
 			Assert.DoesNotContain("DungeonPanel(Clone)", s[0]);
 			Assert.DoesNotContain("Panels/ClassAdv/", s[0]);
 			Assert.Contains("Date/NextLeagueTop: \"NEXT LEAGUE\"", s[0]);
@@ -125,13 +126,13 @@ namespace Tests
 			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 1\"", s[2]);
 			Assert.Contains("ExploringPanel/GoldValue: \"+1000\"", s[2]);
 			Assert.Contains("ExploringPanel/KurestalValue: \"+5\"", s[2]);
-			Assert.Contains("Money/Gold: \"127550\"", s[2]);
+			Assert.Contains("Money/Gold: \"127850\"", s[2]);
 			Assert.StartsWith("scene: TKL2", s[3]);
 			Assert.StartsWith("scene: OptimizedLobby", s[4]);
 			Assert.Contains("ThreeRoom/Room1/RoomState [sprite] ui_dungeon_staging_levelchoose_explored", s[4]);
 			Assert.Contains("ThreeRoom/Room2/Graphic [sprite] ui_dungeon_staging_levelchoose_3selection_active", s[4]);
 			Assert.Contains("ExploringPanel/MatchTitle: \"BATTLE 2\"", s[4]);
-			Assert.Contains("Money/Gold: \"128550\"", s[4]);
+			Assert.Contains("Money/Gold: \"128850\"", s[4]);
 			Assert.Contains("Money/Kurestal: \"840\"", s[4]);
 			Assert.Contains("InitPanel/Conquered: \"CONQUERED\"", s[5]);
 			Assert.Contains("AchievementNotification/AchName: \"DUNGEON 1 CLEARED\"", s[5]);

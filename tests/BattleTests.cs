@@ -45,7 +45,7 @@ namespace Tests
 				"tap Next", "wait 8", "tap OK", "wait 1", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 				"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap RecruitButton", "wait 1", "tap Village",
 				"tap Village", "wait 7", "tap Unit2", "wait 0.5", "tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5",
-				"tap RecruitmentList/Exit", "wait 0.5", "tap Unit1/UnitSlot", "wait 1", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
+				"tap RecruitmentList/Exit", "wait 1", "tap Unit1/UnitSlot", "wait 1", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
 				"wait 0.5", "tap Speed3", "wait 10", "tap LeagueAnnouncement/OK", "wait 5",
 				"tap OKButton/OK", "wait 30", "show", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK",
 				"wait 0.5", "tap QuestButton", "wait 0.5", "show", "tap RoyalContingent", "wait 0.5", "show",
@@ -100,20 +100,20 @@ namespace Tests
 			Assert.Contains("Row1/Name: \"LIONS\"", s[0]);
 			Assert.Contains("Row1/Win: \"3\"", s[0]);
 			Assert.Contains("NextLeague: \"TBA\"", s[0]);
-			// First place: 2000 gold and 30 kurestal (19400 gold before the last match, which paid 250), the City league next.
+			// First place: 2000 gold and 30 kurestal (19700 gold before the last match, which paid 250), the City league next.
 			Assert.Contains("LeagueAward/Rank: \"FIRST\"", s[1]);
 			Assert.Contains("LeagueAward/Gold: \"+2000\"", s[1]);
 			Assert.Contains("LeagueAward/NextLeague: \"CITY LEAGUE\"", s[1]);
-			Assert.Contains("Money/Gold: \"21650\"", s[1]);
+			Assert.Contains("Money/Gold: \"21950\"", s[1]);
 			Assert.Contains("Money/Kurestal: \"500\"", s[1]);
 			// The siege popup of an open village, then the won siege: the village is held, 340 paid and 500 gained.
 			Assert.Contains("Siege/SiegeTitleValue: \"HILLTOWN HAMLET\"", s[2]);
 			Assert.Contains("Siege/SiegeCostValue: \"-340\"", s[2]);
 			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_av", s[2]);
-			Assert.Contains("Money/Gold: \"22050\"", s[2]);
+			Assert.Contains("Money/Gold: \"22350\"", s[2]);
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
 			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_idle", s[3]);
-			Assert.Contains("Money/Gold: \"22210\"", s[3]);
+			Assert.Contains("Money/Gold: \"22510\"", s[3]);
 		}
 	}
 }

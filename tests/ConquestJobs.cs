@@ -53,18 +53,21 @@ namespace Tests
 			c.AddRange(new[] { "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap Unit3", "wait 0.5",
 				"tap Recruit", "wait 1", "tap TutorialManager/OK", "wait 0.5" });
 			c.AddRange(Recruit(2));
-			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1" });
+			// The days stay stopped under the list after the results step's OK (3.5 seconds): the wait after its Exit gives
+			// them that time back, for the dates of the matches and sieges below.
+			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 4.5", "tap UpgradeButton", "wait 1", "tap btnUpgradeFacility", "wait 1" });
 			for (int i = 1; i <= 4; i++)
 				c.AddRange(new[] { "tap btnBattle_" + i, "tap btnBattle_" + i, "wait 0.3" });
-			// Slots 4 and 5 bought (2000 and 4000 gold), the unit-upgrades step closed, and a second village search. The list
-			// offers the tutorial's three again: RecruitmentListControl.Reset keeps the tutorial flag when the list empties in
-			// the tutorial's week.
+			// Slots 4 and 5 bought (2000 and 4000 gold), the unit-upgrades step closed, the league announcement of week 3 tapped
+			// away, and a second village search: two of its village recruits hired.
 			c.AddRange(new[] { "tap UpgradeFacility/Exit", "wait 0.5", "tap TutorialManager/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 1",
-				"tap Unit5/UnitSlot", "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 4" });
+				"tap Unit5/UnitSlot", "wait 1.5", "tap LeagueAnnouncement/OK", "wait 0.5", "tap RecruitButton", "wait 1", "tap Village",
+				"tap Village", "wait 4" });
 			c.AddRange(Recruit(2));
-			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 0.5", "tap LeagueAnnouncement/OK", "wait 0.5" });
-			// A levelled unit moves in the lobby row: these slots reach the five in turn.
-			foreach (int slot in new[] { 1, 2, 3, 4, 4 })
+			c.AddRange(new[] { "tap RecruitmentList/Exit", "wait 0.5" });
+			// The lobby row is sorted by class, so an advanced unit can move behind the next one (seed 2's archer in slot 4):
+			// these slots reach the five with either seed's recruits.
+			foreach (int slot in new[] { 1, 2, 3, 4, 4, 5 })
 				c.AddRange(Level(slot));
 			// The Village league's matches, sieges from month 3.
 			c.AddRange(new[] { "tap Speed3", "wait 5", "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5",
@@ -75,9 +78,10 @@ namespace Tests
 			c.AddRange(Siege("Luogh Village"));
 			c.AddRange(new[] { "tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
 				"tap MonthlyReport/OK", "wait 0.5", "show" });
-			// Luogh Village is besieged when the league ends: defended, then Jainesmire taken.
-			c.AddRange(Siege("Luogh Village"));
-			c.AddRange(new[] { "show" });
+			// Hilltown Hamlet is besieged when the league ends: defended, the next league's announcement tapped away, then
+			// Jainesmire taken.
+			c.AddRange(Siege("Hilltown Hamlet"));
+			c.AddRange(new[] { "show", "tap LeagueAnnouncement/OK" });
 			c.AddRange(Siege("Jainesmire"));
 			return c;
 		}
@@ -88,7 +92,9 @@ namespace Tests
 			List<string> c = ThreeHeld();
 			c.AddRange(new[] { "tap ClassDatabase", "wait 1.5", "tap ClassDB/Exit", "wait 1", "wait 3", "tap OKButton/OK", "wait 15",
 				"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
+			// Back from Tevmont, the next match's announcement tapped away before the siege of Hollorim.
 			c.AddRange(Siege("Tevmont"));
+			c.AddRange(new[] { "tap OKButton/OK" });
 			c.AddRange(Siege("Hollorim"));
 			c.AddRange(new[] { "tap OKButton/OK", "wait 15", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5" });
 			c.AddRange(Siege("Gladery"));
@@ -104,9 +110,9 @@ namespace Tests
 			string output = HostRun.Run(HostRun.NewSave(), c.ToArray());
 			string[] s = HostRun.Shows(output);
 			Assert.DoesNotContain("[exception]", output);
-			// One held (Luogh Village besieged), then two: the building stays locked.
+			// One held (Hilltown Hamlet besieged), then two: the building stays locked.
 			Assert.Contains("Map/ClassDatabase/Sprite [sprite] map_icon_settlement_academy_unav", s[0]);
-			Assert.Contains("Luogh Village/Icon [sprite] map_icon_settlement_village_siege", s[0]);
+			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_siege", s[0]);
 			Assert.Contains("Map/ClassDatabase/Sprite [sprite] map_icon_settlement_academy_unav", s[1]);
 			// Three held: the building opens, with its tutorial step.
 			Assert.Contains("Jainesmire/Icon [sprite] map_icon_settlement_village_idle", s[2]);

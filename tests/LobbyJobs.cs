@@ -57,11 +57,34 @@ namespace Tests
 		[Fact]
 		public void An_empty_team_name_gets_the_default_which_the_lobby_shows_with_the_flag_and_difficulty()
 		{
-			string[] s = HostRun.Shows(HostRun.Run(HostRun.NewSave(), With(EmptyName, "tap ExitAnnouncement", "tap SettingsButton", "wait 1", "show")));
+			// The settings panel opened in the lobby, before the first step's OK.
+			System.Collections.Generic.List<string> play = new System.Collections.Generic.List<string>(With(EmptyName, "show"));
+			play.InsertRange(play.IndexOf("tap OK"), new[] { "tap SettingsButton", "wait 1", "show", "tap CloseSettings", "wait 0.5" });
+			string[] s = HostRun.Shows(HostRun.Run(HostRun.NewSave(), play.ToArray()));
 			Assert.Contains("CustomConfirmPanel/TeamName: \"TALTEVIO\"", s[0]);
-			Assert.Contains("Announcement/Player/General: \"TALTEVIO\"", s[1]);
-			Assert.Contains("Announcement/Player/FlagIcon [sprite] ui_flag_ally_icon_05", s[1]);
 			Assert.Contains("Settings/Difficulty: \"INSANE MODE\"", s[1]);
+			Assert.Contains("Announcement/Player/General: \"TALTEVIO\"", s[2]);
+			Assert.Contains("Announcement/Player/FlagIcon [sprite] ui_flag_ally_icon_05", s[2]);
+		}
+
+		// Job 11's popups queue behind a panel: the quest board tapped open in the frame of the week's tick that queues the
+		// league announcement (seed 7, the host's clock makes the frames exact) comes up and closes with its Exit; the
+		// announcement waits until then, and its OK lets the days run.
+		[Fact]
+		public void A_popup_queued_while_a_tapped_panel_opens_waits_until_that_panel_is_closed()
+		{
+			string[] newGame = { "wait 10", "tap StartGame", "wait 2", "tap GameSlot3", "wait 2", "tap Hard", "wait 1", "tap PlayerFlagButton1",
+				"tap Next", "wait 1", "tap Input", "type Wolves", "tap Next", "wait 1", "tap Next", "wait 8", "tap OK", "wait 1" };
+			string[] play = With(With(newGame, HostRun.TutorialSearch), "wait 8.6", "tap QuestButton", "wait 0.016", "show", "tap Quest/Exit",
+				"wait 1", "show", "tap LeagueAnnouncement/OK", "wait 10", "show");
+			string[] s = HostRun.Shows(HostRun.Run(new[] { "--seed", "7" }, HostRun.NewSave(), play));
+			Assert.Contains("Date/Week: \"03\"", s[0]);
+			Assert.Contains("Panels/Quest/Exit", s[0]);
+			Assert.DoesNotContain("LeagueAnnouncement/", s[0]);
+			Assert.DoesNotContain("Panels/Quest/", s[1]);
+			Assert.Contains("LeagueAnnouncement/OK", s[1]);
+			Assert.DoesNotContain("LeagueAnnouncement/", s[2]);
+			Assert.Contains("Date/Week: \"04\"", s[2]);
 		}
 
 		[Fact]

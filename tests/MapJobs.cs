@@ -190,7 +190,7 @@ namespace Tests
 			string save = HostRun.NewSave();
 			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string>(With(ToMarch));
 			string[] recruitment = { "tap RecruitButton", "wait 1.5", "show", "tap Village", "tap Village", "wait 1", "show",
-				"tap TutorialManager/OK", "wait 5.5", "show", "tap TutorialManager/OK", "wait 0.5", "show", "tap RecruitmentList/Exit", "wait 0.5" };
+				"tap TutorialManager/OK", "wait 5.5", "show", "tap TutorialManager/OK", "wait 9", "show", "tap RecruitmentList/Exit", "wait 0.5" };
 			all.InsertRange(NewGame.Length + 1, recruitment);
 			// A show before the quest step's OK.
 			all.Insert(all.IndexOf("tap TutorialManager/OK", NewGame.Length + 1 + recruitment.Length), "show");
@@ -213,6 +213,9 @@ namespace Tests
 			Assert.Contains("RecruitmentList/Place: \"VILLAGE\"", s[3]);
 			Assert.DoesNotContain("TutorialPointerRecResult", s[3]);
 			Assert.DoesNotContain("TutorialManager/", s[3]);
+			// The step's OK leaves the days stopped under the open list.
+			System.Func<string, int> week = show => int.Parse(Regex.Match(show, "Date/Week: \"(\\d+)\"").Groups[1].Value);
+			Assert.Equal(week(s[2]), week(s[3]));
 			s = s.Skip(4).ToArray();
 			// Month 2, after its report: the quest step.
 			Assert.Contains("Date/Month: \"02\"", s[0]);
@@ -240,7 +243,6 @@ namespace Tests
 			Assert.DoesNotContain("TutorialManager/", s[8]);
 			Assert.Contains("Money/Kurestal: \"20\"", s[8]);
 			Assert.DoesNotContain("BlockInput1", s[8]);
-			System.Func<string, int> week = show => int.Parse(Regex.Match(show, "Date/Week: \"(\\d+)\"").Groups[1].Value);
 			Assert.Equal(week(s[8]) + 1, week(s[9]));
 			// Continued: every step shown so far is kept as shown; none comes back.
 			output = HostRun.Run(save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 10", "show", "tap Speed3", "wait 20", "show");
@@ -272,8 +274,7 @@ namespace Tests
 		{
 			System.Collections.Generic.List<string> all = new System.Collections.Generic.List<string>(HostRun.NewHardGame);
 			all.AddRange(System.Linq.Enumerable.Repeat("tap GoldBooster", 48));
-			// The tutorial's village search; its three recruits are hired in the first week (a list emptied later keeps the
-			// tutorial's recruits for the next search).
+			// The tutorial's village search; its three recruits are hired.
 			all.AddRange(new[] { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 1", "tap TutorialManager/OK",
 				"wait 1", "tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "tap btnAdmin_1",
 				"tap btnAdmin_1", "wait 0.3", "tap btnAdmin_2", "tap btnAdmin_2", "wait 0.3", "tap UpgradeFacility/Exit", "wait 0.5",
@@ -304,7 +305,8 @@ namespace Tests
 		// needs BATTLE_4, bought in April) wins the Royal Contingent's two story quests of February and March 1810 (160 and
 		// 180 reputation: Respected) and the Village and City leagues; back from the City league's last match in September
 		// (odd month, league above City, no other marker) the quest event is on the map. Its page is the Royal Contingent's
-		// event quest; engaged and won, it pays 5000 gold, 50 kurestal and 150 reputation and leaves.
+		// event quest; engaged and won, it pays 5000 gold, 50 kurestal and 150 reputation and leaves (the board opened once
+		// the Capital league's announcement, up on the return, is tapped away).
 		[Fact]
 		public void A_quest_event_shows_on_the_map_at_Respected_reputation_and_is_fought_from_its_page()
 		{
@@ -322,14 +324,14 @@ namespace Tests
 					"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5",
 					"tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK", "wait 0.5", "tap RateUs/Rate/NoThanks", "tap TutorialManager/OK",
 					"wait 0.5" });
-			all.AddRange(new[] { "show", "tap QuestEvent", "wait 0.5", "show", "tap Engage", "wait 15", "show", "tap QuestButton", "wait 0.5",
-				"tap RoyalContingent", "wait 0.5", "show" });
+			all.AddRange(new[] { "show", "tap QuestEvent", "wait 0.5", "show", "tap Engage", "wait 15", "show", "tap LeagueAnnouncement/OK",
+				"wait 0.5", "tap QuestButton", "wait 0.5", "tap RoyalContingent", "wait 0.5", "show" });
 			string output = HostRun.Run(HostRun.NewSave(), all.ToArray());
 			Assert.DoesNotContain("[exception]", output);
 			string[] s = HostRun.Shows(output);
 			string[] last = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(s, s.Length - 4));
 			Assert.Contains("Date/Month: \"09\"", last[0]);
-			Assert.Contains("Money/Gold: \"159350\"", last[0]);
+			Assert.Contains("Money/Gold: \"159650\"", last[0]);
 			Assert.Contains("Money/Kurestal: \"1736\"", last[0]);
 			Assert.Contains("Map/Events/QuestEvent [sprite]", last[0]);
 			Assert.Contains("QuestSelection/FactionName: \"THE ROYAL CONTINGENT\"", last[1]);
@@ -340,7 +342,7 @@ namespace Tests
 			// Won: three days on, paid, and the marker gone.
 			Assert.StartsWith("scene: OptimizedLobby", last[2]);
 			Assert.Contains("Date/Week: \"03\"", last[2]);
-			Assert.Contains("Money/Gold: \"164350\"", last[2]);
+			Assert.Contains("Money/Gold: \"164650\"", last[2]);
 			Assert.Contains("Money/Kurestal: \"1786\"", last[2]);
 			Assert.DoesNotContain("QuestEvent", last[2]);
 			Assert.Contains("QuestSelection/Reputation/ReputationPoints: \"(150/600)\"", last[3]);

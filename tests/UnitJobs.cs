@@ -46,7 +46,8 @@ namespace Tests
 			string save = HostRun.NewSave();
 			string[] s = Play(save, NewGame, "tap RecruitButton", "wait 1", "tap Forest", "tap Forest", "show",
 				"tap Village", "tap Village", "wait 1", "show", "wait 5", "tap OK", "show", "tap Recruit", "wait 1", "show", "tap Recruit", "wait 1", "show",
-				"tap Exit", "wait 8");
+				"tap Exit", "wait 8", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 7", "tap LeagueAnnouncement/OK", "wait 4",
+				"show");
 			Assert.Contains("Money/Gold: \"2500\"", s[0]);
 			Assert.Contains("Money/Gold: \"2000\"", s[1]);
 			Assert.DoesNotContain("Recruitment/", s[1]);
@@ -67,6 +68,9 @@ namespace Tests
 			Assert.Matches("[\\t;]" + cls.ToLower() + ",true;", prefs.ToLower());
 			Assert.Contains("AchManagerSave0R1\t1/0", prefs);
 			Assert.Contains("AchManagerSave0R3\t1/0", prefs);
+			// The tutorial's list ran out in the second week: the next search rolls village recruits, not the tutorial's three.
+			Assert.Contains("RecruitmentList/Units/Unit1/Name", s[5]);
+			Assert.DoesNotMatch("RecruitmentList/Units/Unit\\d/Name: \"(CYRENO|GALVARIO|ARISTO)\"", s[5]);
 		}
 
 		[Fact]
@@ -85,14 +89,14 @@ namespace Tests
 		}
 
 		// Nine units (three searches): gold from the booster (job 38, eight taps). The tutorial's three are hired in the first
-		// week: a list emptied in the second keeps the tutorial's recruits for the next search (RecruitmentListControl.Reset).
+		// week, then two searches' village recruits, the league announcement of week 3 tapped away between them.
 		[Fact]
 		public void Unit_management_pages_the_roster_moves_units_in_and_out_of_the_party_and_dismisses()
 		{
 			string[] search = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 6", "tap Recruit", "tap Recruit", "tap Recruit",
 				"wait 1", "tap Exit", "wait 1" };
 			string[] play = NewGame.Concat(Enumerable.Repeat("tap GoldBooster", 8)).Concat(search.Take(5)).Concat(new[] { "tap OK" })
-				.Concat(search.Skip(5)).Concat(search).Concat(new[] { "wait 3", "tap LeagueAnnouncement/OK", "wait 1" }).Concat(search).ToArray();
+				.Concat(search.Skip(5)).Concat(search).Concat(new[] { "wait 4", "tap LeagueAnnouncement/OK", "wait 1" }).Concat(search).ToArray();
 			string[] s = Play(HostRun.NewSave(), play, "tap ManageUnitButton", "wait 1", "show", "tap Next", "wait 1", "show",
 				"tap Previous", "wait 1", "tap ToBattle#4", "wait 1", "show", "tap ToBattle#1", "wait 1", "show", "tap ToBattle#4", "wait 1", "show",
 				"tap Dismiss#2", "wait 1", "show", "tap Yes", "wait 1", "show",

@@ -67,7 +67,9 @@ namespace Tests
 				// The unit-upgrades tutorial step that BATTLE_1 starts: its tap gives 10 kurestal and ends the step.
 				"tap btnUpgradeUnit", "wait 1", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
 				"wait 0.5", "show", "tap Archer/SKILL_1/UpgradeButton", "wait 0.5",
-				"tap UpgradeClass/Exit", "wait 0.5", "tap TutorialManager/OK", "wait 15", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
+				"tap UpgradeClass/Exit", "wait 0.5", "tap TutorialManager/OK", "wait 15",
+				// Week 3's league announcement tapped away before the upgrade panel.
+				"tap LeagueAnnouncement/OK", "wait 0.5", "tap UpgradeButton", "wait 1", "tap btnUpgradeUnit", "wait 1", "tap chkArcher",
 				"wait 0.5", "show", "tap Archer/SKILL_1/btnB", "wait 0.5", "show" });
 			string[] s = Play(taps.ToArray());
 			Assert.Contains("TabInfo/ClassTitle: \"SENTRY SPIRE\"", s[0]);

@@ -451,6 +451,7 @@ namespace Host
 			// Active when added, so that DungeonPanel.Awake makes it the instance; it hides itself on its first Start
 			// (PopupPanel) until PanelManager shows it.
 			GameObject go = new GameObject("DungeonPanel");
+			go.tag = "Popup";
 			go.AddComponent<UIPanel>();
 			go.AddComponent<PopupPanel>();
 			DungeonPanel panel = go.AddComponent<DungeonPanel>();
@@ -559,6 +560,7 @@ namespace Host
 		static Object MakeBattlethonPanel()
 		{
 			GameObject go = new GameObject("Battlethon");
+			go.tag = "Popup";
 			go.AddComponent<UIPanel>();
 			BattlethonPanel panel = go.AddComponent<BattlethonPanel>();
 			panel.rightPanel = Host.Build.Make("RightPanel", go);

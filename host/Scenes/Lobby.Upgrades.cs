@@ -44,8 +44,7 @@ namespace Host
 			return t != null ? t.gameObject : Host.Build.Make(name, r.panels);
 		}
 
-		// A panel the scene holds active so its parts wake, and that hides itself on its first Start (PopupPanel). None is
-		// tagged Popup: PanelManager holds a queued panel back while a Popup is open, and the class detail opens over the grid.
+		// A panel the scene holds active so its parts wake, and that hides itself on its first Start (PopupPanel).
 		static GameObject Popup(string name, GameObject parent)
 		{
 			Transform t = parent.transform.Find(name);

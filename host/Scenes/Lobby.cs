@@ -50,6 +50,15 @@ namespace Host
 			BuildPlatform(r);
 			BuildBattleEntries(r);
 			PauseAndQuit(r);
+
+			// PanelManager shows a queued panel only while no panel tagged Popup is up, so the panels that it queues carry
+			// the tag (the dungeon and battlethon prefabs too). Not the settings panel and the class database grid: the
+			// yes/no dialog and the card detail are queued over them.
+			foreach (string name in new[] { "Announcement", "LeagueAnnouncement", "LeagueRanking", "LeagueAward", "MonthlyReport",
+				"KingNotification", "EventLancer", "EndGame", "RateUs", "UniCharNotification", "Siege", "BlackMarket", "Quest",
+				"QuestSelection", "Recruitment", "RecruitmentList", "Training", "UnitManagement", "Upgrade", "UpgradeFacility",
+				"UpgradeClass", "AchievementsPanel", "PremiumBuy", "ClassDBDetail" })
+				r.panels.transform.Find(name).gameObject.tag = "Popup";
 		}
 
 		// The pause screen that PauseGameManager shows when the program loses focus (PauseGameClose resumes); in the
