@@ -86,7 +86,7 @@ namespace Tests
 			return c;
 		}
 
-		// On from three held: the rest of group 2 (Tevmont, Hollorim), which opens Gladery, and Gladery taken.
+		// On from three held: the rest of group 2 (Tevmont, Hollorim) and Gladery taken.
 		static List<string> GladeryTaken()
 		{
 			List<string> c = ThreeHeld();
@@ -126,7 +126,7 @@ namespace Tests
 			Assert.Contains("ClassDBRightPanel/ClassName: \"KNIGHT'S BONUSES :\"", s[5]);
 			Assert.Contains("Stats/Stat3/Value: \"+30%\"", s[5]);
 		}
-		// Group 2 held opens Gladery; the city taken, the market's door stays shut, then opens on its 28-day count and
+		// Gladery taken, the market's door stays shut, then opens on its 28-day count and
 		// stays open through a battle fought in its window. A trade each way changes gold and crystals by the amounts
 		// shown (crystals for gold with Golden Scale's FRIENDLY bonus), and a bundle beyond the gold held is refused.
 		// Job 33: Gladery, the first city held, brings the black market's map marker (EventUniqueCharManager) at once; it
