@@ -250,10 +250,16 @@ public class LeagueManager : MonoBehaviour
 	/// <summary>
 	/// Days before the next match. Within a league it is a multiple of 28; before a league is
 	/// declared it is not, so the calendar shows the date as TBA until it declares the league.
+	/// A match whose day has come without being fought (a game continued from its match day) is
+	/// put off to the same day a month on.
 	/// </summary>
 	public int GetLeague()
 	{
 		LoadLeagueData();
+		if (daysB4Match <= 0)
+		{
+			daysB4Match += DAYS_BETWEEN_MATCHES;
+		}
 		SetBattleDate();
 		return daysB4Match;
 	}

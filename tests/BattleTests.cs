@@ -33,6 +33,35 @@ namespace Tests
 			Assert.Contains("Date/Month: \"02\"", s[2]);
 		}
 
+		// Jobs 6 and 29: a game left on its first match day (the "TO BATTLE" announcement up, the week's save made) and
+		// continued puts the unfought match off a month: the countdown runs from 28 days, the match comes on 1810/03
+		// week 01, is fought, and the next one is 28 days on.
+		[Fact]
+		public void A_match_left_unfought_on_its_day_comes_a_month_later_in_the_continued_game()
+		{
+			string save = HostRun.NewSave();
+			string[] seed = { "--seed", "9" };
+			string output = HostRun.Run(seed, save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "tap Normal",
+				"wait 1", "tap PlayerFlagButton2", "tap Next", "wait 1", "tap Input", "type Owls", "tap Next", "wait 1", "tap Next",
+				"wait 8", "tap OK", "wait 1", "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 1",
+				"tap TutorialManager/OK", "wait 5", "tap Recruit", "tap TutorialManager/OK", "tap RecruitmentList/Exit", "wait 12",
+				"tap LeagueAnnouncement/OK", "wait 20", "show");
+			Assert.Contains("NextLeague: \"0 Day\"", HostRun.Shows(output)[0]);
+			output = HostRun.Run(seed, save, "wait 10", "tap StartGame", "wait 2", "tap GameSlot1", "wait 8",
+				"tap MonthlyReport/OK", "tap TutorialManager/OK", "wait 0.5", "show", "wait 14", "tap Announcement/BottomBar/OKButton/OK",
+				"wait 16", "show", "tap OKButton/OK", "wait 30", "show");
+			string[] s = HostRun.Shows(output);
+			Assert.DoesNotContain("[exception]", output);
+			Assert.Contains("Date/Month: \"02\"", s[0]);
+			Assert.Contains("NextLeague: \"28 Days\"", s[0]);
+			Assert.Contains("OKButton/OK: \"TO BATTLE\"", s[1]);
+			Assert.Contains("Date/Month: \"03\"", s[1]);
+			Assert.Contains("Date/Week: \"01\"", s[1]);
+			Assert.Contains("Row3/Name: \"OWLS\"", s[2]);
+			Assert.Contains("Row3/Loss: \"1\"", s[2]);
+			Assert.Contains("NextLeague: \"28 Days\"", s[2]);
+		}
+
 		// Jobs 27 and 30: on Normal the tutorial's warrior, levelled twice with the gold booster's kurestal (job 38), wins
 		// the league's first match (level 1, it loses, as the tutorial's three do); in month 2 the Royal Contingent's
 		// first story quest is open; "Engage" fights it in TKL2, and back in the lobby the quest's 3 battle days have
