@@ -8,6 +8,11 @@ namespace Tests
 	// tapped away as it comes; in April 1810 the four BATTLE facility tiers and the Warrior and Archer class upgrades
 	// (option A) bought, then the five units advanced to the third tier, which BATTLE_4 opens (the City league's
 	// announcement, which comes meanwhile, tapped away before the fourth): a paladin, three berserkers and a sentinel.
+	// Closing the class advancement panel leaves the days stopped under the training window, so after each advancement
+	// the training window is closed and the days get back the time that they ran under it when the run was recorded:
+	// two days after the first unit's; half a second after the other four's, their window then opened again for their
+	// last five levels (so the map's clouds draw from the shared random sequence between the same level-ups as
+	// recorded); after each third-tier advancement, the day that passed under it.
 	static class BattleRunPlay
 	{
 		// From the start to the first week of February 1811, the Capital league's last match announced (the Village and
@@ -35,20 +40,24 @@ namespace Tests
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster",
 			"tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap GoldBooster", "tap LevelUp",
-			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining", "wait 0.3", "tap Unit2/UnitSlot",
+			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining", "wait 2.56", "tap Unit2/UnitSlot",
 			"wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 0.1", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
+			"tap ExitTraining", "wait 0.46", "tap Unit2/UnitSlot", "wait 0.3", "tap LevelUp", "tap LevelUp",
+			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
 			"wait 0.3", "tap Unit3/UnitSlot", "wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp",
 			"wait 0.1", "tap ClassAdv", "wait 0.3", "tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2",
-			"tap AdvanceClass", "wait 0.3", "tap Done", "wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp",
+			"tap AdvanceClass", "wait 0.3", "tap Done", "tap ExitTraining", "wait 0.46", "tap Unit3/UnitSlot", "wait 0.3",
+			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp",
 			"tap LevelUp", "tap ExitTraining", "wait 0.3", "tap Unit4/UnitSlot", "wait 0.3", "tap LevelUp", "tap LevelUp",
 			"tap LevelUp", "tap LevelUp", "wait 0.1", "tap ClassAdv", "wait 0.3", "tap RightUpPanel/Button",
-			"tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done", "wait 0.3", "tap LevelUp",
+			"tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done", "tap ExitTraining",
+			"wait 0.46", "tap Unit4/UnitSlot", "wait 0.3", "tap LevelUp",
 			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining", "wait 0.3", "tap Unit5/UnitSlot",
 			"wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 0.1", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
+			"tap ExitTraining", "wait 0.46", "tap Unit5/UnitSlot", "wait 0.3", "tap LevelUp", "tap LevelUp",
+			"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap ExitTraining",
 			"wait 0.3", "tap UpgradeButton", "wait 0.5", "tap btnUpgradeFacility", "wait 0.5", "tap btnBattle_1",
 			"tap btnBattle_1", "wait 0.3", "tap btnBattle_2", "tap btnBattle_2", "wait 0.3", "tap btnBattle_3",
 			"tap btnBattle_3", "wait 0.3", "tap btnBattle_4", "tap btnBattle_4", "wait 0.3", "tap UpgradeFacility/Exit",
@@ -78,15 +87,15 @@ namespace Tests
 			"tap Archer/SKILL_5/UpgradeButton", "wait 0.2", "tap Archer/SKILL_5/btnA", "wait 0.2", "tap UpgradeClass/Exit",
 			"wait 0.5", "tap TutorialManager/OK", "wait 0.5", "tap Unit1/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap Unit2/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
+			"wait 0.3", "tap ExitTraining", "wait 0.3", "tap Unit2/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap Unit3/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
+			"wait 0.3", "tap ExitTraining", "wait 0.3", "tap Unit3/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap LeagueAnnouncement/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
+			"wait 0.3", "tap ExitTraining", "wait 0.3", "tap LeagueAnnouncement/OK", "wait 0.5", "tap Unit4/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "tap Unit5/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
+			"wait 0.3", "tap ExitTraining", "wait 0.3", "tap Unit5/UnitSlot", "wait 0.6", "tap ClassAdv", "wait 0.3",
 			"tap RightUpPanel/Button", "tap RightFullPanel/Button", "wait 0.2", "tap AdvanceClass", "wait 0.3", "tap Done",
-			"wait 0.3", "tap ExitTraining", "wait 0.1", "wait 2", "wait 2", "wait 2",
+			"wait 0.3", "tap ExitTraining", "wait 0.3", "wait 2", "wait 2", "wait 2",
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5",
 			"tap MonthlyReport/OK", "wait 0.5", "wait 2", "wait 2", "tap OKButton/OK", "wait 0.5", "wait 2", "wait 2",
 			"tap OKButton/OK", "wait 0.5", "wait 2", "wait 2", "wait 2", "wait 2", "tap LeagueRanking/Exit", "wait 0.5",

@@ -78,9 +78,10 @@ namespace Tests
 			c.AddRange(Siege("Luogh Village"));
 			c.AddRange(new[] { "tap OKButton/OK", "wait 30", "tap LeagueRanking/Exit", "wait 0.5", "tap LeagueAward/OK", "wait 0.5",
 				"tap MonthlyReport/OK", "wait 0.5", "show" });
-			// Hilltown Hamlet is besieged when the league ends: defended, the next league's announcement tapped away, then
-			// Jainesmire taken.
-			c.AddRange(Siege("Hilltown Hamlet"));
+			// One of the two held villages is besieged when the league ends (Luogh Village with seed 1, Hilltown Hamlet with
+			// seed 2; a tap on the other does nothing): defended, the next league's announcement tapped away, then Jainesmire
+			// taken.
+			c.AddRange(new[] { "wait 1", "tap Hilltown Hamlet", "tap Luogh Village", "wait 0.5", "tap EngageSiege", "wait 25" });
 			c.AddRange(new[] { "show", "tap LeagueAnnouncement/OK" });
 			c.AddRange(Siege("Jainesmire"));
 			return c;
@@ -106,13 +107,14 @@ namespace Tests
 		{
 			List<string> c = ThreeHeld();
 			c.AddRange(new[] { "show", "tap ClassDatabase", "wait 1.5", "show", "tap ClassDB/Exit", "wait 1", "key R", "tap ClassDatabase",
-				"wait 1.5", "show", "tap ClassDBCard(Clone)", "wait 1", "show" });
+				"wait 1.5", "show", "tap ClassDBCard(Clone)", "wait 1", "show", "tap ClassDBDetail/Exit", "wait 3", "show", "tap ClassDB/Exit",
+				"wait 3", "show" });
 			string output = HostRun.Run(HostRun.NewSave(), c.ToArray());
 			string[] s = HostRun.Shows(output);
 			Assert.DoesNotContain("[exception]", output);
-			// One held (Hilltown Hamlet besieged), then two: the building stays locked.
+			// One held (Luogh Village besieged), then two: the building stays locked.
 			Assert.Contains("Map/ClassDatabase/Sprite [sprite] map_icon_settlement_academy_unav", s[0]);
-			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_siege", s[0]);
+			Assert.Contains("Luogh Village/Icon [sprite] map_icon_settlement_village_siege", s[0]);
 			Assert.Contains("Map/ClassDatabase/Sprite [sprite] map_icon_settlement_academy_unav", s[1]);
 			// Three held: the building opens, with its tutorial step.
 			Assert.Contains("Jainesmire/Icon [sprite] map_icon_settlement_village_idle", s[2]);
@@ -125,6 +127,9 @@ namespace Tests
 			Assert.Contains("ClassDB/Progress/Percent: \"100%\"", s[4]);
 			Assert.Contains("ClassDBRightPanel/ClassName: \"KNIGHT'S BONUSES :\"", s[5]);
 			Assert.Contains("Stats/Stat3/Value: \"+30%\"", s[5]);
+			// The detail's Exit leaves the days stopped under the grid; the grid's Exit lets them run.
+			Assert.Equal(HostRun.Date(s[5]), HostRun.Date(s[6]));
+			Assert.NotEqual(HostRun.Date(s[6]), HostRun.Date(s[7]));
 		}
 		// Gladery taken, the market's door stays shut, then opens on its 28-day count and
 		// stays open through a battle fought in its window. A trade each way changes gold and crystals by the amounts

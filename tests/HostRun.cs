@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace Tests
 {
@@ -16,6 +17,12 @@ namespace Tests
 		// search (500 gold), its progress step closed, and its list, which comes with the results step, closed.
 		public static readonly string[] TutorialSearch = { "tap RecruitButton", "wait 1", "tap Village", "tap Village", "wait 1",
 			"tap TutorialManager/OK", "wait 5", "tap TutorialManager/OK", "tap RecruitmentList/Exit", "wait 0.5" };
+
+		// The top bar's date lines of a show.
+		public static string Date(string show)
+		{
+			return string.Join("\n", show.Split('\n').Where(l => l.Contains("TopBar/Date/")));
+		}
 
 		public static string NewSave()
 		{

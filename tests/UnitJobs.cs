@@ -151,7 +151,7 @@ namespace Tests
 				"tap AdvanceClass", "wait 1", "show" };
 			string[] s = Play(HostRun.NewSave(), Hired.Concat(boost).ToArray(), new[] { "wait 1", "tap Unit1/UnitSlot", "wait 1",
 				"tap LevelUp", "tap LevelUp", "tap LevelUp", "tap LevelUp", "wait 1", "show", "tap ClassAdv", "wait 1", "tap OK",
-				"tap RightUpPanel/Button", "wait 1", "show", "tap AdvanceClass", "wait 1", "show", "tap Done", "tap ExitTraining", "wait 1", "show" }
+				"tap RightUpPanel/Button", "wait 1", "show", "tap AdvanceClass", "wait 1", "show", "tap Done", "wait 12", "show", "tap ExitTraining", "wait 1", "show" }
 				.Concat(boost).Concat(boost).Concat(new[] { "wait 1", "tap Unit1/UnitSlot", "wait 1" }).Concat(Enumerable.Repeat("tap LevelUp", 5))
 				.Concat(thirdTier).Concat(new[] { "tap ClassAdv/Exit", "wait 1", "tap ExitTraining", "wait 1", "tap UpgradeButton", "wait 1",
 				"tap btnUpgradeFacility", "wait 1" }).Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { "tap btnBattle_" + i, "tap btnBattle_" + i,
@@ -165,16 +165,18 @@ namespace Tests
 			Assert.Contains("Training/UnitClass: \"" + next + "\"", s[2]);
 			Assert.Contains("Money/Kurestal: \"380\"", s[2]);
 			Assert.DoesNotContain("REQUIRES UPGRADE", s[2]);
-			Assert.Contains("Unit1/Details/Level: \"LV 5\"", s[3]);
-			string third = Line(s[4], "Panels/ClassAdv/RightFullPanel/ClassName").Split('"')[1];
-			Assert.Contains("ClassAdv/DisablePanel/Message3: \"REQUIRES UPGRADE\"", s[4]);
-			Assert.Contains("RightFullPanel/Button/Background [sprite] ui_classadv_upgradebox_idle", s[4]);
-			Assert.DoesNotContain("ClassAdv/AdvanceClass/Cost", s[4]);
-			Assert.Contains("Training/UnitClass: \"" + next + "\"", s[4]);
-			Assert.Contains("Money/Kurestal: \"1030\"", s[4]);
-			Assert.Contains("ClassAdv/ClassName: \"" + third + "\"", s[5]);
-			Assert.Contains("Training/UnitClass: \"" + third + "\"", s[5]);
-			Assert.Contains("Money/Kurestal: \"980\"", s[5]);
+			// Done leaves the days stopped under the training window.
+			Assert.Equal(HostRun.Date(s[2]), HostRun.Date(s[3]));
+			Assert.Contains("Unit1/Details/Level: \"LV 5\"", s[4]);
+			string third = Line(s[5], "Panels/ClassAdv/RightFullPanel/ClassName").Split('"')[1];
+			Assert.Contains("ClassAdv/DisablePanel/Message3: \"REQUIRES UPGRADE\"", s[5]);
+			Assert.Contains("RightFullPanel/Button/Background [sprite] ui_classadv_upgradebox_idle", s[5]);
+			Assert.DoesNotContain("ClassAdv/AdvanceClass/Cost", s[5]);
+			Assert.Contains("Training/UnitClass: \"" + next + "\"", s[5]);
+			Assert.Contains("Money/Kurestal: \"1030\"", s[5]);
+			Assert.Contains("ClassAdv/ClassName: \"" + third + "\"", s[6]);
+			Assert.Contains("Training/UnitClass: \"" + third + "\"", s[6]);
+			Assert.Contains("Money/Kurestal: \"980\"", s[6]);
 		}
 
 		[Fact]

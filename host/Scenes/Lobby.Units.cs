@@ -405,12 +405,17 @@ namespace Host
 			c.advanceClassButton = a;
 
 			// Done closes the panel after an advancement (Populate disables it until then); Exit closes it without one.
+			// Both leave the days stopped under the training window it was opened over.
 			GameObject done = Host.Build.Button("Done", panel);
 			done.AddComponent<UIButton>();
 			c.doneLabel = Host.Build.Label("Label", done, "DONE");
-			done.AddComponent<ClosePopup>().root = panel;
+			ClosePopup doneClose = done.AddComponent<ClosePopup>();
+			doneClose.root = panel;
+			doneClose.resumeGameWhenClose = false;
 			c.doneButton = done;
-			Host.Build.Button("Exit", panel).AddComponent<ClosePopup>().root = panel;
+			ClosePopup exit = Host.Build.Button("Exit", panel).AddComponent<ClosePopup>();
+			exit.root = panel;
+			exit.resumeGameWhenClose = false;
 			return panel;
 		}
 

@@ -509,7 +509,9 @@ namespace Host
 			bar.percent = Host.Build.Label("Percent", bar.gameObject);
 			bar.scrollBar = Host.Build.Make("ScrollBar", db).AddComponent<UIScrollBar>();
 
+			// The detail is opened over the grid: closing it leaves the days stopped.
 			ClosePopup detailClose = Close("Exit", detail);
+			detailClose.resumeGameWhenClose = false;
 			ClassDBCardPanel card = Card(Host.Build.Make("CardPanel", detail));
 			card.closePopup = detailClose;
 			GameObject right = Host.Build.Make("ClassDBRightPanel", detail);
