@@ -39,10 +39,10 @@ namespace Tests
 
 		// A second of lobby time before each siege: in a run that engaged Tevmont right after closing the class database,
 		// the week ended in the frames between the battle's temp save and the scene load, SaveTklData cleared the temp
-		// flag, and the won siege was not applied.
-		static IEnumerable<string> Siege(string place)
+		// flag, and the won siege was not applied. Of several places tapped, the one whose siege popup opens is engaged.
+		static IEnumerable<string> Siege(params string[] places)
 		{
-			return new[] { "wait 1", "tap " + place, "wait 0.5", "tap EngageSiege", "wait 25" };
+			return new[] { "wait 1" }.Concat(places.Select(p => "tap " + p)).Concat(new[] { "wait 0.5", "tap EngageSiege", "wait 25" });
 		}
 
 		// Three held settlements (Hilltown Hamlet, Luogh Village, Jainesmire) in month 4.
@@ -81,7 +81,7 @@ namespace Tests
 			// One of the two held villages is besieged when the league ends (Luogh Village with seed 1, Hilltown Hamlet with
 			// seed 2; a tap on the other does nothing): defended, the next league's announcement tapped away, then Jainesmire
 			// taken.
-			c.AddRange(new[] { "wait 1", "tap Hilltown Hamlet", "tap Luogh Village", "wait 0.5", "tap EngageSiege", "wait 25" });
+			c.AddRange(Siege("Hilltown Hamlet", "Luogh Village"));
 			c.AddRange(new[] { "show", "tap LeagueAnnouncement/OK" });
 			c.AddRange(Siege("Jainesmire"));
 			return c;

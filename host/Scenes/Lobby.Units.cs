@@ -413,9 +413,7 @@ namespace Host
 			doneClose.root = panel;
 			doneClose.resumeGameWhenClose = false;
 			c.doneButton = done;
-			ClosePopup exit = Host.Build.Button("Exit", panel).AddComponent<ClosePopup>();
-			exit.root = panel;
-			exit.resumeGameWhenClose = false;
+			Close("Exit", panel).resumeGameWhenClose = false;
 			return panel;
 		}
 
