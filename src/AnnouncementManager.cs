@@ -211,6 +211,14 @@ public class AnnouncementManager : MonoBehaviour
 	
 	private void InstantiateMatch()
 	{
+		foreach(Transform go in childMatch.transform)
+		{
+			if (go.gameObject.name == prefabCurrMatch.name + "(Clone)" || go.gameObject.name == prefabMatchResult.name + "(Clone)")
+			{
+				Destroy (go.gameObject);
+			}
+		}
+		isSetPointer = false;
 		// Slots are centred around x = 0: with 5 matches mid = 5 / 2 = 2 (integer division), so
 		// the first slot sits at -180 for a width of 90.
 		float leftPost = 0;
@@ -394,7 +402,8 @@ public class AnnouncementManager : MonoBehaviour
 	private void CloseWindow()
 	{
 		BaseManager<BlockInputControllerV2>.Instance.BackToNormal();
-		// Only unplayed-match clones are removed by name; win and loss tabs stay under childMatch.
+		// Only unplayed-match clones are removed by name; win and loss tabs stay under childMatch
+		// until InstantiateMatch clears them.
 		foreach(Transform go in childMatch.transform)
 		{
 			if (go.gameObject.name == "CurrentMatch(Clone)")
