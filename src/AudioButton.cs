@@ -50,9 +50,9 @@ public class AudioButton : MonoBehaviour
 
     float GetAudioSliderValue()
     {
-        // Scales the dial value by 0.9166667, the top of the range UISliderExtender lets the fill
+        // Divides the dial value by 0.9166667, the top of the range UISliderExtender lets the fill
         // reach.
-        return sliderCollider.GetComponent<AudioSlider>().GetCurrentValue() * 0.9166667f;
+        return sliderCollider.GetComponent<AudioSlider>().GetCurrentValue() / 0.9166667f;
     }
 
     void Start()
