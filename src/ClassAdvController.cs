@@ -294,9 +294,11 @@ public class ClassAdvController : MonoBehaviour {
 			rightUpPanel.GetComponentInChildren<ChangeClassButton>().Init (unit, options[1]);
 		}
 		
-		// Runs last in every branch, so the Done button ends disabled even when ShowFullPanel
-		// enabled it a few lines up.
-		DisableDoneButton();
+		// Runs only when further classes exist, so the final-class view keeps the Done button
+		// that ShowFullPanel enabled a few lines up.
+		if ( options != null ) {
+			DisableDoneButton();
+		}
 		
 		if (OnPopulate != null) {
 			OnPopulate((UnitEnum)unit.Id);
