@@ -9,11 +9,11 @@ public class ClassAdvInitButton : ActiveGameObjectButton
     /// <summary>
     /// The collider is switched off each time the button is enabled and comes back after about 30
     /// frames, so a tap carried over from the previous screen cannot trigger it. If it is already
-    /// off, no second coroutine is started.
+    /// off, any earlier coroutine is stopped before a new one starts.
     /// </summary>
     private void OnEnable() {
         if (collider.enabled == false) {
-            return;
+            StopCoroutine("ActivateCollider");
         }
         collider.enabled = false;
         StartCoroutine("ActivateCollider");
