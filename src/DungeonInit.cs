@@ -122,8 +122,8 @@ public class DungeonInit : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clears listeners and detaches from the save and achievement events so a destroyed marker
-    /// gets no more callbacks. The AchievementManager check covers teardown order, when that
+    /// Clears listeners and detaches from the save, achievement, calendar and end-game events so a
+    /// destroyed marker gets no more callbacks. The manager checks cover teardown order, when a
     /// manager may already be gone.
     /// </summary>
     private void OnDestroy()
@@ -134,6 +134,17 @@ public class DungeonInit : MonoBehaviour {
         if (BaseManager<AchievementManager>.Instance != null)
         {
             BaseManager<AchievementManager>.Instance.OnAchievementAchieved -= OnAchievementAchieved;
+        }
+
+        if (BaseManager<CalendarManager>.Instance != null)
+        {
+            BaseManager<CalendarManager>.Instance.OnWeekPassed -= OnWeekPassed;
+            BaseManager<CalendarManager>.Instance.OnDayPassed -= OnDayPasssed;
+        }
+
+        if (endGameControl != null)
+        {
+            endGameControl.OnCloseEndGameUI -= OnCloseEndGameUI;
         }
     }
 
