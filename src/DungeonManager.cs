@@ -85,7 +85,7 @@ public class DungeonManager : BaseManager<DungeonManager>, ISaveLoadAble
     /// </summary>
     public void UnlockDungeonFor(DungeonMap.MapType dungeonMapType)
     {
-        if (dungeonProgress[dungeonMapType] == -1)
+        if (GetDungeonProgressFor(dungeonMapType) == -1)
         {
             dungeonProgress[dungeonMapType] = 0;
         }
