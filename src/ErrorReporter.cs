@@ -51,17 +51,19 @@ public class ErrorReporter : MonoBehaviour
 			{
 				// The version is appended on each exception outside the editor.
 				debugText += "\r\n" + versionNumber;
-				StartCoroutine (SendDebugToServer());
+				StartCoroutine (SendDebugThenQuit());
 			}
 			
 
-			// Outside the editor any logged exception quits the app; the coroutine just started
-			// may not finish posting.
-			if(!Application.isEditor)
-			{
-				SomethingReallyBadHappened();
-			}
+			// Outside the editor any logged exception quits the app once the coroutine just started
+			// has finished posting.
 		}
+	}
+	
+	private IEnumerator SendDebugThenQuit()
+	{
+		yield return StartCoroutine(SendDebugToServer());
+		SomethingReallyBadHappened();
 	}
 	
 	IEnumerator SetVersionNumber()

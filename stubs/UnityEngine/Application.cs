@@ -257,7 +257,8 @@ namespace UnityEngine
 	}
 
 	// file:// URLs and plain paths are read at once; http(s) gets a real request (10 s timeout) through
-	// EngineHost.proxy, and fails as with no network when there is none.
+	// EngineHost.proxy, and fails as with no network when there is none. The frame that first asks
+	// isDone waits for the answer, so what a run does next does not hang on how fast it comes.
 	public sealed class WWW : IDisposable
 	{
 		static HttpClient client;
@@ -306,8 +307,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_Done && m_Task != null && m_Task.IsCompleted)
+				if (!m_Done && m_Task != null)
 				{
+					((IAsyncResult)m_Task).AsyncWaitHandle.WaitOne();
 					if (m_Task.IsFaulted || m_Task.IsCanceled) m_Text = "";
 					else m_Text = m_Task.Result;
 					m_Done = true;
