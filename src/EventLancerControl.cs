@@ -86,14 +86,14 @@ public class EventLancerControl : MonoBehaviour
 		// OptimizationManager; it is remembered so CloseWindow can unload that texture.
 		Material m = (Material) Resources.Load ("Atlas/" + eventBGAtlas[(int)eType],typeof (Material));
 		Texture texture = BaseManager<OptimizationManager>.Instance.Load ("Atlas/" + eventBGAtlas[(int)eType]);
-		m.mainTexture = texture;
+		if (m != null) m.mainTexture = texture;
 		if(loadedMaterials == null)   
         {
             loadedMaterials = new List<Material>();
         }
         // Guards against duplicates because OnEnable runs on every activation and would otherwise
         // unload the same texture more than once.
-        if(!loadedMaterials.Contains(m))     
+        if(m != null && !loadedMaterials.Contains(m))     
         {
             loadedMaterials.Add(m);
         }
