@@ -4,6 +4,7 @@ public class InitGooglePlayManager : InitSingleton<GooglePlayManager>{
 	protected override void Awake(){
 		base.Awake();
 		// base.Awake must run first, because it is what creates go.
-		go.name = "GooglePlayManager";
+		if (go != null)
+			go.name = "GooglePlayManager";
 	}
 }
