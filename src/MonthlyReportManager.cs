@@ -116,6 +116,7 @@ public class MonthlyReportManager : MonoBehaviour {
 		
 		// Base fixed gold; the monthly event gold is added on top before any upgrade multiplier.
 		totalFIGold = 200f;
+		totalFIKurestal = 0;
 
 		AddFixedIncomeValue();
 		AddTitleBonusValue();
@@ -128,8 +129,8 @@ public class MonthlyReportManager : MonoBehaviour {
 	
 	void AddTotalKurestalNGold()
 	{
-		// Totals and bonus parts are zeroed so a repeated showing starts clean; totalFIKurestal is
-		// not reset here.
+		// Totals and bonus parts are zeroed so a repeated showing starts clean; the fixed parts are
+		// set in Initialization.
 		totalKurestal = 0;
 		totalGold = 0;
 		totalTBKurestal = 0;
