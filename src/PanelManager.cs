@@ -10,6 +10,8 @@ public class PanelManager : BaseManager<PanelManager> {
 	List<GameObject> panels;
 	BlockLayer blockLayer;
 	GameObject lastPanel;
+	GameObject showingPanel;
+	Vector3 showingPos;
 	
 	public void AddToPanelQueue(GameObject panelGO, BlockLayer blockLayer = BlockLayer.First){
 		if(panels == null) panels = new List<GameObject>();
@@ -41,10 +43,15 @@ public class PanelManager : BaseManager<PanelManager> {
 	
 	IEnumerator ShowPanel () {
 		Vector3 oriPos = panels[0].transform.localPosition;
+		if(showingPanel == panels[0]){
+			oriPos = showingPos;
+		}
 		InitPosition ip = panels[0].GetComponent<InitPosition>();
 		if(ip != null){
 			oriPos = ip.desiredPosition;
 		}
+		showingPanel = panels[0];
+		showingPos = oriPos;
 		// The panel is activated far off screen and only moved into place after two frame ends.
 		panels[0].transform.localPosition = new Vector3(0,10000,0);
 		panels[0].SetActive(true);
@@ -59,6 +66,7 @@ public class PanelManager : BaseManager<PanelManager> {
 		}
 
 		lastPanel = panels[0];
+		showingPanel = null;
 		// Removed only after the waits, so panels[0] must stay the same panel meanwhile.
 		panels.RemoveAt(0);
 	}
@@ -73,9 +81,10 @@ public class PanelManager : BaseManager<PanelManager> {
 			lastPanel.transform.localPosition = new Vector3(0,10000,0);
 			UIPanel uiPanel = lastPanel.GetComponent<UIPanel>();
 			uiPanel.Refresh();
+			GameObject closedPanel = lastPanel;
 			CoroutineManager.Instance.Init(delegate{
-				lastPanel.SetActive(false);
-				lastPanel.transform.localPosition = oriPos;
+				closedPanel.SetActive(false);
+				closedPanel.transform.localPosition = oriPos;
 			}, 0.2f);
 			BlockInputControllerV2.Instance.FadeOut();
 		}
