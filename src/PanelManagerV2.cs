@@ -36,7 +36,7 @@ public class PanelManagerV2 : BaseManager<PanelManagerV2> {
 		// With a panel already shown, the new one activates first and the old one is hidden a
 		// frame end later.
 		if(panelList.Count > 1){
-			panelList[1].SetActive(true);
+			panelList[panelList.Count - 1].SetActive(true);
 			yield return new WaitForEndOfFrame();
 			panelList[0].SetActive(false);
 			panelList.RemoveAt(0);
