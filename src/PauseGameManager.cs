@@ -19,6 +19,7 @@ public class PauseGameManager : BaseManager<PauseGameManager> {
 	
 	AudioObject musicObject;
 	float musicStartTime;
+	bool gamePaused;
 
 	/// <summary>
 	/// Pauses only when focus is lost (false). Regaining focus does nothing here.
@@ -84,8 +85,9 @@ public class PauseGameManager : BaseManager<PauseGameManager> {
 		messages.SetActive(true);
 		dim.GetComponent<TweenBackgound>().FadeIn();
 		MuteAudio();
-        // Keeps the pre-pause scale, so a second pause while at 0 does not overwrite it.
-        if (Time.timeScale != 0) this.ftimeScale = Time.timeScale;
+        // Keeps the pre-pause scale, so a second pause while already paused does not overwrite it.
+        if (!this.gamePaused) this.ftimeScale = Time.timeScale;
+        this.gamePaused = true;
         Time.timeScale = 0f;
 	}
 	
@@ -93,6 +95,7 @@ public class PauseGameManager : BaseManager<PauseGameManager> {
 		dim.GetComponent<TweenBackgound>().FadeOut();
 		messages.SetActive(false);
         Time.timeScale = this.ftimeScale;
+        this.gamePaused = false;
 		ResumeAudio();
 		if(OnPauseGame != null){
 			OnPauseGame(false);
