@@ -46,9 +46,8 @@ public class Quest
         this.EnemyUnits = enemyUnits;
         this.EnemyFormation = enemyFormation;
         this.EnemyStats = enemyStats;
-        // The enemyType argument is ignored here, so every quest built by this constructor gets
-        // "BANDIT" whatever the caller passes.
-        this.EnemyType = "BANDIT";
+        // The enemyType argument sets the enemy type used for this quest's battles.
+        this.EnemyType = enemyType;
 
         this.IsCompleted = isCompleted;
         this.RequiredDays = requiredDays;
