@@ -13,6 +13,14 @@ public class RateUsManager : BaseManager<RateUsManager>
 	readonly string appStoreKLO = "market://details?id=com.galtavia.klo";
 	readonly string appStoreAddressKLO = "https://play.google.com/store/apps/details?id=com.galtavia.klo";
 
+	bool leftApp;
+
+	void OnApplicationPause (bool paused)
+	{
+		if (paused)
+			leftApp = true;
+	}
+
 	/// <summary>
 	/// The game is paused for as long as the prompt is open; CloseWindow is the only place shown
 	/// that sets the time scale back to 1.
@@ -27,14 +35,14 @@ public class RateUsManager : BaseManager<RateUsManager>
 	
 	public void RateUs ()
 	{
-		// If the market link opens the store, the app loses focus and more than a second passes; a
-		// quicker return means it failed, so the web page is opened instead.
-		float t1 = Time.timeSinceLevelLoad;
+		// If the market link opens the store, the app is paused; if it is not paused within a
+		// second of real time, it failed, so the web page is opened instead.
+		leftApp = false;
 		Application.OpenURL (appStoreKLO);
-		if( Time.timeSinceLevelLoad - t1 <= 1.0f)
-		{
-			Application.OpenURL(appStoreAddressKLO);
-		}
+		BaseManager<CoroutineManager>.Instance.Init (delegate {
+			if (!leftApp)
+				Application.OpenURL (appStoreAddressKLO);
+		}, 1.0f);
 		message1.gameObject.SetActive(false);
 		message.text = strMsg [1];
 		rate.SetActive (false);

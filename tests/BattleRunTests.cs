@@ -141,12 +141,13 @@ namespace Tests
 		}
 
 		// Job 35: after the won Village league (league > 1) the September 1810 monthly report offers Rate us; its button
-		// opens the store through OpenURL (the market link, then the web page, as RateUsManager has it) and thanks.
+		// opens the store through OpenURL (the market link, then the web page when the game is not left within a
+		// second, as RateUsManager has it) and thanks.
 		[Fact]
 		public void Rate_us_is_offered_after_a_won_league_and_opens_the_store_address()
 		{
 			string[] play = BattleRunPlay.ToFebruary1811.TakeWhile(c => c != "tap RateUs/Rate/NoThanks").ToArray();
-			string output = HostRun.Run(HostRun.NewSave(), play.Concat(new[] { "show", "tap RateUsButton", "wait 0.5", "show" }).ToArray());
+			string output = HostRun.Run(HostRun.NewSave(), play.Concat(new[] { "show", "tap RateUsButton", "wait 1.5", "show" }).ToArray());
 			string[] s = HostRun.Shows(output);
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("Date/Month: \"09\"", s[0]);
