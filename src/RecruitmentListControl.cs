@@ -699,11 +699,10 @@ public class RecruitmentListControl : MonoBehaviour
                     {
                         unitId.Add((int)unitsFound[i]);
                         unitLevel.Add(GetLevel((int)unitId[i]));
-                        // GetSalary runs before GetName, so iRarity here still holds the value
-                        // left by the previous unit or search. iTier comes from the GetLevel call
-                        // just above.
-                        unitSalary.Add(GetSalary((int)unitLevel[i], iRarity));
+                        // GetSalary runs after GetName, so iRarity here holds this unit's value.
+                        // iTier comes from the GetLevel call just above.
                         iUnitDetails = GetName((int)unitsFound[i], (int)unitLevel[i]);
+                        unitSalary.Add(GetSalary((int)unitLevel[i], iRarity));
                         unitName.Add(strName.ToUpper());
                         unitDialogue.Add(strDialoague);
                         unitClass.Add(GetClass((int)unitsFound[i]));

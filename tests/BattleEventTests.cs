@@ -33,7 +33,7 @@ namespace Tests
 			"tap LeagueAward/OK", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap LeagueAnnouncement/OK", "wait 4.5",
 			"tap OKButton/OK", "wait 10.5", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5",
 			"tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit", "wait 0.5",
-			"tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 8.5",
+			"tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5", "tap OKButton/OK", "wait 12.5",
 			"tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5", "tap OKButton/OK", "wait 4.5",
 			"tap OKButton/OK", "wait 8.5", "tap LeagueRanking/Exit", "wait 0.5", "tap MonthlyReport/OK", "wait 4.5",
 			"tap OKButton/OK", "wait 4.5", "tap OKButton/OK" };
@@ -73,14 +73,14 @@ namespace Tests
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("Date/Year: \"1811\"", s[0]);
 			Assert.Contains("Date/Month: \"02\"", s[0]);
-			Assert.Contains("Money/Gold: \"27950\"", s[0]);
+			Assert.Contains("Money/Gold: \"27750\"", s[0]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[0]);
 			Assert.Contains("EventLancer/EventSprite [sprite] ui_events_lvs_bg", s[1]);
 			Assert.Contains("EventLancer/Lancer [sprite]", s[1]);
 			Assert.Contains("EventLancer/Spearman [sprite]", s[1]);
 			Assert.StartsWith("scene: TKL2", s[2]);
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
-			Assert.Contains("Money/Gold: \"27950\"", s[3]);
+			Assert.Contains("Money/Gold: \"27750\"", s[3]);
 			Assert.Contains("Money/Kurestal: \"571\"", s[3]);
 			Assert.Contains("Events/LancerSpearmanButton [sprite]", s[3]);
 		}
@@ -98,7 +98,7 @@ namespace Tests
 			Assert.DoesNotContain("[exception]", output);
 			Assert.Contains("Date/Month: \"06\"", s[0]);
 			Assert.Contains("BattlethonIcon/BattlethonButton [sprite]", s[0]);
-			Assert.Contains("Money/Gold: \"29550\"", s[0]);
+			Assert.Contains("Money/Gold: \"29350\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[1]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[1]);
 			Assert.Contains("BattlethonEngage/Label: \"START BATTLETHON\"", s[1]);
@@ -112,7 +112,7 @@ namespace Tests
 			Assert.Contains("Battlethon(Clone)/LostBar/Collect [sprite]", s[3]);
 			Assert.DoesNotContain("Battlethon(Clone)", s[4]);
 			Assert.DoesNotContain("BattlethonIcon/BattlethonButton", s[4]);
-			Assert.Contains("Money/Gold: \"29550\"", s[4]);
+			Assert.Contains("Money/Gold: \"29350\"", s[4]);
 		}
 
 		// Job 16 in year 2: the village lists offer tier-2 classes; a search in May's third week offers the Lancer

@@ -129,20 +129,20 @@ namespace Tests
 			Assert.Contains("Row1/Name: \"LIONS\"", s[0]);
 			Assert.Contains("Row1/Win: \"3\"", s[0]);
 			Assert.Contains("NextLeague: \"TBA\"", s[0]);
-			// First place: 2000 gold and 30 kurestal (19700 gold before the last match, which paid 250), the City league next.
+			// First place: 2000 gold and 30 kurestal (19500 gold before the last match, which paid 250), the City league next.
 			Assert.Contains("LeagueAward/Rank: \"FIRST\"", s[1]);
 			Assert.Contains("LeagueAward/Gold: \"+2000\"", s[1]);
 			Assert.Contains("LeagueAward/NextLeague: \"CITY LEAGUE\"", s[1]);
-			Assert.Contains("Money/Gold: \"21950\"", s[1]);
+			Assert.Contains("Money/Gold: \"21750\"", s[1]);
 			Assert.Contains("Money/Kurestal: \"500\"", s[1]);
 			// The siege popup of an open village, then the won siege: the village is held, 340 paid and 500 gained.
 			Assert.Contains("Siege/SiegeTitleValue: \"HILLTOWN HAMLET\"", s[2]);
 			Assert.Contains("Siege/SiegeCostValue: \"-340\"", s[2]);
 			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_av", s[2]);
-			Assert.Contains("Money/Gold: \"22350\"", s[2]);
+			Assert.Contains("Money/Gold: \"22150\"", s[2]);
 			Assert.StartsWith("scene: OptimizedLobby", s[3]);
 			Assert.Contains("Hilltown Hamlet/Icon [sprite] map_icon_settlement_village_idle", s[3]);
-			Assert.Contains("Money/Gold: \"22510\"", s[3]);
+			Assert.Contains("Money/Gold: \"22310\"", s[3]);
 		}
 	}
 }
