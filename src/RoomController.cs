@@ -65,12 +65,12 @@ public class RoomController : MonoBehaviour
         }
 
         Progress = dungeonInfo.currentProgress;
-        if (Progress < 0)
+        if (Progress < 0 || Progress >= dungeonEvents.Length)
         {
             return;
         }
         // Selects the next room. When every room is cleared, Progress equals the array length, and
-        // this index is out of range.
+        // no room is selected.
         dungeonEvents[Progress].IsSelected = true;
     }
     #endregion
