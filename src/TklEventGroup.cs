@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Group of settlements that unlocks nextGroups once every child settlement has been captured.
@@ -15,6 +16,7 @@ public class TklEventGroup : MonoBehaviour {
 	public TklEventGroupState currentState = TklEventGroupState.DISABLED;
 	private TklEvent[] tklEvents;
 	public int captureCount = 0;
+	private HashSet<GameObject> capturedEvents = new HashSet<GameObject>();
 	public TklEventGroup[] nextGroups;
 
 	#region Unity Methods
@@ -32,10 +34,12 @@ public class TklEventGroup : MonoBehaviour {
 	void OnStateChange(GameObject go, TklEvent.EventState state ) { 
 		switch (state) {
 		case TklEvent.EventState.IDLE:	// Event CAPTURED
+			if(!capturedEvents.Add(go)) {
+				break;
+			}
 			captureCount++;			
-			// Compared with transform.childCount, so every child object counts, not just TklEvent
-			// children. Capturing the same settlement again increments the count a second time.
-			if(captureCount==this.transform.childCount) {
+			// Compared with the number of TklEvent children. Each settlement is counted only once.
+			if(captureCount==tklEvents.Length) {
 				foreach(TklEventGroup tklEventGroup in nextGroups) {
 					tklEventGroup.SetState(TklEventGroupState.ENABLED);				
 				}			
