@@ -110,6 +110,9 @@ public class TklEventsManager : MonoBehaviour {
 		
 		// GetTklEvent can return null when no settlement matches the battle title.
 		TklEvent tklEventTemp=GetTklEvent(siegeDataBattle.siegeTitle);
+		if(!tklEventTemp) {
+			return;
+		}
 		tklEventTemp.SetState(TklEvent.EventState.IDLE,false);
 		int cityCapturedCount=GetCapturedBuildings().Count;
 		// Counts both captured and besieged settlements, and the achievement is added only when
