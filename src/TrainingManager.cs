@@ -583,7 +583,7 @@ public class TrainingManager : MonoBehaviour
 		_lastSpriteTrg.spriteName = _imageButtonTrg.normalSprite = _imageButtonTrg.hoverSprite = lastHovSprtTrg;
 		_lastSpriteTrg.MakePixelPerfect();
 	
-		UnitTrainingSpriteControl(lastTraining);
+		UnitTrainingSpriteControl(trainingState);
 		
 					
 	}
@@ -1934,7 +1934,7 @@ public class TrainingManager : MonoBehaviour
 			isAdvClass = false;
 		}
 		
-		if(isInBattle)
+		if(isInBattle && !inTraining)
 		{
 			_lobbyUnitManager.lastTraining = trainingState;
 		}
