@@ -44,16 +44,16 @@ public class TutorialTweening : MonoBehaviour {
     }
 
     /// <summary>
-    /// Resets per-type parameters. OnEnable calls this and so does Update before starting, so the
-    /// scale captured for GameSpeed is whatever localScale holds at that moment.
+    /// Resets per-type parameters. OnEnable calls this and so does Update before starting. GameSpeed
+    /// keeps the full scale it captured the first time this ran.
     /// </summary>
     public void Initialization() {
         switch (tweeningType) {
             case TweeningType.GameSpeed:
-                // The shrink target is 90% of the current scale in x and y only. For example, a
+                // The shrink target is 90% of the first captured scale in x and y only. For example, a
                 // scale of (1,1,1) pulses between (0.9,0.9,1) and (1,1,1).
-                shrinkScale = new Vector3(transform.localScale.x * 0.9f, transform.localScale.y * 0.9f, transform.localScale.z);
-                expandScale = transform.localScale;
+                if (expandScale == Vector3.zero) expandScale = transform.localScale;
+                shrinkScale = new Vector3(expandScale.x * 0.9f, expandScale.y * 0.9f, expandScale.z);
                 duration = fDurationFast;
                 break;
             case TweeningType.RecruitmentBar:
@@ -103,9 +103,9 @@ public class TutorialTweening : MonoBehaviour {
                 _sprite = gameObject.GetComponent<UISprite>();
                 break;
             case TweeningType.Conquer:
-                // Only x gets the fixed map position. The y and z values are taken from
-                // localScale, not localPosition, and become the moveLocal target.
-                desireMapPost = new Vector3(fMapPosition, transform.localScale.y, transform.localScale.z);
+                // Only x gets the fixed map position. The y and z values are kept from
+                // localPosition and become the moveLocal target.
+                desireMapPost = new Vector3(fMapPosition, transform.localPosition.y, transform.localPosition.z);
                 duration = fMapDuration;
                 break;
             case TweeningType.Siege:
@@ -228,9 +228,9 @@ public class TutorialTweening : MonoBehaviour {
                     { "onComplete", "CompleteTweening" } });
                 break;
             case TweeningType.RecruitmentBar:
-                // The tween starts from the sprite's red channel but writes alpha. It fades toward
+                // The tween starts from the sprite's current alpha. It fades toward
                 // 0.5 when dimming and toward 1.0 otherwise.
-                LeanTween.value(gameObject, "UpdateAlphaFloat", transform.GetComponent<UISprite>().color.r, isDim ? 0.5f : 1.0f, duration, new Hashtable {
+                LeanTween.value(gameObject, "UpdateAlphaFloat", transform.GetComponent<UISprite>().color.a, isDim ? 0.5f : 1.0f, duration, new Hashtable {
                     { "useEstimatedTime", true },
                     { "ease", LeanTweenType.easeOutQuad },
                     { "onComplete", "CompleteTweeningAlpha" } });
