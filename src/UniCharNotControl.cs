@@ -216,11 +216,11 @@ public class UniCharNotControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The details text is cleared before the popup closes. Only siege and dungeon notices tween
+	/// For unique character notices the details text is cleared before the popup closes. Only siege and dungeon notices tween
 	/// the map toward their building.
 	/// </summary>
 	void CloseWindow() {
-		_labelDetails.text=string.Empty;
+		if(notificationType==NotificationType.UniqueCharacter) { _labelDetails.text=string.Empty; }
 		BaseManager<BlockInputControllerV2>.Instance.BackToNormal();
 
 		switch (notificationType) {
