@@ -773,7 +773,7 @@ public class UnitBattleManager : MonoBehaviour
 				}
 				
 				if (iUpgradeWarrior[1] == 1) {
-					P_Def += 0.1f;
+					P_Def_Bonus += 0.1f;
 				} else if (iUpgradeWarrior[1] == 2) {
 					Max_Hp_Bonus += 0.1f;
 				}
@@ -2119,6 +2119,7 @@ public class UnitBattleManager : MonoBehaviour
 			if(state == 1 && !isKnockBack && !isDead) {
 				state = 2; // Change to MOVE, no Attack 
 				isPlaying = false;
+				P_Atk = basePhyAtk;
 			} else if(state == 3 && !isDead && anim.CurAnimIndex == 2) { // Charge
 				state = 7; // Change to Charging Loop
 				isPlaying = false;

@@ -79,31 +79,31 @@ namespace Tests
 			Assert.Contains("Dungeon7/Icon [sprite] map_icon_dungeons_catacombs_i", s[0]);
 		}
 
-		// Job 32: the party sent alone as one level-10 archer (unit management) wins five battlethon matches, each return
-		// showing the next match, and loses the sixth; the panel pays by the streak of 5 (100 + 100 x 15 gold,
-		// 1 + 0.2 x 15 kurestal) and keeps the best record of 5 wins.
+		// Job 32: the party sent alone as one level-10 berserker (unit management) wins six battlethon matches, each return
+		// showing the next match, and loses the seventh; the panel pays by the streak of 6 (100 + 100 x 21 gold,
+		// 1 + 0.2 x 21 kurestal) and keeps the best record of 6 wins.
 		[Fact]
-		public void A_battlethon_streak_of_five_is_paid_after_the_loss_and_kept_as_the_best_record()
+		public void A_battlethon_streak_of_six_is_paid_after_the_loss_and_kept_as_the_best_record()
 		{
 			string[] engage = { "tap BattlethonEngage", "wait 30", "show" };
 			string[] s = Play(BattleRunPlay.ToFebruary1811, BattleRunPlay.ToJune1811, KingsMatch, new[] { "tap ManageUnitButton", "wait 1",
-				"tap ToBattle#2", "wait 0.3", "tap ToBattle#3", "wait 0.3", "tap ToBattle#4", "wait 0.3", "tap ToBattle#5", "wait 0.3",
+				"tap ToBattle#1", "wait 0.3", "tap ToBattle#3", "wait 0.3", "tap ToBattle#4", "wait 0.3", "tap ToBattle#5", "wait 0.3",
 				"tap UnitManagement/Exit", "wait 1", "tap BattlethonButton", "wait 1", "show" },
-				Enumerable.Repeat(engage, 6).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
+				Enumerable.Repeat(engage, 7).SelectMany(e => e).ToArray(), new[] { "tap Collect", "wait 1", "show" });
 			Assert.Contains("Unit2/Details/Name: \"Empty\"", s[0]);
 			Assert.Contains("Money/Gold: \"127850\"", s[0]);
 			Assert.Contains("Money/Kurestal: \"835\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH 1\"", s[0]);
 			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 0 WIN\"", s[0]);
-			for (int i = 1; i <= 5; i++)
+			for (int i = 1; i <= 6; i++)
 				Assert.Contains("Battlethon(Clone)/MatchNumber: \"MATCH " + (i + 1) + "\"", s[i]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/BattleCount/Value: \"5\"", s[6]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+1600\"", s[6]);
-			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+4\"", s[6]);
-			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 5 WINS\"", s[6]);
-			Assert.Contains("Money/Gold: \"129450\"", s[6]);
-			Assert.Contains("Money/Kurestal: \"839\"", s[6]);
-			Assert.DoesNotContain("Battlethon(Clone)", s[7]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/BattleCount/Value: \"6\"", s[7]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/GoldValue: \"+2200\"", s[7]);
+			Assert.Contains("Battlethon(Clone)/RightPanel/KurestalValue: \"+5\"", s[7]);
+			Assert.Contains("Battlethon(Clone)/BestRecord: \"BEST RECORD : 6 WINS\"", s[7]);
+			Assert.Contains("Money/Gold: \"130050\"", s[7]);
+			Assert.Contains("Money/Kurestal: \"840\"", s[7]);
+			Assert.DoesNotContain("Battlethon(Clone)", s[8]);
 		}
 
 		// Job 31: Dungeon1 opened after two leagues passed (its panel hidden until opened, the top bar's NEXT LEAGUE kept
