@@ -374,7 +374,7 @@ public class UpgradeFacilityManager : MonoBehaviour
 		switch (upgradeType) 
 		{
 		case UpgradeType.ADMIN:
-			if (currentAdminCount < adminUpgradeCosts.Length) {
+			if (currentAdminCount < adminUpgradeCosts.Length - 1) {
 				currentAdminCount++;
 				if (currentAdminCount == 3){
 					BaseManager<AchievementManager>.Instance.AddAchievementCount("U1", 1f);
@@ -384,7 +384,7 @@ public class UpgradeFacilityManager : MonoBehaviour
 			}
 			break;
 		case UpgradeType.BATTLE:
-			if (currentBattleCount < battleUpgradeCosts.Length) {
+			if (currentBattleCount < battleUpgradeCosts.Length - 1) {
 				currentBattleCount++;
 				if (currentBattleCount == 3){
 					BaseManager<AchievementManager>.Instance.AddAchievementCount("U3", 1f);
@@ -394,7 +394,7 @@ public class UpgradeFacilityManager : MonoBehaviour
 			}
 			break;
 		case UpgradeType.QUEST:
-			if (currentQuestCount < questUpgradeCosts.Length) {
+			if (currentQuestCount < questUpgradeCosts.Length - 1) {
 				currentQuestCount++;
 				if (currentQuestCount == 3){
 					BaseManager<AchievementManager>.Instance.AddAchievementCount("U4", 1f);
@@ -404,7 +404,7 @@ public class UpgradeFacilityManager : MonoBehaviour
 			}
 			break;
 		case UpgradeType.TRAINING:
-			if (currentTrainingCount < trainingUpgradeCosts.Length) {
+			if (currentTrainingCount < trainingUpgradeCosts.Length - 1) {
 				currentTrainingCount++;
 				if (currentTrainingCount == 3){
 					BaseManager<AchievementManager>.Instance.AddAchievementCount("U2", 1f);
