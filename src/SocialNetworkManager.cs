@@ -20,6 +20,14 @@ public class SocialNetworkManager : MonoBehaviour
     private string facebookApp = "fb://page/examplegamepage"; //App to load
     private string facebookAddress = "https://www.facebook.com/examplegamepage"; //Webpage to load in case the app doesn't load
 
+    bool leftApp;
+
+    void OnApplicationPause(bool paused)
+    {
+        if (paused)
+            leftApp = true;
+    }
+
     private void OnPress(bool isTapDown)
     {
         if (isTapDown)
@@ -37,19 +45,17 @@ public class SocialNetworkManager : MonoBehaviour
         {
             case SocialNetwork.Facebook:
                 {
-                    // The web page opens if no more than 1 second has passed since this time was
-                    // taken. Both calls run in the same frame, so the browser link is also opened
-                    // after the app link.
-                    float currentTime = Time.timeSinceLevelLoad;
-
+                    // If the app link opens the Facebook app, the game is paused; if it is not paused
+                    // within a second of real time, the link failed, so the web page is opened.
                     if (Application.platform == RuntimePlatform.IPhonePlayer)
                     {
+                        leftApp = false;
                         Application.OpenURL(facebookApp);
-
-                        if (Time.timeSinceLevelLoad - currentTime <= 1f)
+                        BaseManager<CoroutineManager>.Instance.Init(delegate
                         {
-                            Application.OpenURL(facebookAddress);
-                        }
+                            if (!leftApp)
+                                Application.OpenURL(facebookAddress);
+                        }, 1f);
                     }
                     else if (Application.platform == RuntimePlatform.Android)
                     {
