@@ -157,6 +157,10 @@ namespace Tests
 			Assert.Contains("[open-url] https://play.google.com/store/apps/details?id=", output);
 			Assert.Contains("RateUs/Message: \"Thanks for Rating!\"", s[1]);
 			Assert.Contains("RateUs/Done/RateUsClose [sprite]", s[1]);
+			// The store app taken up (the game left at once): the web page is not opened as well.
+			output = HostRun.Run(HostRun.NewSave(), play.Concat(new[] { "tap RateUsButton", "focus off", "wait 1.5", "focus on", "wait 1.5" }).ToArray());
+			Assert.Contains("[open-url] market://details?id=", output);
+			Assert.DoesNotContain("[open-url] https://play.google.com", output);
 		}
 	}
 }

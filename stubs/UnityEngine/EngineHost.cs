@@ -83,7 +83,12 @@ namespace UnityEngine
 			Engine.Frame();
 		}
 
-		public static void Focus(bool focused) { Messages.ToAll("OnApplicationFocus", focused, true); }
+		// Leaving the app (focus off) and coming back, as a phone reports both: focus, then pause.
+		public static void Focus(bool focused)
+		{
+			Messages.ToAll("OnApplicationFocus", focused, true);
+			Messages.ToAll("OnApplicationPause", !focused, true);
+		}
 
 		public static bool quitRequested { get { return Application.s_QuitRequested; } }
 
