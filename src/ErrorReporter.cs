@@ -51,12 +51,11 @@ public class ErrorReporter : MonoBehaviour
 			{
 				// The version is appended on each exception outside the editor.
 				debugText += "\r\n" + versionNumber;
+				// Outside the editor any logged exception quits the app, once the report has been posted.
 				StartCoroutine (SendDebugThenQuit());
 			}
 			
 
-			// Outside the editor any logged exception quits the app once the coroutine just started
-			// has finished posting.
 		}
 	}
 	

@@ -309,7 +309,7 @@ namespace UnityEngine
 			{
 				if (!m_Done && m_Task != null)
 				{
-					((IAsyncResult)m_Task).AsyncWaitHandle.WaitOne();
+					try { m_Task.Wait(); } catch (AggregateException) { }
 					if (m_Task.IsFaulted || m_Task.IsCanceled) m_Text = "";
 					else m_Text = m_Task.Result;
 					m_Done = true;
