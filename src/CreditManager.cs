@@ -49,9 +49,8 @@ public class CreditManager : MonoBehaviour {
 					dragPanel.GetComponent<UIPanel>().clipRange = clipRangeReset;
 				}
 
-				// Only the y part of this vector is wanted for the climb, but x and z are scaled
-				// by deltaTime too, so they also drift.
-				_transform.localPosition += new Vector3(_transform.localPosition.x, fIncrement, _transform.localPosition.z) * Time.deltaTime;
+				// Only y climbs; x and z stay where they are.
+				_transform.localPosition += new Vector3(0, fIncrement, 0) * Time.deltaTime;
 			}
 			else
 			{

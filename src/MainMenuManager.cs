@@ -355,6 +355,13 @@ public class MainMenuManager : MonoBehaviour
         {
             if (hit.transform.name != "Dim")
             {
+                // Close also leaves the difficulty panel, so the slot chosen for it is let go
+                // before the slot branches below, which follow 'data', are reached.
+                if (hit.transform.name == "Close")
+                {
+                    data = string.Empty;
+                }
+
                 if (hit.transform.name == "StartGame")
                 {
                     ChangeMenuState(MenuState.GameSlot);

@@ -48,15 +48,14 @@ public class UISliderExtender : MonoBehaviour
             if (value < 0f) value = 0f;
             else if (value > 1f) value = 1f;
 
-            // This clamp and the visuals use the old stored value, before the new one is set, so
-            // the fill and thumb lag one set behind and the new value is stored unclamped to
-            // 0.0833–0.9167.
+            // The new value is stored, then kept within 0.0833–0.9167, the range the fill and
+            // thumb show.
+            _sliderValue = value;
             if (_sliderValue < 0.083333336f) _sliderValue = 0.083333336f;
             else if (_sliderValue > 0.9166667f) _sliderValue = 0.9166667f;
 
             GetComponentInChildren<UIFilledSprite>().fillAmount = _sliderValue;
             thumb.transform.localEulerAngles = new Vector3(0, 0, _sliderValue * 360f);
-            _sliderValue = value;
         }
     }
 

@@ -71,13 +71,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Back_returns_from_the_difficulty_panel_to_the_slot_list()
+		public void Back_returns_from_the_difficulty_panel_to_the_slot_list_and_close_to_the_start_menu()
 		{
 			string[] s = HostRun.Shows(HostRun.Run(HostRun.NewSave(), Boot, "tap StartGame", "wait 2", "tap GameSlot1", "wait 2", "show",
-				"tap Back", "wait 2", "show"));
+				"tap Back", "wait 2", "show", "tap GameSlot1", "wait 2", "tap Close", "wait 2", "show"));
 			Assert.DoesNotContain("GameSlot1/Background", s[0]);
 			Assert.Contains("DifficultyPanel/Back [sprite]", s[0]);
 			Assert.Contains("GameSlot1/Background [sprite] ui_mainmenu_slot_new", s[1]);
+			Assert.Contains("StartGame/Background [sprite]", s[2]);
+			Assert.DoesNotContain("DifficultyPanel/", s[2]);
 		}
 
 		static int CreditY(string show)

@@ -193,6 +193,11 @@ namespace Tests
 			Assert.Matches("SoundVolume\t0\\.3", prefs);
 			s = HostRun.Shows(HostRun.Run(save, "wait 10", "show"));
 			Assert.Contains("Music [sprite] ui_mainmenu_sound_bgm_off", s[0]);
+			// Turned near the top, the dial keeps to its highest value, which is full volume.
+			save = HostRun.NewSave();
+			Play(save, NewGame, "tap SettingsButton", "wait 1", "press SoundDial", "drag 42 90", "release", "wait 1",
+				"tap CloseSettings", "wait 8");
+			Assert.Contains("SoundVolume\t0.9166667\n", File.ReadAllText(Path.Combine(save, "PlayerPrefs.txt")));
 		}
 	}
 }
