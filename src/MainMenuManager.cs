@@ -355,13 +355,6 @@ public class MainMenuManager : MonoBehaviour
         {
             if (hit.transform.name != "Dim")
             {
-                // Close also leaves the difficulty panel, so the slot chosen for it is let go
-                // before the slot branches below, which follow 'data', are reached.
-                if (hit.transform.name == "Close")
-                {
-                    data = string.Empty;
-                }
-
                 if (hit.transform.name == "StartGame")
                 {
                     ChangeMenuState(MenuState.GameSlot);
@@ -382,6 +375,13 @@ public class MainMenuManager : MonoBehaviour
 
                     SFXSpriteControl();
                     GenericSoundControl.GetInstance().SetAudio(AudioButton.Type.Sound, isSFXOn ? 1 : 0);
+                }
+                else if (hit.transform.name == "Close")
+                {
+                    // Close also leaves the difficulty panel, so the slot chosen for it is let go;
+                    // this branch comes before the slot branches, which follow 'data'.
+                    data = string.Empty;
+                    ChangeMenuState(MenuState.StartGame);
                 }
                 else if (hit.transform.name == "GameSlot1" || data == "GameSlot1")
                 {
@@ -457,10 +457,6 @@ public class MainMenuManager : MonoBehaviour
                         CheckSlotAvailability();
                         data = string.Empty;
                     }
-                }
-                else if (hit.transform.name == "Close")
-                {
-                    ChangeMenuState(MenuState.StartGame);
                 }
                 else if (hit.transform.name == "DeleteSlot1")
                 {
